@@ -1,0 +1,14 @@
+using UnityEngine;
+
+public class JointBreakController : MonoBehaviour
+{
+    public void Break()
+    {
+        Joint joint = GetComponent<Joint>();
+        if (joint != null)
+        {
+            // A break force of zero makes the joint break on the next physics step.
+            GetComponent<Joint>().breakForce = 0;
+        }
+    }
+}

@@ -1,0 +1,10 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+/// <summary>
+/// Empty component with no members.
+/// </summary>
+public class MultiplayerServerList : MonoBehaviour
+{
+	
+}

@@ -1,0 +1,15 @@
+using UnityEngine;
+
+public class TrackTube : MonoBehaviour
+{
+    public SphereCollider TubeCollider;
+    public TrackTube()
+	{
+
+	}
+
+    public void SetMaterial(PhysicMaterial mat)
+    {
+        TubeCollider.material = mat;
+    }
+}
