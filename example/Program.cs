@@ -1,0 +1,30 @@
+// Plays Unity's part for the game's first scene, the garage: builds in code the objects the scene
+// holds, loads it, runs the frame loop for a few seconds of game time and prints what the player sees.
+using System;
+using UnityEngine;
+
+static class Program {
+	static void Main() {
+		EngineHost.RegisterScene("GarageScene", BuildGarage);
+		Application.LoadLevel("GarageScene");
+		EngineHost.RunSeconds(3f);
+
+		Console.WriteLine("Scene: " + Application.loadedLevelName + " on " + Application.platform + ", " + Screen.width + "x" + Screen.height);
+		Console.WriteLine("First launch: " + PlayerPrefs.GetString("LaunchDate"));
+
+		SettingsPanelController settings = Singletone<SettingsPanelController>.instance;
+		settings.Show();
+		EngineHost.RunFrames(1);
+		Console.WriteLine("Settings panel: " + (settings.animation.IsPlaying("SettingsPanelShow") ? "opening" : "closed"));
+	}
+
+	// The garage scene's objects: the animation service, the launch timer and the settings panel.
+	static void BuildGarage() {
+		new GameObject("AnimationManager").AddComponent<AnimationManager>();
+		new GameObject("GlobalTimer").AddComponent<GlobalTimer>();
+		GameObject panel = new GameObject("SettingsPanel");
+		panel.AddComponent<Animation>();
+		panel.AddComponent<AnimationEvent>();
+		panel.AddComponent<SettingsPanelController>();
+	}
+}
