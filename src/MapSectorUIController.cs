@@ -1,7 +1,6 @@
 using System;
 using UnityEngine;
 using UnityEngine.UI;
-using TrackBlocks;
 
 /// <summary>
 /// Forwards UI pointer events to the Action fields. Defaults are empty so invoking them is always

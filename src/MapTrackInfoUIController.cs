@@ -194,7 +194,7 @@ public class MapTrackInfoUIController : MonoBehaviour
 		Singletone<AnimationManager>.instance.PlayAnimationForward(Store, Store.name + "Hide");
 		Singletone<AnimationManager>.instance.PlayAnimationForwardAnyway(StoreInfoLabel, StoreInfoLabel.name + "Hide");
 
-		if (Singletone<PlayerData>.instance.GarageState != PlayerData.State.CharecterCreate)
+		if (Singletone<PlayerData>.instance.GarageState != GarageStates.CharecterCreate)
 		{
 			GarageBlurOff();
 		}

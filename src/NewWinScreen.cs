@@ -3,7 +3,6 @@ using UnityEngine.UI;
 using System.Collections;
 using System;
 using System.Collections.Generic;
-using TrackBlocks;
 
 /// <summary>
 /// Level win popup showing times, star thresholds, next-star hint, reward and ad offer.

@@ -1,0 +1,4 @@
+public enum BRALEFEN_ConnectionType
+{
+	GameService, Bluetooth, WiFi
+}

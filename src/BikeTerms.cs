@@ -1,0 +1,4 @@
+public enum BikeTerms
+{
+	facebook, login, ads, days, stars, fame, ghost
+}

@@ -1,0 +1,4 @@
+public enum Bikes
+{
+	doomboom, maddaddy, fastmax, ragerover, None
+}

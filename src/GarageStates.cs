@@ -1,0 +1,4 @@
+public enum GarageStates
+{
+	WelcomeScreen, SofaScreen, ChooseBikeScreen, CharecterCreate
+}

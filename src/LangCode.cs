@@ -1,0 +1,4 @@
+public enum LangCode
+{
+	EN, RU, DE, FR, SP
+}

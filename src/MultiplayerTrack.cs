@@ -1,0 +1,4 @@
+public enum MultiplayerTrack
+{
+	TrackMultiplayer1, TrackMultiplayer2, TrackMultiplayer3
+}

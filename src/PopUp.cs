@@ -1,0 +1,4 @@
+public enum PopUp
+{
+	discount_offer, reward
+}

@@ -1,0 +1,4 @@
+public enum PopupButtonColor
+{
+	green, red
+}

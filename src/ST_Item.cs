@@ -1,0 +1,4 @@
+public enum ST_Item
+{
+	Coin, Helmet, Speacials
+}

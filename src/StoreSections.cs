@@ -1,0 +1,4 @@
+public enum StoreSections
+{
+	coins, helmets, specials
+}

@@ -1,0 +1,4 @@
+public enum TrackBlocks
+{
+	Jump_40, forest, yellowforest, hell
+}

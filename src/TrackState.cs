@@ -1,0 +1,4 @@
+public enum TrackState
+{
+	Disabled, Locked, Open, Bronze, Silver, Gold
+}

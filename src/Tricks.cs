@@ -1,0 +1,4 @@
+public enum Tricks
+{
+	backflip, frontflip, wheelie, stoppie, air
+}
