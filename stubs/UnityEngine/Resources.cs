@@ -2,7 +2,8 @@
 // there); paths match without regard to case; a missing asset gives null. Art files are blank
 // placeholders: the loaded Texture2D/Sprite/Font/Material/AudioClip/AnimationClip carries only its name.
 // A prefab is a JSON view (<path>.json), loaded as a template outside the scene (no Awake);
-// Instantiate makes the live copy. Format, every key optional but "type":
+// Instantiate makes the live copy. Loaded as a ScriptableObject, <path>.json is a settings asset (its fields).
+// Prefab format, every key optional but "type":
 //   { "name": "Panel", "active": true, "tag": "Untagged", "layer": 5,
 //     "position": [0, 1, 0], "rotation": [0, 90, 0], "scale": [1, 1, 1],      (local; rotation in euler degrees)
 //     "components": [ { "type": "RectTransform", "sizeDelta": [200, 40] },
@@ -75,6 +76,7 @@ public static class Resources {
 
 	static Object LoadFile(string file, Type type) {
 		string ext = Path.GetExtension(file).ToLowerInvariant();
+		if (ext == ".json" && typeof(ScriptableObject).IsAssignableFrom(type)) return Prefab.Asset(file, type);
 		Type kind = ext == ".json" ? typeof(GameObject)
 			: ext == ".png" || ext == ".jpg" || ext == ".psd" || ext == ".tga" ? (type == typeof(Sprite) ? typeof(Sprite) : typeof(Texture2D))
 			: ext == ".ttf" || ext == ".otf" ? typeof(Font)
@@ -118,6 +120,16 @@ public static class Resources {
 				root = Build(doc.RootElement, Path.GetFileNameWithoutExtension(file), null, later, () => root);
 				foreach (Action a in later) a();
 				return root;
+			}
+		}
+
+		// A settings asset (ScriptableObject) is a JSON object of its fields.
+		internal static Object Asset(string file, Type type) {
+			using (JsonDocument doc = JsonDocument.Parse(File.ReadAllText(file))) {
+				Object o = ScriptableObject.CreateInstance(type);
+				o.name = Path.GetFileNameWithoutExtension(file);
+				foreach (JsonProperty p in doc.RootElement.EnumerateObject()) Set(o, p.Name, p.Value, null);
+				return o;
 			}
 		}
 

@@ -1,0 +1,4 @@
+public enum Comics
+{
+	Intro, Finale
+}
