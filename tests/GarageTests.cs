@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
@@ -36,5 +37,69 @@ public class GarageTests : EngineTest {
 		Assert.True(done);
 		Assert.Equal(10f, value);
 		Assert.True(tween == null);
+	}
+
+	static LotteryController Lottery() {
+		GameObject go = new GameObject("Lottery");
+		go.SetActive(false);
+		LotteryController lottery = go.AddComponent<LotteryController>();
+		lottery.LotteryCamera = Make<Camera>("LotteryCamera");
+		lottery.Wheel = new GameObject("Wheel");
+		lottery.AngleList.AddRange(new[] { 360f, 180f, 0f });
+		lottery.animationCurve = new AnimationCurve(new Keyframe(0, 0), new Keyframe(1, 1));
+		go.SetActive(true);
+		return lottery;
+	}
+
+	static void Drag(LotteryController lottery, float seconds) {
+		EngineHost.SetMouse(new Vector3(1, 0, 0));
+		lottery.PointDown();
+		EngineHost.SetMouse(new Vector3(0, 1, 0));
+		EngineHost.RunSeconds(seconds);
+		lottery.PointUp();
+	}
+
+	[Fact]
+	public void LotteryWheelSpinsOnlyOnAFastDragAndThenReportsItsSector() {
+		LotteryController lottery = Lottery();
+		Drag(lottery, 1f);
+		EngineHost.RunSeconds(1f);
+		Assert.Equal(90f, lottery.Wheel.transform.eulerAngles.z, 1);
+
+		var log = new System.IO.StringWriter();
+		Console.SetOut(log);
+		EngineHost.Verbose = true;
+		try {
+			Drag(lottery, 0.15f);
+			EngineHost.RunSeconds(2.9f);
+			Assert.Equal("", log.ToString());
+			EngineHost.RunSeconds(0.2f);
+		} finally { EngineHost.Verbose = false; }
+		Assert.Equal(60f, lottery.Wheel.transform.eulerAngles.z, 1);
+		Assert.Equal("2", log.ToString().Trim());
+	}
+
+	[Fact]
+	public void SofaRiderTurnsFromIdleToItsClipsAndBackWithTheGoalOverlay() {
+		GameObject rider = new GameObject("Rider");
+		rider.SetActive(false);
+		AnimationClip idle = new AnimationClip { name = "Idle" }, goal = new AnimationClip { name = "Goal", length = 4f };
+		rider.AddComponent<Animation>().clips = new[] { idle, goal };
+		SofaAnimationController sofa = rider.AddComponent<SofaAnimationController>();
+		sofa.idle = idle;
+		sofa.StickmanAnimations = new List<BlendedSofaAnimationData> { new BlendedSofaAnimationData { Clip = goal } };
+		sofa.FadeStartMin = sofa.FadeStartMax = 1f;
+		sofa.GloaAnimation = Make<Image>("Gola").gameObject.AddComponent<TPSpriteAnimation>();
+		sofa.GloaAnimation.gameObject.SetActive(false);
+		rider.SetActive(true);
+
+		EngineHost.RunSeconds(0.5f);
+		Assert.True(rider.animation.IsPlaying("Idle"));
+		EngineHost.RunSeconds(3.6f);
+		Assert.True(rider.animation.IsPlaying("Goal"));
+		Assert.True(sofa.GloaAnimation.gameObject.activeSelf);
+		EngineHost.RunSeconds(1f);
+		Assert.False(sofa.GloaAnimation.gameObject.activeSelf);
+		Assert.True(rider.animation.IsPlaying("Idle"));
 	}
 }

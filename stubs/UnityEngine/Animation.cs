@@ -45,7 +45,8 @@ public sealed class Animation : Behaviour {
 
 	public bool Play() { return Play(DefaultName); }
 	public bool Play(string animation) {
-		if (states != null) foreach (AnimationState s in states) s.enabled = false;
+		// The states it stops rewind, as Stop does.
+		if (states != null) foreach (AnimationState s in states) if (s.enabled && s.name != animation) { s.enabled = false; s.time = 0; }
 		AnimationState st = this[animation];
 		st.enabled = true;
 		if (st.speed >= 0 && st.time >= st.length || st.speed < 0 && st.time <= 0) st.time = st.speed < 0 ? st.length : 0;
