@@ -1,0 +1,6 @@
+public enum BRALEFENExample_PackageTypeId
+{
+	READY = BRALEFENExamplePackages.PLAYER_READY,
+	PLAYERSPAWNED = BRALEFENExamplePackages.PLAYER_SPAWNED,
+	PLAYERMOVED = BRALEFENExamplePackages.PLAYER_MOVED
+}

@@ -1,0 +1,5 @@
+public enum BRALEFEN_DataType
+{
+	Reliable,
+	Unreliable
+}

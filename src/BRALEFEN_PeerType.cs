@@ -1,0 +1,6 @@
+public enum BRALEFEN_PeerType
+{
+	None,
+	Server,
+	Client
+}
