@@ -223,7 +223,7 @@ public class MultiplayerController : MonoBehaviour
         Debug.Log("OnPlayRandomButtonClick");
         // The second argument, 2, is passed as given; the last argument is the unlock flag
         // converted to 0 or 1.
-        GameTBMManager.instance.StartMatchWithRandomPlayer(BikesConfig.instance.GetBikeTemplate(PlayerData.instance.CurrentBikeName).VariantId, 2, Convert.ToInt32(UnlockController.instance.IsSection2Unlocked));
+        GameTBMManager.instance.StartMatchWithRandomPlayer(BikesConfig.Instance.GetBikeTemplate(PlayerData.instance.CurrentBikeName).VariantId, 2, Convert.ToInt32(UnlockController.instance.IsSection2Unlocked));
         PreloaderText.text = LocalizationController.instance.GetLocalizedString("search_opponent");
         ShowPreloader();
     }

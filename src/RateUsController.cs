@@ -43,7 +43,7 @@ public class RateUsController : SingletonePrefab<RateUsController> {
 
             //second
             case 1:
-                AnalyticManager.SendEvent("Rated", "Track", NonMonoSingleton<TracksConfig>.Instance.CurrentTrack.TrackNumber.ToString());
+                AnalyticManager.SendEvent("Rated", "Track", SA_Singleton<TracksConfig>.Instance.CurrentTrack.TrackNumber.ToString());
                 break;
 
             //third

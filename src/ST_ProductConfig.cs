@@ -16,6 +16,10 @@ public class ST_ProductConfig : SA_Singleton<ST_ProductConfig> {
 	}
 	
 	
+	public List<ST_ProductTemplate> ProductsList {
+		get { return new List<ST_ProductTemplate>(_products.Values); }
+	}
+
 	public ST_ProductTemplate GetProductTemplate(ST_Product prod) {
 		if(_products.ContainsKey(prod.ToString())) {
 			return _products[prod.ToString()];
@@ -55,6 +59,9 @@ public class ST_ProductConfig : SA_Singleton<ST_ProductConfig> {
 
 			cell = new GDCell("C" + index.ToString());
 			product.Quantity = GoogleDocAPI.GetValue<int>("Stickman Trials Config", cell, 1471612536);
+
+			cell = new GDCell("D" + index.ToString());
+			product.Price = GoogleDocAPI.GetValue<int>("Config", cell, 1471612536);
 
 			// A repeated product ID makes Add throw and ends loading.
 			_products.Add(product.ID, product);

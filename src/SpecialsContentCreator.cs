@@ -49,7 +49,7 @@ public class SpecialsContentCreator : MonoBehaviour {
 
     private void CreateAllContent() {
         int j = 0;
-        foreach (ST_ProductTemplate ThisProduct in NonMonoSingleton<ST_ProductConfig>.Instance.ProductsList){
+        foreach (ST_ProductTemplate ThisProduct in SA_Singleton<ST_ProductConfig>.Instance.ProductsList){
             if (ThisProduct.ItemID == ST_Item.Speacials) {
             
                 // The discounted variants of these specials are never shown as cards here.

@@ -6,4 +6,11 @@ public class TrackBlockTemplate
     public string ID;
     public string Name;
     public int Price;
+    public int StarsToOpen;
+    /// <summary>
+    /// TrackNumber (1-based) of the block's first track.
+    /// </summary>
+    public int FirstTrackIndex;
+
+    public string Id { get { return ID; } }
 }

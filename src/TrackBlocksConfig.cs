@@ -18,6 +18,10 @@ public class TrackBlocksConfig : SA_Singleton<TrackBlocksConfig> {
 		
 	}
 	
+	public List<TrackBlockTemplate> BlocksList {
+		get { return new List<TrackBlockTemplate>(_blocks.Values); }
+	}
+
 	public void ShowAllBlocks() {
 		foreach(TrackBlockTemplate blocks in _blocks.Values) 	 {
 			
@@ -71,6 +75,12 @@ public class TrackBlocksConfig : SA_Singleton<TrackBlocksConfig> {
 			
 			cell = new GDCell("C" + index.ToString());
 			block.Price= GoogleDocAPI.GetValue<int>("Stickman Trials Config", cell, 1858696800);
+
+			cell = new GDCell("D" + index.ToString());
+			block.StarsToOpen = GoogleDocAPI.GetValue<int>("Config", cell, 1858696800);
+
+			cell = new GDCell("E" + index.ToString());
+			block.FirstTrackIndex = GoogleDocAPI.GetValue<int>("Config", cell, 1858696800);
 			
 			// A repeated block ID makes Add throw, and later rows are not loaded.
 			_blocks.Add(block.ID, block);

@@ -77,7 +77,7 @@ public class UnlockController : Singletone<UnlockController> {
 		{
 			if (!Singletone<PlayerData>.instance.IsBikeUnlocked(bike))
 			{
-				BikeTemplate tpl = SA_Singleton<BikesConfig>.instance.GetBikeTemplate(bike);
+				BikeTemplate tpl = NonMonoSingleton<BikesConfig>.Instance.GetBikeTemplate(bike);
 
 				//Checking all terms for this bike
 				bool AllTermsCompleted = true;
