@@ -68,6 +68,20 @@ public class PlayerData : Singletone<PlayerData> {
     private const string PURCHASE_COUNT = "PURCHASE_COUNT"; //initialized with 0
 
 	private const string SECTION_2_UNLOCK_KEY = "SECTION_2_UNLOCK_KEY";
+    private const string ALL_COINS_COUNTER = "ALL_COINS_COUNTER";
+    private const string DAILY_CHALLENGE_PROGRESS = "DAILY_CHALLENGE_PROGRESS";
+    private const string DAILY_CHALLENGE_EFFORTS = "DAILY_CHALLENGE_EFFORTS";
+    private const string DAILY_CHALLENGE_COUNTER = "DAILY_CHALLENGE_COUNTER";
+    private const string LAST_CHALLENGE_DATE = "LAST_CHALLENGE_DATE";
+    private const string GAME_SHADOWS = "GAME_SHADOWS";
+    private const string GYRO_SENSIVITY = "GYRO_SENSIVITY";
+    private const string REPLAY_STATE = "REPLAY_STATE";
+    private const string SESSION_COUNTER = "SESSION_COUNTER";
+    private const string TEST_DRIVE_RECORD_X = "TEST_DRIVE_RECORD_X";
+    private const string TEST_DRIVE_RECORD_Y = "TEST_DRIVE_RECORD_Y";
+    private const string TEST_DRIVE_RECORD_SIGN = "TEST_DRIVE_RECORD_SIGN";
+    private const string BIKE_LEVEL = "BIKE_LEVEL";
+    private const string RATE_US_SHOWED = "RATE_US_SHOWED";
     
     #endregion Keys
     IPlayerDataLoader _dataLoader;
@@ -309,6 +323,7 @@ public class PlayerData : Singletone<PlayerData> {
                 return true;
             return false;
         }
+        set{ if(value) ApproveRatedState(1); }
     }
     
     public void ApproveRatedState(int k){        
@@ -942,6 +957,110 @@ public class PlayerData : Singletone<PlayerData> {
 	{
 		_dataLoader.SetInt (SECTION_2_UNLOCK_KEY, 1);
 	}
+
+    public int AllCoinsCounter
+    {
+        get { return _dataLoader.GetInt(ALL_COINS_COUNTER); }
+        set { _dataLoader.SetInt(ALL_COINS_COUNTER, value); }
+    }
+
+    public string CurrentBikeId
+    {
+        get { return CurrentBikeName; }
+    }
+
+    public int DailyChallengeProgress
+    {
+        get { return _dataLoader.GetInt(DAILY_CHALLENGE_PROGRESS); }
+        set { _dataLoader.SetInt(DAILY_CHALLENGE_PROGRESS, value); }
+    }
+
+    public int DailyChallengeProgressEfforts
+    {
+        get { return _dataLoader.GetInt(DAILY_CHALLENGE_EFFORTS); }
+        set { _dataLoader.SetInt(DAILY_CHALLENGE_EFFORTS, value); }
+    }
+
+    public int DailyChallengeCurrentProgressCounter
+    {
+        get { return _dataLoader.GetInt(DAILY_CHALLENGE_COUNTER); }
+        set { _dataLoader.SetInt(DAILY_CHALLENGE_COUNTER, value); }
+    }
+
+    public DateTime LastChallengeDate
+    {
+        get
+        {
+            if (_dataLoader.HasKey(LAST_CHALLENGE_DATE))
+                return DateTime.Parse(_dataLoader.GetString(LAST_CHALLENGE_DATE));
+            _dataLoader.SetString(LAST_CHALLENGE_DATE, DateTime.Now.ToString());
+            return DateTime.Now;
+        }
+        set { _dataLoader.SetString(LAST_CHALLENGE_DATE, value.ToString()); }
+    }
+
+    public bool GameShadowsState
+    {
+        get { return _dataLoader.GetInt(GAME_SHADOWS) > 0; }
+        set { _dataLoader.SetInt(GAME_SHADOWS, value ? 1 : 0); }
+    }
+
+    public float GyroSensivity
+    {
+        get { return _dataLoader.HasKey(GYRO_SENSIVITY) ? _dataLoader.GetFloat(GYRO_SENSIVITY) : 1f; }
+    }
+
+    public bool RePlayState
+    {
+        get { return _dataLoader.GetInt(REPLAY_STATE) > 0; }
+        set { _dataLoader.SetInt(REPLAY_STATE, value ? 1 : 0); }
+    }
+
+    public int SessionCounter
+    {
+        get { return _dataLoader.GetInt(SESSION_COUNTER); }
+    }
+
+    /// <summary>
+    /// The stars counted by UnlockController over every track.
+    /// </summary>
+    public int StarsCount
+    {
+        get { return TermStars; }
+    }
+
+    public float TestDriveRecordX
+    {
+        get { return _dataLoader.GetFloat(TEST_DRIVE_RECORD_X); }
+        set { _dataLoader.SetFloat(TEST_DRIVE_RECORD_X, value); }
+    }
+
+    public float TestDriveRecordY
+    {
+        get { return _dataLoader.GetFloat(TEST_DRIVE_RECORD_Y); }
+        set { _dataLoader.SetFloat(TEST_DRIVE_RECORD_Y, value); }
+    }
+
+    public float TestDriveRecordSign
+    {
+        get { return _dataLoader.GetFloat(TEST_DRIVE_RECORD_SIGN); }
+        set { _dataLoader.SetFloat(TEST_DRIVE_RECORD_SIGN, value); }
+    }
+
+    public int GetBikeLevel(string bikeId)
+    {
+        return _dataLoader.GetInt(BIKE_LEVEL + bikeId);
+    }
+
+    public void SetBikeLevel(string bikeId, int level)
+    {
+        _dataLoader.SetInt(BIKE_LEVEL + bikeId, level);
+    }
+
+    public bool WasRateUsShowedOnTrack(int trackNumber)
+    {
+        return _dataLoader.HasKey(RATE_US_SHOWED + trackNumber);
+    }
 
     #endregion
     private string _currentMotoName;
