@@ -11,6 +11,7 @@ static class Program {
 
 		Console.WriteLine("Scene: " + Application.loadedLevelName + " on " + Application.platform + ", " + Screen.width + "x" + Screen.height);
 		Console.WriteLine("First launch: " + PlayerPrefs.GetString("LaunchDate"));
+		Console.WriteLine("Language: " + Singletone<PlayerData>.instance.SavedLangCode + ", coins: " + Singletone<InventoryController>.instance.GetItemQuantity(ST_Item.Coin));
 
 		SettingsPanelController settings = Singletone<SettingsPanelController>.instance;
 		settings.Show();
@@ -18,8 +19,11 @@ static class Program {
 		Console.WriteLine("Settings panel: " + (settings.animation.IsPlaying("SettingsPanelShow") ? "opening" : "closed"));
 	}
 
-	// The garage scene's objects: the animation service, the launch timer and the settings panel.
+	// The garage scene's objects: the player's profile and inventory, the animation service, the
+	// launch timer and the settings panel.
 	static void BuildGarage() {
+		new GameObject("PlayerData").AddComponent<PlayerData>();
+		new GameObject("InventoryController").AddComponent<InventoryController>();
 		new GameObject("AnimationManager").AddComponent<AnimationManager>();
 		new GameObject("GlobalTimer").AddComponent<GlobalTimer>();
 		GameObject panel = new GameObject("SettingsPanel");
