@@ -5,6 +5,56 @@ using UnityEngine.UI;
 using Xunit;
 
 public class GarageTests : EngineTest {
+	static GameObject Animated(string name) {
+		GameObject g = new GameObject(name);
+		g.AddComponent<Animation>();
+		return g;
+	}
+
+	static WelcomePanelUI Welcome() {
+		GameObject go = new GameObject("Welcome");
+		go.SetActive(false);
+		WelcomePanelUI welcome = go.AddComponent<WelcomePanelUI>();
+		for (int i = 0; i < 3; i++) welcome.Buttons.Add(Animated("Button" + i));
+		welcome.LeftBgList.Add(Animated("BgLeft5"));
+		welcome.BgLogo = Animated("BgLogo");
+		welcome.RightBg = Animated("RightBg");
+		welcome.Version = new GameObject("Version");
+		welcome.Socials = new GameObject("Socials");
+		welcome.Credits = Make<CreditsUI>("Credits");
+		go.SetActive(true);
+		return welcome;
+	}
+
+	static AnimationState State(GameObject g) { return g.animation[g.name]; }
+
+	[Fact]
+	public void GarageStatesMoveTheWelcomeBottomAndTopPanels() {
+		WelcomePanelUI welcome = Welcome();
+		PlayerData.instance.GarageState = GarageStates.SofaScreen;
+		Assert.False(welcome.Version.activeSelf);
+		Assert.True(State(welcome.Buttons[2]).enabled && State(welcome.Buttons[2]).speed < 0);
+		Assert.False(State(welcome.Buttons[0]).enabled);
+		EngineHost.RunSeconds(0.12f);
+		Assert.True(State(welcome.Buttons[0]).enabled && State(welcome.Buttons[0]).speed < 0);
+
+		PlayerData.instance.GarageState = GarageStates.WelcomeScreen;
+		Assert.True(welcome.Version.activeSelf);
+		Assert.True(State(welcome.Buttons[0]).enabled && State(welcome.Buttons[0]).speed > 0);
+	}
+
+	[Fact]
+	public void CreditsHideTheWelcomePanelUntilTheyClose() {
+		WelcomePanelUI welcome = Welcome();
+		welcome.Credits.gameObject.SetActive(false);
+		welcome.ShowCredits();
+		EngineHost.RunSeconds(0.3f);
+		Assert.False(welcome.Version.activeSelf);
+		Assert.True(welcome.Credits.gameObject.activeSelf);
+		welcome.Credits.HideCredits();
+		Assert.False(welcome.Credits.gameObject.activeSelf);
+		Assert.True(welcome.Version.activeSelf);
+	}
 	[Fact]
 	public void SettingsShowVersionAndStepTheVibrationEffect() {
 		Text version = Make<Text>("Version");
