@@ -52,6 +52,10 @@ public class ST_GameServiceManager : Singletone<ST_GameServiceManager> {
 
 	} 
 
+	void Start() {
+		Connect();
+	}
+
 	public void Connect() {
 		// Skips Connect while connected or while a connection is in progress, so repeated calls
 		// don't start a second attempt.

@@ -1,0 +1,57 @@
+using System;
+using System.Collections.Generic;
+using UnityEngine;
+
+/// <summary>
+/// The older face of ST_GameServiceManager that LeaderBoardInfo and the map read: each leaderboard
+/// result becomes LB_PLAYERS_COUNT rows of name, time and rank, and the player's own score.
+/// </summary>
+public class GameServiceManager : Singletone<GameServiceManager> {
+
+	public class Score {
+		public string playerId;
+		public long score;
+		public int rank;
+	}
+
+	public static int LB_PLAYERS_COUNT { get { return ST_GameServiceManager.LB_PLAYERS_COUNT; } }
+
+	public event Action<List<string[]>> OnLeaderboardsUpdated = delegate {};
+
+	public Score myScore;
+
+	void Awake() {
+		DontDestroyOnLoad(gameObject);
+		ST_GameServiceManager.Instance.OnLeaderboardsUpdated += LeaderboardsUpdated;
+	}
+
+	public bool IsConnected {
+		get { return ST_GameServiceManager.Instance.IsConnected; }
+	}
+
+	/// <summary>
+	/// Scores are race times in ticks.
+	/// </summary>
+	public string convertGoogleScoreToTime(long score) {
+		return RaceTimer.GetTimeFormated(score);
+	}
+
+	/// <summary>
+	/// Rows past the loaded scores are blank; a board without the player's own score shows nothing,
+	/// as its last row is the player's.
+	/// </summary>
+	void LeaderboardsUpdated(UM_LeaderboardResult result) {
+		if (!result.IsSucceeded) return;
+		UM_Score mine = result.Leaderboard.GetCurrentPlayerScore(UM_TimeSpan.ALL_TIME, UM_CollectionType.GLOBAL);
+		if (mine == null) return;
+		myScore = new Score { playerId = mine.Player.PlayerId, score = mine.LongScore, rank = mine.Rank };
+
+		List<UM_Score> scores = result.Leaderboard.GetScoresList(UM_TimeSpan.ALL_TIME, UM_CollectionType.GLOBAL);
+		List<string[]> rows = new List<string[]>();
+		for (int i = 0; i < LB_PLAYERS_COUNT; i++) {
+			if (i < scores.Count) rows.Add(new string[] { scores[i].Player.Name, convertGoogleScoreToTime(scores[i].LongScore), scores[i].Rank.ToString() });
+			else rows.Add(new string[] { "", "", "" });
+		}
+		OnLeaderboardsUpdated(rows);
+	}
+}
