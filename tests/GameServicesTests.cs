@@ -2,6 +2,63 @@ using UnityEngine;
 using Xunit;
 
 public class GameServicesTests : EngineTest {
+	static ST_GameServiceManager Services(bool signedIn) {
+		if (signedIn) GooglePlayConnection.instance.AccountPlayer = new GooglePlayerTemplate("me", "Me");
+		ST_GameServiceManager gs = Make<ST_GameServiceManager>("GameServices");
+		EngineHost.RunFrames(1);
+		return gs;
+	}
+
+	static TrackTemplate Track1 { get { return TracksConfig.instance.GetTrackTemplate(Track.Track1); } }
+
+	[Fact]
+	public void OfflineSubmitKeepsTheTrackIndexAndSendsNothing() {
+		ST_GameServiceManager gs = Services(false);
+		Assert.False(gs.IsConnected);
+		TrackTemplate track = TracksConfig.instance.GetTrackTemplate(Track.Track3);
+		gs.SubmitResult(track, 4000);
+		Assert.Equal(2, gs.LastSubmitedTrackIndex);
+
+		GooglePlayConnection.instance.AccountPlayer = new GooglePlayerTemplate("me", "Me");
+		gs.Connect();
+		UM_LeaderboardResult loaded = null;
+		gs.OnLeaderboardsUpdated += r => loaded = r;
+		gs.UpdateLeaderboards(track.LeaderboardId, 11);
+		Assert.True(gs.IsConnected && loaded.IsSucceeded);
+		Assert.Empty(loaded.Leaderboard.GetScoresList(UM_TimeSpan.ALL_TIME, UM_CollectionType.GLOBAL));
+	}
+
+	[Fact]
+	public void TopScoresAreReloadedOnlyWhenThePlayerRanksEleventhOrLower() {
+		ST_GameServiceManager gs = Services(true);
+		int updates = 0;
+		gs.OnLeaderboardsUpdated += r => updates++;
+		for (int i = 0; i < 9; i++) UM_GameServiceManager.instance.AddScore("lb_track1", new UM_PlayerTemplate("p" + i, "P" + i), 1000 + i);
+		gs.SubmitResult(Track1, 5000);
+		Assert.Equal(1, updates);
+		UM_GameServiceManager.instance.AddScore("lb_track1", new UM_PlayerTemplate("p9", "P9"), 1500);
+		gs.SubmitResult(Track1, 6000);
+		Assert.Equal(4, updates);
+	}
+
+	[Fact]
+	public void ReplayKitRecordsOnIPhoneOnlyWhileReplayIsOn() {
+		EngineHost.SetPlatform(RuntimePlatform.IPhonePlayer);
+		PlayerData pd = Make<PlayerData>("PlayerData");
+		ST_ReplayController replay = Make<ST_ReplayController>("Replay");
+		EngineHost.RunFrames(1);
+		replay.StartRecording();
+		Assert.False(ISN_ReplayKit.instance.Recording);
+
+		pd.RePlayState = true;
+		replay.StartRecording();
+		replay.ShareNewVideo();
+		Assert.True(replay.IsRecording);
+		replay.StopRecording();
+		replay.ShareNewVideo();
+		Assert.True(replay.IsRecordingFinished);
+		Assert.Equal(1, ISN_ReplayKit.instance.ShareDialogs);
+	}
 	[Fact]
 	public void RaceIsRecordedPausedThenReplayedAndShared() {
 		EveryplayController rec = Make<EveryplayController>("Everyplay");
