@@ -84,7 +84,7 @@ public class ConfigTests : EngineTest
 		Singletone<PlayerData>.instance.UnlockBlock(TrackBlocks.forest);
 		Assert.True(tracks.NextTrack.IsUnlocked);
 
-		Application.LoadLevel("Track20");
+		Application.LoadLevel("Track30");
 		Assert.True(tracks.CurrentTrack.IsLastLevel);
 		Assert.Null(tracks.NextTrack.Id);
 	}
