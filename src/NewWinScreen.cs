@@ -215,7 +215,7 @@ public class NewWinScreen : MonoBehaviour
         if (result == -1)
         {
             PlayerData.Instance.UserReturnedToCustomization = true;
-            LevelLoader.Instance.LoadLevel(Scene.Garage);
+            LevelLoader.Instance.LoadLevel(MenuScene.Garage);
         }
     }
 
@@ -256,14 +256,14 @@ public class NewWinScreen : MonoBehaviour
 
         if (TracksConfig.Instance.CurrentTrack.IsLastLevel)
         {
-            LevelLoader.Instance.LoadLevel(Scene.Garage);
+            LevelLoader.Instance.LoadLevel(MenuScene.Garage);
         }
         else
         {
             //проверяем, переходим ли мы на следующий блокт
             if (!TracksConfig.Instance.CurrentTrack.Block.Id.Equals(TracksConfig.Instance.NextTrack.Block.Id))
             {  //переходим на карту 
-                LevelLoader.Instance.LoadLevel(Scene.TrackBlocks);
+                LevelLoader.Instance.LoadLevel(MenuScene.Map);
             }
             else
             {

@@ -1,6 +1,7 @@
 // Stand-in for Unity's legacy Animation (clip states by name; the playing state's time runs with
 // the frames and stops at its end), AnimationState, AnimationClip, AnimationCurve and Animator
 // (records its parameters). A state whose clip the object doesn't list is a blank clip of 1 s.
+// A clip's events send their message to the object's scripts when the playing time passes them.
 using System;
 using System.Collections.Generic;
 
@@ -8,6 +9,12 @@ namespace UnityEngine {
 
 public sealed class AnimationClip : Object {
 	public float length = 1f;
+	public AnimationEvent[] events = new AnimationEvent[0];
+}
+
+public sealed class AnimationEvent {
+	public float time;
+	public string functionName;
 }
 
 public sealed class AnimationState {
@@ -56,10 +63,14 @@ public sealed class Animation : Behaviour {
 
 	internal void Step(float dt) {
 		if (!on || states == null) return;
-		foreach (AnimationState s in states) {
+		foreach (AnimationState s in states.ToArray()) {
 			if (!s.enabled) continue;
+			float from = s.time;
 			s.time += dt * s.speed;
 			if (s.time >= s.length && s.speed >= 0 || s.time <= 0 && s.speed < 0) { s.time = Mathf.Clamp(s.time, 0, s.length); s.enabled = false; }
+			AnimationClip c = Array.Find(clips, x => x != null && x.name == s.name);
+			if (c != null) foreach (AnimationEvent e in c.events)
+				if (s.speed >= 0 ? from < e.time && e.time <= s.time : s.time <= e.time && e.time < from) gameObject.SendMessage(e.functionName);
 		}
 	}
 }
