@@ -11,7 +11,8 @@
 //                     { "type": "MenuButton", "enabled": true, "label": { "ref": "Label" },
 //                       "icon": { "ref": "Icon", "component": "Image" } } ],
 //     "children": [ { "name": "Label", ... }, { "name": "Icon", ... } ] }
-// "type" is a component class name (Unity's or the game's). Every other key sets that field or property:
+// "type" is a component class name (Unity's or the game's); a second "type" key sets a member named type.
+// Every other key sets that field or property:
 // numbers, strings (enum names too), booleans; number arrays build Vector2/Vector3/Color/Rect/Quaternion
 // through their constructor; JSON arrays fill arrays and lists; { "ref": "Child/Path" } is the object at
 // that path inside the prefab ("" the root), or its component of the member's type (or of "component");
@@ -128,12 +129,13 @@ public static class Resources {
 			if (e.TryGetProperty("layer", out v)) g.layer = v.GetInt32();
 			if (e.TryGetProperty("components", out v)) {
 				foreach (JsonElement ce in v.EnumerateArray()) {
-					Type type = FindType(Str(ce, "type"));
+					Type type = FindType(ce.EnumerateObject().First(p => p.Name == "type").Value.GetString());
 					Component c = g.GetComponent(type) is Transform t && type.IsInstanceOfType(t) ? t : g.AddComponent(type);
 					JsonElement data = ce.Clone();
 					later.Add(() => {
+						bool named = false;
 						foreach (JsonProperty p in data.EnumerateObject()) {
-							if (p.Name == "type") continue;
+							if (p.Name == "type" && !named) { named = true; continue; }
 							if (p.Name == "enabled" && c is Behaviour b) b.on = p.Value.GetBoolean();
 							else Set(c, p.Name, p.Value, root());
 						}
