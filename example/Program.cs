@@ -2,8 +2,11 @@
 // holds, loads it, runs the frame loop for a few seconds of game time and prints what the player sees.
 using System;
 using UnityEngine;
+using UnityEngine.UI;
 
 static class Program {
+	static Text title;
+
 	static void Main() {
 		EngineHost.RegisterScene("GarageScene", BuildGarage);
 		Application.LoadLevel("GarageScene");
@@ -12,6 +15,7 @@ static class Program {
 		Console.WriteLine("Scene: " + Application.loadedLevelName + " on " + Application.platform + ", " + Screen.width + "x" + Screen.height);
 		Console.WriteLine("First launch: " + PlayerPrefs.GetString("LaunchDate"));
 		Console.WriteLine("Language: " + Singletone<PlayerData>.instance.SavedLangCode + ", coins: " + Singletone<InventoryController>.instance.GetItemQuantity(ST_Item.Coin));
+		Console.WriteLine("Garage title: " + title.text + " (font " + title.font.name + ")");
 
 		SettingsPanelController settings = Singletone<SettingsPanelController>.instance;
 		settings.Show();
@@ -19,11 +23,15 @@ static class Program {
 		Console.WriteLine("Settings panel: " + (settings.animation.IsPlaying("SettingsPanelShow") ? "opening" : "closed"));
 	}
 
-	// The garage scene's objects: the player's profile and inventory, the animation service, the
-	// launch timer and the settings panel.
+	// The garage scene's objects: the player's profile and inventory, localization and a localized
+	// title, the animation service, the launch timer and the settings panel.
 	static void BuildGarage() {
 		new GameObject("PlayerData").AddComponent<PlayerData>();
 		new GameObject("InventoryController").AddComponent<InventoryController>();
+		new GameObject("LocalizationController").AddComponent<LocalizationController>();
+		title = new GameObject("GarageTitle").AddComponent<Text>();
+		title.font = Resources.Load<Font>("Fonts/AGENCYR");
+		title.gameObject.AddComponent<LabelLocalizator>().token = "garage";
 		new GameObject("AnimationManager").AddComponent<AnimationManager>();
 		new GameObject("GlobalTimer").AddComponent<GlobalTimer>();
 		GameObject panel = new GameObject("SettingsPanel");

@@ -14,7 +14,7 @@ public class BubbleGarageController : UnityEngine.MonoBehaviour
   {
     // The period covers the show time plus the gap, so a bubble hides before the next one appears.
     InvokeRepeating("ShowRandomBubble", 0f, BubbleLifeTime + IntervalBetweenBubbles);
-    SA_Singleton<LocalizationController>.instance.LocalizationUpdated += LocalizationUpdated;
+    LocalizationController.LocalizationUpdated += LocalizationUpdated;
   }
 
   private void LocalizationUpdated()
@@ -56,9 +56,6 @@ public class BubbleGarageController : UnityEngine.MonoBehaviour
 
   private void OnDestroy()
   {
-    if (SA_Singleton<LocalizationController>.HasInstance)
-    {
-      SA_Singleton<LocalizationController>.instance.LocalizationUpdated -= LocalizationUpdated;
-    }
+    LocalizationController.LocalizationUpdated -= LocalizationUpdated;
   }
 }

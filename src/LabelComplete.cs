@@ -14,7 +14,7 @@ public class LabelComplete : MonoBehaviour {
 		
 		// Subscribed after the first update so a language change reapplies the text; OnDestroy
 		// unsubscribes.
-		SA_Singleton<LocalizationController>.instance.LocalizationUpdated += LocalizationUpdated;
+		LocalizationController.LocalizationUpdated += LocalizationUpdated;
 	}
 	
 	void LocalizationUpdated()
@@ -32,9 +32,6 @@ public class LabelComplete : MonoBehaviour {
 	
 	void OnDestroy () 
 	{
-		if (SA_Singleton<LocalizationController>.HasInstance)
-		{
-			SA_Singleton<LocalizationController>.instance.LocalizationUpdated -= LocalizationUpdated;
-		}
+		LocalizationController.LocalizationUpdated -= LocalizationUpdated;
 	}
 }

@@ -15,7 +15,7 @@ public class LabelLocalizator : MonoBehaviour {
 		_text = GetComponent<Text>();
 		UpdateLocalization();
 
-		SA_Singleton<LocalizationController>.instance.LocalizationUpdated += LocalizationUpdated;
+		LocalizationController.LocalizationUpdated += LocalizationUpdated;
 	}
 
 	void LocalizationUpdated()
@@ -42,9 +42,6 @@ public class LabelLocalizator : MonoBehaviour {
 
 	void OnDestroy () 
 	{
-		if (SA_Singleton<LocalizationController>.HasInstance)
-		{
-			SA_Singleton<LocalizationController>.instance.LocalizationUpdated -= LocalizationUpdated;
-		}
+		LocalizationController.LocalizationUpdated -= LocalizationUpdated;
 	}
 }

@@ -1,4 +1,5 @@
 using UnityEngine;
+using UnityEngine.UI;
 using System.Collections.Generic;
 using System;
 
@@ -7,7 +8,7 @@ public class LocalizationController : SA_Singleton<LocalizationController>
 	/// <summary>
 	/// Raises the localization updated event.
 	/// </summary>
-	public Action LocalizationUpdated = delegate {};
+	public static Action LocalizationUpdated = delegate {};
 
 	private Dictionary<string, string> localization = new Dictionary<string, string>();
 	private List <Dictionary<LangCode, string>> FontsCollections = new List<Dictionary<LangCode, string>>();
@@ -53,6 +54,24 @@ public class LocalizationController : SA_Singleton<LocalizationController>
 		}
 
 		return Resources.GetBuiltinResource(typeof(Font), "Arial.ttf") as Font;
+	}
+
+	public Font GetFont(Text label)
+	{
+		return GetFont(label.font.name);
+	}
+
+	// A font name of any language maps to the current language's font of its family.
+	public Font GetFont(string fontname)
+	{
+		foreach (Dictionary<LangCode, string> fonts in FontsCollections)
+		{
+			foreach (KeyValuePair<LangCode, string> font in fonts)
+			{
+				if (font.Value.Equals(fontname)) return GetFont(font.Key, fontname);
+			}
+		}
+		return GetFont(currentLang, fontname);
 	}
 
 	//--------------------------------------
@@ -136,6 +155,11 @@ public class LocalizationController : SA_Singleton<LocalizationController>
 			// Returning the token itself keeps a visible label when a translation is missing.
 			return tocken;
 		}
+	}
+
+	// The sheet's strings mark the spot for the value with {0}.
+	public string GetLocalizedString(string tocken, string placeholder) {
+		return GetLocalizedString(tocken).Replace("{0}", placeholder);
 	}
 
 	public LangCode currentLang
