@@ -1,0 +1,4 @@
+public enum MultiplayerSections
+{
+	new_game, matches, ranking, choose_bike
+}
