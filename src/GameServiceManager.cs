@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using UnityEngine;
 
 /// <summary>
-/// The older face of ST_GameServiceManager that LeaderBoardInfo and the map read: each leaderboard
+/// The older face of ST_GameServiceManager that LeaderBoardInfo reads: each leaderboard
 /// result becomes LB_PLAYERS_COUNT rows of name, time and rank, and the player's own score.
 /// </summary>
 public class GameServiceManager : Singletone<GameServiceManager> {
@@ -25,15 +25,12 @@ public class GameServiceManager : Singletone<GameServiceManager> {
 		ST_GameServiceManager.Instance.OnLeaderboardsUpdated += LeaderboardsUpdated;
 	}
 
-	public bool IsConnected {
-		get { return ST_GameServiceManager.Instance.IsConnected; }
-	}
-
 	/// <summary>
-	/// Scores are race times in ticks.
+	/// Scores are race times in ticks, shown as the win screen shows them (01:05:42).
 	/// </summary>
 	public string convertGoogleScoreToTime(long score) {
-		return RaceTimer.GetTimeFormated(score);
+		TimeSpan time = new TimeSpan(score);
+		return string.Format("{0:d2}:{1:d2}:{2:d2}", (int)time.TotalMinutes, time.Seconds, time.Milliseconds / 10);
 	}
 
 	/// <summary>
