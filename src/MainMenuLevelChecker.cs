@@ -16,7 +16,7 @@ public class MainMenuLevelChecker : MonoBehaviour
 	{
 		if(UpdateController.IsVersionUpdatedTo("v1.3"))
 		{
-			Singletone<CashController>.instance.AddToPlayerCash(2500);
+			Singletone<MoneyController>.instance.AddMoney(2500, ST_MoneyRewardType.UpdateBonus);
 			
 			TrackTemplate tr;
 			// Each block is keyed on its first track. If Track6 is not Disabled, the forest block

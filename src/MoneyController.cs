@@ -12,7 +12,7 @@ public class MoneyController : Singletone<MoneyController> {
 	public void AddMoney(int val, ST_MoneyRewardType rewardType)	{
 		// The lifetime total only grows; spending never lowers it.
 		Singletone<PlayerData>.Instance.AllCoinsCounter += val;
-		Singletone<InventoryController>.Instance.AddItemQuantity(ST_Item.Coin, val);
+		Singletone<InventoryController>.Instance.AddItem(ST_Item.Coin, val);
 		
 		MoneyChanged(CurrentMoneyQuantity);
 
@@ -89,7 +89,7 @@ public class MoneyController : Singletone<MoneyController> {
 	}
 	
 	private void SubMoney(int val) {
-		Singletone<InventoryController>.Instance.RemoveItemQuantity(ST_Item.Coin, val);
+		Singletone<InventoryController>.Instance.RemoveItem(ST_Item.Coin, val);
 
 		MoneyChanged(Singletone<InventoryController>.Instance.GetItemQuantity(ST_Item.Coin));
 	}

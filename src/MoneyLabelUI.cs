@@ -15,7 +15,7 @@ public class MoneyLabelUI : MonoBehaviour
 		// Initial fill, since the event fires only on later changes.
 		OnCashUpdate();
 
-		Singletone<CashController>.instance.OnMoneyAmountUpdated += OnMoneyAmountUpdated;
+		MoneyController.MoneyChanged += OnMoneyAmountUpdated;
 	}
 
 	private void OnMoneyAmountUpdated(int updatedCash)
@@ -25,16 +25,11 @@ public class MoneyLabelUI : MonoBehaviour
 
 	private void OnCashUpdate()
 	{
-		_text.text = "$ " + Singletone<CashController>.instance.Cash;
+		_text.text = "$ " + Singletone<MoneyController>.instance.CurrentMoneyQuantity;
 	}
 
 	private void OnDestroy()
 	{
-		// The controller may already be gone during shutdown, so unsubscribe only if it still
-		// exists.
-		if (Singletone<CashController>.HasInstance)
-		{
-			Singletone<CashController>.instance.OnMoneyAmountUpdated -= OnMoneyAmountUpdated;
-		}
+		MoneyController.MoneyChanged -= OnMoneyAmountUpdated;
 	}
 }

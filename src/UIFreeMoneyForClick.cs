@@ -26,7 +26,7 @@ public class UIFreeMoneyForClick : MonoBehaviour {
 	public void AddMoney()
 	{
 		moneyLabel.gameObject.SetActive(false);
-		Singletone<CashController>.instance.AddToPlayerCash(amount);
+		Singletone<MoneyController>.instance.AddMoney(amount, ST_MoneyRewardType.FreeMoney);
 	}
 	
 	public void FreeClick()

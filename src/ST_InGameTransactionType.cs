@@ -1,0 +1,4 @@
+public enum ST_InGameTransactionType
+{
+	Customization, DailyChlanageRefill, StoreProduct, Bike, BikeUpgrade, Block
+}

@@ -1,0 +1,4 @@
+public enum ST_MoneyRewardType
+{
+	DailyChallenge, UpdateBonus, FreeMoney
+}
