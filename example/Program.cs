@@ -16,6 +16,8 @@ static class Program {
 		Console.WriteLine("First launch: " + PlayerPrefs.GetString("LaunchDate"));
 		Console.WriteLine("Language: " + Singletone<PlayerData>.instance.SavedLangCode + ", coins: " + Singletone<InventoryController>.instance.GetItemQuantity(ST_Item.Coin));
 		Console.WriteLine("Garage title: " + title.text + " (font " + title.font.name + ")");
+		PlayerData data = Singletone<PlayerData>.instance;
+		Console.WriteLine("Garage state: " + data.GarageState + ", energy " + data.Energy + "/" + data.MaxEnergy + ", version " + GoogleAnalyticsSettings.Instance.AppVersion);
 
 		SettingsPanelController settings = Singletone<SettingsPanelController>.instance;
 		settings.Show();
@@ -24,7 +26,7 @@ static class Program {
 	}
 
 	// The garage scene's objects: the player's profile and inventory, localization and a localized
-	// title, the animation service, the launch timer and the settings panel.
+	// title, the animation service, the launch and energy timers and the settings panel.
 	static void BuildGarage() {
 		new GameObject("PlayerData").AddComponent<PlayerData>();
 		new GameObject("InventoryController").AddComponent<InventoryController>();
@@ -34,6 +36,7 @@ static class Program {
 		title.gameObject.AddComponent<LabelLocalizator>().token = "garage";
 		new GameObject("AnimationManager").AddComponent<AnimationManager>();
 		new GameObject("GlobalTimer").AddComponent<GlobalTimer>();
+		new GameObject("EnergyGenerationTimer").AddComponent<EnergyGenerationTimer>();
 		GameObject panel = new GameObject("SettingsPanel");
 		panel.AddComponent<Animation>();
 		panel.AddComponent<AnimationEvent>();

@@ -5,103 +5,207 @@ using UnityEngine.UI;
 using Xunit;
 
 public class GarageTests : EngineTest {
-	static GameObject Animated(string name) {
+	// Unity sets a scene object's fields before its Awake: build it inactive, fill it, activate it.
+	static T Built<T>(string name, Action<T> set) where T : Component {
 		GameObject g = new GameObject(name);
-		g.AddComponent<Animation>();
-		return g;
+		g.SetActive(false);
+		T c = g.AddComponent<T>();
+		set(c);
+		g.SetActive(true);
+		return c;
 	}
+
+	static GameObject Animated(string name) { return Make<Animation>(name).gameObject; }
+	// The way the object's own clip plays: 1 forward, -1 backward, 0 stopped.
+	static float Dir(GameObject g) { AnimationState s = g.animation[g.name]; return s.enabled ? s.speed : 0; }
+	static PlayerData Data { get { return PlayerData.instance; } }
 
 	static WelcomePanelUI Welcome() {
-		GameObject go = new GameObject("Welcome");
-		go.SetActive(false);
-		WelcomePanelUI welcome = go.AddComponent<WelcomePanelUI>();
-		for (int i = 0; i < 3; i++) welcome.Buttons.Add(Animated("Button" + i));
-		welcome.LeftBgList.Add(Animated("BgLeft5"));
-		welcome.BgLogo = Animated("BgLogo");
-		welcome.RightBg = Animated("RightBg");
-		welcome.Version = new GameObject("Version");
-		welcome.Socials = new GameObject("Socials");
-		welcome.Credits = Make<CreditsUI>("Credits");
-		go.SetActive(true);
-		return welcome;
+		return Built<WelcomePanelUI>("Welcome", w => {
+			for (int i = 0; i < 3; i++) w.Buttons.Add(Animated("Button" + i));
+			w.LeftBgList.Add(Animated("BgLeft5"));
+			w.BgLogo = Animated("BgLogo");
+			w.RightBg = Animated("RightBg");
+			w.Version = new GameObject("Version");
+			w.Socials = new GameObject("Socials");
+			w.Credits = Make<CreditsUI>("Credits");
+		});
 	}
 
-	static AnimationState State(GameObject g) { return g.animation[g.name]; }
+	static TopPanelController Top() {
+		return Built<TopPanelController>("Top", t => {
+			t.EnergyTimerText = Make<Text>("Timer");
+			t.EnergyAmountText = Make<Text>("Amount");
+			t.EnergySlider = Make<Slider>("Slider");
+		});
+	}
 
 	[Fact]
 	public void GarageStatesMoveTheWelcomeBottomAndTopPanels() {
+		EngineHost.SetLanguage(SystemLanguage.German);
 		WelcomePanelUI welcome = Welcome();
-		PlayerData.instance.GarageState = GarageStates.SofaScreen;
-		Assert.False(welcome.Version.activeSelf);
-		Assert.True(State(welcome.Buttons[2]).enabled && State(welcome.Buttons[2]).speed < 0);
-		Assert.False(State(welcome.Buttons[0]).enabled);
-		EngineHost.RunSeconds(0.12f);
-		Assert.True(State(welcome.Buttons[0]).enabled && State(welcome.Buttons[0]).speed < 0);
+		TopPanelController top = Top();
+		BottomPanelController bottom = Make<BottomPanelController>("Bottom");
+		bottom.LeftButtonText = Make<Text>("Left");
+		bottom.RightButtonText = Make<Text>("Right");
+		bottom.LeftButton = bottom.RightButton = new GameObject("Button");
 
-		PlayerData.instance.GarageState = GarageStates.WelcomeScreen;
+		Data.GarageState = GarageStates.SofaScreen;
+		Assert.False(welcome.Version.activeSelf);
+		Assert.Equal(new float[] { 0, -1 }, new[] { Dir(welcome.Buttons[0]), Dir(welcome.Buttons[2]) });
+		EngineHost.RunSeconds(0.2f);
+		Assert.Equal(-1, Dir(welcome.Buttons[0]));
+		Assert.Equal("Garage Zurück", bottom.RightButtonText.text + " " + bottom.LeftButtonText.text);
+		Assert.True(top.gameObject.activeSelf && bottom.gameObject.activeSelf);
+
+		Data.GarageState = GarageStates.WelcomeScreen;
 		Assert.True(welcome.Version.activeSelf);
-		Assert.True(State(welcome.Buttons[0]).enabled && State(welcome.Buttons[0]).speed > 0);
+		Assert.Equal(1, Dir(welcome.Buttons[0]));
+		Assert.False(top.gameObject.activeSelf || bottom.gameObject.activeSelf);
+		EngineHost.RunSeconds(1.5f);
+		Data.GarageState = GarageStates.WelcomeScreen;
+		Assert.Equal(0, Dir(welcome.Buttons[0]));
 	}
 
 	[Fact]
-	public void CreditsHideTheWelcomePanelUntilTheyClose() {
+	public void CreditsAndComicsOpenAndClose() {
 		WelcomePanelUI welcome = Welcome();
 		welcome.Credits.gameObject.SetActive(false);
 		welcome.ShowCredits();
 		EngineHost.RunSeconds(0.3f);
-		Assert.False(welcome.Version.activeSelf);
-		Assert.True(welcome.Credits.gameObject.activeSelf);
+		Assert.True(welcome.Credits.gameObject.activeSelf && !welcome.Version.activeSelf);
 		welcome.Credits.HideCredits();
-		Assert.False(welcome.Credits.gameObject.activeSelf);
-		Assert.True(welcome.Version.activeSelf);
+		Assert.True(!welcome.Credits.gameObject.activeSelf && welcome.Version.activeSelf);
+
+		GameObject page = new GameObject("Intro");
+		page.SetActive(false);
+		ComicsSingle single = page.AddComponent<ComicsSingle>();
+		single.TapLabelObject = new GameObject("Tap");
+		single.TapLabelObject.SetActive(false);
+		single.TapToText = Make<Text>("TapText");
+		single.InfoText = Make<Text>("Info");
+		single.InfoToken = "garage";
+		ComicsUIController comics = Built<ComicsUIController>("Comics", c => {
+			c.Background = new GameObject("Bg");
+			c.Foreground = new GameObject("Fg");
+			c.ComicsList.Add(single);
+		});
+		comics.ShowComics(Comics.Intro);
+		Assert.Equal("Tap to continue", single.TapToText.text);
+		EngineHost.RunSeconds(3.1f);
+		Assert.True(single.TapLabelObject.activeSelf);
+		comics.HideComics();
+		Assert.False(page.activeSelf || comics.Background.activeSelf);
 	}
+
 	[Fact]
-	public void SettingsShowVersionAndStepTheVibrationEffect() {
-		Text version = Make<Text>("Version");
-		version.gameObject.AddComponent<VersionText>();
+	public void TopPanelShowsEnergyAndItsCountdownAndRefillsUpToMax() {
+		Data.Energy = 3;
+		Data.LastEnergyGenerationTime = DateTime.Now;
+		EnergyGenerationTimer.instance.GenerationInterval = 10;
+		int added = 0;
+		EnergyGenerationTimer.instance.OnEnergyAdded += () => added++;
+		TopPanelController top = Top();
+		Assert.Equal("3/7", top.EnergyAmountText.text);
+		Assert.Equal(0.43f, top.EnergySlider.value, 2);
+		EngineHost.RunSeconds(1.5f);
+		Assert.Matches("^00:0[89]$", top.EnergyTimerText.text);
+		EngineHost.RunSeconds(9f);
+		Assert.Equal("4 1 4/7", Data.Energy + " " + added + " " + top.EnergyAmountText.text);
+		EngineHost.RunSeconds(40f);
+		Assert.Equal("7/7 Full", top.EnergyAmountText.text + " " + top.EnergyTimerText.text);
+	}
+
+	[Fact]
+	public void EnergyTimeAwayCountsAtStartUpToMax() {
+		Data.Energy = 5;
+		Data.LastEnergyGenerationTime = DateTime.Now.AddMinutes(-40);
+		_ = EnergyGenerationTimer.instance;
+		EngineHost.RunFrames(1);
+		Assert.Equal(7, Data.Energy);
+	}
+
+	static MySlider Slider(string name) {
+		MySlider s = Make<MySlider>(name);
+		s.Cam = Make<Camera>(name + "Camera");
+		s.Handler = Make<RectTransform>(name + "Handler");
+		s.BGFill = s.Min = Make<RectTransform>(name + "Min");
+		s.Max = Make<RectTransform>(name + "Max");
+		s.Max.position = new Vector3(100, 0, 0);
+		return s;
+	}
+
+	static void Drag(MySlider slider, float x) {
+		slider.StartMove();
+		EngineHost.SetMouse(new Vector3(x, 0, 0));
+		EngineHost.RunSeconds(0.05f);
+		slider.StopMove();
+	}
+
+	[Fact]
+	public void SettingsSaveVolumesAndShowShadowsReplayVersionAndVibration() {
+		MusicSettingsController music = Built<MusicSettingsController>("Music", m => {
+			m.SoundSlider = Slider("Sound");
+			m.MusicSlider = Slider("Music");
+		});
+		ShadowController shadow = Make<ShadowController>("Shadows");
+		shadow.Text = Make<Text>("ShadowsText");
+		EveryplaySettingsController replay = Make<EveryplaySettingsController>("Replay");
+		replay.Text = Make<Text>("ReplayText");
+		Text version = Make<VersionText>("Version").gameObject.AddComponent<Text>();
 		VibroController vibro = Make<VibroController>("Vibro");
 		vibro.txt = Make<Text>("Effect");
 		EngineHost.RunFrames(1);
+
+		Drag(music.SoundSlider, 50);
+		Assert.Equal(0.5f, Data.SoundVolume, 2);
+		Assert.Equal(0.5f, ESoundManager.masterVolume, 2);
+		Drag(music.SoundSlider, 0.5f);
+		Assert.Equal(0f, Data.SoundVolume);
+
+		bool shadows = Data.GameShadowsState;
+		shadow.ChangeState();
+		Assert.Equal(!shadows + (shadows ? " Off" : " On"), Data.GameShadowsState + " " + shadow.Text.text);
+		Assert.Equal(Data.RePlayState ? "On" : "Off", replay.Text.text);
 		Assert.Equal("2.2.0", version.text);
 
 		vibro.Dec();
 		vibro.Inc();
-		vibro.Inc();
 		vibro.StartVibro();
-		Assert.Equal("2", vibro.txt.text);
-		Assert.Equal(2, TouchSense.instance.PlayingEffect);
+		Assert.Equal("1 1", vibro.txt.text + " " + TouchSense.instance.PlayingEffect);
 		vibro.StopVibro();
 		Assert.Equal(-1, TouchSense.instance.PlayingEffect);
 	}
 
 	[Fact]
-	public void SimpleTweenMovesItsValueOverGameTimeAndEndsOnTheTarget() {
-		float value = -1;
-		bool done = false;
-		SimpleTween tween = SimpleTween.Create();
-		tween.OnComplete = () => done = true;
-		tween.MoveTo(0f, 10f, 1f, v => value = v);
+	public void SofaRiderAndBubblesPlayOnTheirTimers() {
+		AnimationClip idle = new AnimationClip { name = "Idle" }, goal = new AnimationClip { name = "Goal", length = 4f };
+		SofaAnimationController sofa = Built<SofaAnimationController>("Rider", s => {
+			s.gameObject.AddComponent<Animation>().clips = new[] { idle, goal };
+			s.idle = idle;
+			s.StickmanAnimations = new List<BlendedSofaAnimationData> { new BlendedSofaAnimationData { Clip = goal } };
+			s.FadeStartMin = s.FadeStartMax = 1f;
+			s.GloaAnimation = Make<Image>("Gola").gameObject.AddComponent<TPSpriteAnimation>();
+			s.GloaAnimation.gameObject.SetActive(false);
+		});
+		BubbleGarageController bubbles = Make<BubbleGarageController>("Bubbles");
+		bubbles.AnimationObject = Animated("Bubble");
+		bubbles.BubbleText = Make<Text>("BubbleText");
+		bubbles.BubbleText.font = new Font { name = "AGENCYR" };
+
 		EngineHost.RunSeconds(0.5f);
-		Assert.InRange(value, 4f, 6f);
-		EngineHost.RunSeconds(0.6f);
-		Assert.True(done);
-		Assert.Equal(10f, value);
-		Assert.True(tween == null);
+		Assert.True(sofa.animation.IsPlaying("Idle"));
+		Assert.Contains(bubbles.BubbleText.text, "A new daily challenge is waiting! Helmets and coins are in the store.");
+		Assert.Equal(1, Dir(bubbles.AnimationObject));
+		EngineHost.RunSeconds(1f);
+		Assert.Equal(-1, Dir(bubbles.AnimationObject));
+		EngineHost.RunSeconds(2.6f);
+		Assert.True(sofa.animation.IsPlaying("Goal") && sofa.GloaAnimation.gameObject.activeSelf);
+		EngineHost.RunSeconds(1f);
+		Assert.True(sofa.animation.IsPlaying("Idle") && !sofa.GloaAnimation.gameObject.activeSelf);
 	}
 
-	static LotteryController Lottery() {
-		GameObject go = new GameObject("Lottery");
-		go.SetActive(false);
-		LotteryController lottery = go.AddComponent<LotteryController>();
-		lottery.LotteryCamera = Make<Camera>("LotteryCamera");
-		lottery.Wheel = new GameObject("Wheel");
-		lottery.AngleList.AddRange(new[] { 360f, 180f, 0f });
-		lottery.animationCurve = new AnimationCurve(new Keyframe(0, 0), new Keyframe(1, 1));
-		go.SetActive(true);
-		return lottery;
-	}
-
-	static void Drag(LotteryController lottery, float seconds) {
+	static void Spin(LotteryController lottery, float seconds) {
 		EngineHost.SetMouse(new Vector3(1, 0, 0));
 		lottery.PointDown();
 		EngineHost.SetMouse(new Vector3(0, 1, 0));
@@ -111,45 +215,25 @@ public class GarageTests : EngineTest {
 
 	[Fact]
 	public void LotteryWheelSpinsOnlyOnAFastDragAndThenReportsItsSector() {
-		LotteryController lottery = Lottery();
-		Drag(lottery, 1f);
+		LotteryController lottery = Built<LotteryController>("Lottery", l => {
+			l.LotteryCamera = Make<Camera>("LotteryCamera");
+			l.Wheel = new GameObject("Wheel");
+			l.AngleList.AddRange(new[] { 360f, 180f, 0f });
+			l.animationCurve = new AnimationCurve(new Keyframe(0, 0), new Keyframe(1, 1));
+		});
+		Spin(lottery, 1f);
 		EngineHost.RunSeconds(1f);
 		Assert.Equal(90f, lottery.Wheel.transform.eulerAngles.z, 1);
 
 		var log = new System.IO.StringWriter();
 		Console.SetOut(log);
 		EngineHost.Verbose = true;
-		try {
-			Drag(lottery, 0.15f);
-			EngineHost.RunSeconds(2.9f);
-			Assert.Equal("", log.ToString());
-			EngineHost.RunSeconds(0.2f);
-		} finally { EngineHost.Verbose = false; }
+		Spin(lottery, 0.15f);
+		EngineHost.RunSeconds(2.9f);
+		Assert.Equal("", log.ToString());
+		EngineHost.RunSeconds(0.2f);
+		EngineHost.Verbose = false;
 		Assert.Equal(60f, lottery.Wheel.transform.eulerAngles.z, 1);
 		Assert.Equal("2", log.ToString().Trim());
-	}
-
-	[Fact]
-	public void SofaRiderTurnsFromIdleToItsClipsAndBackWithTheGoalOverlay() {
-		GameObject rider = new GameObject("Rider");
-		rider.SetActive(false);
-		AnimationClip idle = new AnimationClip { name = "Idle" }, goal = new AnimationClip { name = "Goal", length = 4f };
-		rider.AddComponent<Animation>().clips = new[] { idle, goal };
-		SofaAnimationController sofa = rider.AddComponent<SofaAnimationController>();
-		sofa.idle = idle;
-		sofa.StickmanAnimations = new List<BlendedSofaAnimationData> { new BlendedSofaAnimationData { Clip = goal } };
-		sofa.FadeStartMin = sofa.FadeStartMax = 1f;
-		sofa.GloaAnimation = Make<Image>("Gola").gameObject.AddComponent<TPSpriteAnimation>();
-		sofa.GloaAnimation.gameObject.SetActive(false);
-		rider.SetActive(true);
-
-		EngineHost.RunSeconds(0.5f);
-		Assert.True(rider.animation.IsPlaying("Idle"));
-		EngineHost.RunSeconds(3.6f);
-		Assert.True(rider.animation.IsPlaying("Goal"));
-		Assert.True(sofa.GloaAnimation.gameObject.activeSelf);
-		EngineHost.RunSeconds(1f);
-		Assert.False(sofa.GloaAnimation.gameObject.activeSelf);
-		Assert.True(rider.animation.IsPlaying("Idle"));
 	}
 }

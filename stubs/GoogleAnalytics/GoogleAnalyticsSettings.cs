@@ -1,5 +1,5 @@
-// Stand-in for Stan's Assets' Google Analytics settings asset: the one in Resources
-// (GoogleAnalyticsSettings), else a blank one.
+// Stand-in for the Google Analytics plug-in's settings asset: the one in Resources
+// (GoogleAnalyticsSettings.json), else a blank one.
 using UnityEngine;
 
 public class GoogleAnalyticsSettings : ScriptableObject {
