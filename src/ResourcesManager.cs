@@ -35,6 +35,13 @@ public static class ResourcesManager
     	return go;
     }
 
+    public static GameObject LoadTrackStoreSpecial(string name) {
+    	// One card prefab for every special; only the product id differs.
+    	GameObject go = GameObject.Instantiate (Resources.Load ("Prefabs/TrackStoreSpecial")) as GameObject;
+    	go.GetComponent<ST_PoductUI>().ProductId = name;
+    	return go;
+    }
+
     public static Font LoadFont(string name)
     {
         return Resources.Load<Font>("Fonts/" + name);

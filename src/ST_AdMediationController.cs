@@ -27,6 +27,7 @@ public class ST_AdMediationController : SA_Singleton<ST_AdMediationController> {
 
 	void Awake() {
 		DontDestroyOnLoad(gameObject);
+		Initialize();
 	}
 
 	public void Initialize() {
