@@ -95,7 +95,7 @@ public class MapTrackInfoUIController : MonoBehaviour
 	{
 		_animator.SetBool("PlayersInfoIn", visible);
 
-		if (!Singletone<GameServiceManager>.instance.IsConnected)
+		if (!Singletone<ST_GameServiceManager>.instance.IsConnected)
 		{
 			connectionWarning.enabled = true;
 			connectButton.gameObject.SetActive(true);

@@ -6,6 +6,7 @@ public class UnlockController : Singletone<UnlockController> {
 	#region Events
 	public static Action<int> SectorUnlocked = delegate(int a) {};
 	public static Action<Bikes> NewBikeUnlocked = delegate(Bikes a) {};
+	public static Action<TrackBlockTemplate> ActionBlockUnlocked = delegate(TrackBlockTemplate a) {};
 	#endregion
 
 	#region Singletone
@@ -150,6 +151,23 @@ public class UnlockController : Singletone<UnlockController> {
 		get
 		{
 			return Singletone<PlayerData>.instance.IsSection2Unlocked;
+		}
+	}
+
+	public bool IsBlockUnlocked(TrackBlockTemplate block)
+	{
+		return Singletone<PlayerData>.instance.IsBlockUnlocked((TrackBlocks) Enum.Parse(typeof(TrackBlocks), block.Id));
+	}
+
+	/// <summary>
+	/// Pays the block's price; without enough coins the purchase fails and the block stays locked.
+	/// </summary>
+	public void UnlockBlock(TrackBlockTemplate block)
+	{
+		if (Singletone<MoneyController>.Instance.PurchaseBlock(block))
+		{
+			Singletone<PlayerData>.instance.UnlockBlock((TrackBlocks) Enum.Parse(typeof(TrackBlocks), block.Id));
+			ActionBlockUnlocked(block);
 		}
 	}
 
