@@ -79,7 +79,7 @@ public class GameTBMManager : Singletone<GameTBMManager>
             data.SaveGhostData(matchData.Track, matchData.GhostData);
         }
         WaitForMatchLoading = false;
-        Application.LoadLevel(data.TBMTrack.ToString());
+        SA_Singleton<LevelLoader>.instance.LoadLevel(data.TBMTrack.ToString());
     }
 
     public void TakeMyTurn(MatchDataTemplate matchData)

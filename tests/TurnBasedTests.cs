@@ -24,7 +24,7 @@ public class TurnBasedTests : EngineTest {
 		EngineHost.RegisterScene("Track5", () => loaded = true);
 
 		GameTBMManager.instance.StatrMatch(match);
-		EngineHost.RunFrames(1);
+		EngineHost.RunSeconds(2f);
 		Assert.True(loaded && pd.TBMMode && !pd.TBMIamCreator);
 		Assert.Same(match, pd.TBMMatch);
 		Assert.Equal(Track.Track5, pd.TBMTrack);
