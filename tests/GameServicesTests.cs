@@ -1,0 +1,117 @@
+using System;
+using UnityEngine;
+using UnityEngine.UI;
+using Xunit;
+
+public class GameServicesTests : EngineTest {
+	static ST_GameServiceManager Services(bool signedIn) {
+		if (signedIn) GooglePlayConnection.instance.AccountPlayer = new GooglePlayerTemplate("me", "Me");
+		ST_GameServiceManager gs = Make<ST_GameServiceManager>("GameServices");
+		EngineHost.RunFrames(1);
+		return gs;
+	}
+
+	static TrackTemplate Track1 { get { return TracksConfig.instance.GetTrackTemplate(Track.Track1); } }
+
+	[Fact]
+	public void BestTimeGoesToTheTrackBoardWhoseTopRowsAndOwnRowAreShown() {
+		ST_GameServiceManager gs = Services(true);
+		LeaderBoardInfo board = Make<LeaderBoardInfo>("Leaderboard");
+		for (int i = 0; i < 11; i++) {
+			LeaderBoardUIInfo row = Make<LeaderBoardUIInfo>("Row");
+			row.Name = Make<Text>("Name"); row.time = Make<Text>("Time"); row.rank = Make<Text>("Rank");
+			board.players.Add(row);
+		}
+		for (int i = 0; i < 12; i++) UM_GameServiceManager.instance.AddScore("lb_track1", new UM_PlayerTemplate("p" + i, "P" + i), TimeSpan.FromSeconds(30 + i).Ticks);
+
+		gs.SubmitResult(Track1, TimeSpan.FromSeconds(65.42).Ticks);
+		gs.UpdateLeaderboards(Track1.LeaderboardId, 11);
+		EngineHost.RunFrames(2);
+		Assert.Equal(new[] { "P0", "00:30:00", "1" }, new[] { board.players[0].Name.text, board.players[0].time.text, board.players[0].rank.text });
+		Assert.Equal("P9", board.players[9].Name.text);
+		Assert.Equal(new[] { "Me", "01:05:42", "13" }, new[] { board.players[10].Name.text, board.players[10].time.text, board.players[10].rank.text });
+	}
+
+	[Fact]
+	public void OfflineSubmitKeepsTheTrackIndexAndSendsNothing() {
+		ST_GameServiceManager gs = Services(false);
+		Assert.False(gs.IsConnected);
+		TrackTemplate track = TracksConfig.instance.GetTrackTemplate(Track.Track3);
+		gs.SubmitResult(track, 4000);
+		Assert.Equal(2, gs.LastSubmitedTrackIndex);
+
+		GooglePlayConnection.instance.AccountPlayer = new GooglePlayerTemplate("me", "Me");
+		gs.Connect();
+		UM_LeaderboardResult loaded = null;
+		gs.OnLeaderboardsUpdated += r => loaded = r;
+		gs.UpdateLeaderboards(track.LeaderboardId, 11);
+		Assert.True(gs.IsConnected && loaded.IsSucceeded);
+		Assert.Empty(loaded.Leaderboard.GetScoresList(UM_TimeSpan.ALL_TIME, UM_CollectionType.GLOBAL));
+	}
+
+	[Fact]
+	public void TopScoresAreReloadedOnlyWhenThePlayerRanksEleventhOrLower() {
+		ST_GameServiceManager gs = Services(true);
+		int updates = 0;
+		gs.OnLeaderboardsUpdated += r => updates++;
+		for (int i = 0; i < 9; i++) UM_GameServiceManager.instance.AddScore("lb_track1", new UM_PlayerTemplate("p" + i, "P" + i), 1000 + i);
+		gs.SubmitResult(Track1, 5000);
+		Assert.Equal(1, updates);
+		UM_GameServiceManager.instance.AddScore("lb_track1", new UM_PlayerTemplate("p9", "P9"), 1500);
+		gs.SubmitResult(Track1, 6000);
+		Assert.Equal(4, updates);
+	}
+
+	[Fact]
+	public void ReplayKitRecordsOnIPhoneOnlyWhileReplayIsOn() {
+		EngineHost.SetPlatform(RuntimePlatform.IPhonePlayer);
+		PlayerData pd = Make<PlayerData>("PlayerData");
+		ST_ReplayController replay = Make<ST_ReplayController>("Replay");
+		EngineHost.RunFrames(1);
+		replay.StartRecording();
+		Assert.False(ISN_ReplayKit.instance.Recording);
+
+		pd.RePlayState = true;
+		replay.StartRecording();
+		replay.ShareNewVideo();
+		Assert.True(replay.IsRecording);
+		replay.StopRecording();
+		replay.ShareNewVideo();
+		Assert.True(replay.IsRecordingFinished);
+		Assert.Equal(1, ISN_ReplayKit.instance.ShareDialogs);
+	}
+	[Fact]
+	public void RaceIsRecordedPausedThenReplayedAndShared() {
+		EveryplayController rec = Make<EveryplayController>("Everyplay");
+		EngineHost.RunFrames(1);
+		Everyplay recorder = Everyplay.Recorder;
+
+		rec.StartRecording();
+		Assert.True(rec.IsRecording);
+		rec.PauseRecording();
+		Assert.True(recorder.Paused);
+		rec.ResumeRecording();
+		Assert.False(recorder.Paused);
+		rec.PlayLastRecording();
+		rec.StopRecording();
+		Assert.True(rec.IsRecordingFinished && !recorder.Recording);
+
+		rec.PlayLastRecording();
+		rec.ShareNewVideo();
+		Assert.Equal(1, recorder.Plays);
+		Assert.Equal(1, recorder.SharingModals);
+	}
+
+	[Fact]
+	public void ANewRecordingRefusesReplayAndShareUntilItStops() {
+		EveryplayController rec = Make<EveryplayController>("Everyplay");
+		EngineHost.RunFrames(1);
+		rec.StartRecording();
+		rec.StopRecording();
+		rec.StartRecording();
+
+		rec.PlayLastRecording();
+		rec.ShareNewVideo();
+		Assert.Equal(0, Everyplay.Recorder.Plays + Everyplay.Recorder.SharingModals);
+	}
+}
