@@ -33,6 +33,16 @@ public class GameServicesTests : EngineTest {
 	}
 
 	[Fact]
+	public void UpgradeToLevelFiveUnlocksMechanic() {
+		Services(true);
+		Singletone<MoneyController>.instance.AddMoney(10000, ST_MoneyRewardType.FreeMoney);
+		for (int i = 0; i < 4; i++) Singletone<UpgradeController>.instance.UpgradeBike("doomboom");
+		Assert.Empty(UM_GameServiceManager.instance.UnlockedAchievements);
+		Singletone<UpgradeController>.instance.UpgradeBike("doomboom");
+		Assert.Equal(new[] { "Mechanic" }, UM_GameServiceManager.instance.UnlockedAchievements);
+	}
+
+	[Fact]
 	public void OfflineSubmitKeepsTheTrackIndexAndSendsNothing() {
 		ST_GameServiceManager gs = Services(false);
 		Assert.False(gs.IsConnected);
