@@ -72,7 +72,7 @@ public class ChooseBikePrefabCleaner : MonoBehaviour {
 	
 	private void RemoveAllPhysics()
 	{
-		Destroy(GetComponentInChildren<BikeControl>());
+		Destroy(GetComponentInChildren<Bike>());
 
         RotationC[] rotationScripts = playerObject.GetComponentsInChildren<RotationC>();
 	    foreach (var m in rotationScripts)

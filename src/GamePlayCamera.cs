@@ -5,7 +5,7 @@ public class GamePlayCamera : MonoBehaviour
 	public Transform target;
 	public Vector3 positionOffset;
 
-    private BikeControl _bike;
+    private Bike _bike;
 
 	Transform FollowTarget;
 

@@ -90,7 +90,7 @@ public class Network_Dummy : MonoBehaviour {
 
     }
 
-    public BikeControl Bike
+    public Bike Bike
     {
         get { return _player.bike; }
     }

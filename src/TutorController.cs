@@ -3,6 +3,8 @@ using UnityEngine;
 
 public class TutorController : MonoBehaviour{
 
+	public static System.Action TutorPointTriggered = delegate {};
+
 	const int TUTOR_MOVE_CHECKPOINTS = 2;
 	const int TUTOR_CLIMB_STEPS = 1;
 	const int TUTOR_FLIP_STEPS = 2;
@@ -191,7 +193,7 @@ public class TutorController : MonoBehaviour{
 			// before the bike is moved.
 			Invoke("RespawnBikeForTiltTutor", 1.8f);
 			Invoke("StartSeconTutorStage", 1.0f);
-			Singletone<TricksNotificationController>.instance.ShowNotification("well_done", TricksNotificationColor.Green, string.Empty);
+			SingletonePrefab<TricksNotificationController>.Instance.ShowNotification("well_done", TricksNotificationColor.Green, string.Empty);
 
 		}
 		

@@ -1,0 +1,34 @@
+using UnityEngine;
+using System;
+
+/// <summary>
+/// A trigger on the track that fires once, when the bike first enters it.
+/// </summary>
+public class BasePointTriger : MonoBehaviour
+{
+	public event Action<BasePointTriger> OnPointTriggered = delegate {};
+
+	bool _triggered;
+
+	void Awake()
+	{
+		InitCollider();
+	}
+
+	protected virtual void InitCollider()
+	{
+		collider.isTrigger = true;
+	}
+
+	void OnTriggerEnter(Collider other)
+	{
+		if (_triggered) return;
+		_triggered = true;
+		PointTrigered();
+		OnPointTriggered(this);
+	}
+
+	protected virtual void PointTrigered()
+	{
+	}
+}

@@ -1,0 +1,4 @@
+public enum BikeCreationMode
+{
+	Garage, Gameplay, Ghost
+}

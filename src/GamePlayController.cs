@@ -1,0 +1,139 @@
+using UnityEngine;
+using System;
+
+/// <summary>
+/// Runs a race in a track scene: spawns the player's bike at the start and then at the last
+/// checkpoint, counts crashes, and at the finish stops the timer, saves the track's state and best
+/// time, pays the coins and rechecks the unlocks.
+/// </summary>
+public class GamePlayController : Singletone<GamePlayController>
+{
+	public Transform StartPoint;
+	public float CrashPenaltyTime = 2;
+	public float TiltMultiplayer = 1;
+
+	public GamePlayStats Stats = new GamePlayStats();
+	public Player CurrentPlayer;
+	public bool IsDead;
+	public bool IsRaceStarted;
+	public bool IsRaceFinished;
+	public bool InputDisabled;
+	public bool IsNetworkRace;
+	public bool IsTutorialMode;
+
+	public event Action OnSpawnBike = delegate {};
+	public event Action OnDieAction = delegate {};
+	public event Action OnRestartAction = delegate {};
+	public event Action OnLevelStartedAction = delegate {};
+	public event Action OnLevelFinishedAction = delegate {};
+
+	private Vector3 _checkpoint;
+	private ST_TrackSettings _settings;
+
+	public GameObject Bike { get { return CurrentPlayer.bike.gameObject; } }
+
+	public float CurrentBikeTiltForce
+	{
+		set { FindObjectOfType<BikeMovementController>().CurrentBikeTiltForce = value; }
+	}
+
+	void Start()
+	{
+		_checkpoint = StartPoint.position;
+		if (_settings != null && _settings.UseTube)
+		{
+			foreach (TrackTube tube in FindObjectsOfType<TrackTube>())
+			{
+				tube.SetMaterial(_settings.TumeMaterial);
+				tube.rigidbody.mass = _settings.TubeMass;
+			}
+		}
+		Singletone<LevelPhysicsController>.instance.RegisterPhysicsStates();
+		TestDriveController testDrive = FindObjectOfType<TestDriveController>();
+		if (testDrive != null) testDrive.Init();
+		BikeFactory.ActionBikeLoaded += HandleBikeLoaded;
+		SpawnBike();
+	}
+
+	void OnDestroy()
+	{
+		BikeFactory.ActionBikeLoaded -= HandleBikeLoaded;
+	}
+
+	public void SetSettings(ST_TrackSettings settings)
+	{
+		_settings = settings;
+	}
+
+	public void RegisterNewCheckpoint(Vector3 position)
+	{
+		_checkpoint = position;
+	}
+
+	public void ReelaseGas()
+	{
+		TutorController.TutorPointTriggered();
+	}
+
+	public void Die()
+	{
+		if (IsDead) return;
+		IsDead = true;
+		Stats.Crashes++;
+		Stats.PenaltyTime += CrashPenaltyTime;
+		Singletone<RaceTimer>.instance.AddTime(CrashPenaltyTime);
+		CurrentPlayer.rider.FallDown();
+		OnDieAction();
+	}
+
+	/// <summary>
+	/// A new bike at the last checkpoint.
+	/// </summary>
+	public void RestartLevel()
+	{
+		Destroy(CurrentPlayer.gameObject);
+		OnRestartAction();
+		SpawnBike();
+	}
+
+	public void FinishRace()
+	{
+		if (IsRaceFinished || IsDead) return;
+		IsRaceFinished = true;
+		InputDisabled = true;
+		RaceTimer timer = Singletone<RaceTimer>.instance;
+		timer.StopTimer();
+		if (!IsTutorialMode) SubmitResult(timer.GetTimeInTicks());
+		OnLevelFinishedAction();
+	}
+
+	void SubmitResult(long timeInTicks)
+	{
+		TrackTemplate track = SA_Singleton<TracksConfig>.instance.CurrentTrack;
+		Stats.SetResult(track, timeInTicks);
+		TrackState reached = TrackState.Open + Stats.EarnedStars;
+		if (reached > track.state) track.state = reached;
+		if (Stats.IsNewRecord) track.BestTimeInTicks = timeInTicks;
+		if (Stats.EarnedCash > 0) Singletone<MoneyController>.instance.AddMoney(Stats.EarnedCash, ST_MoneyRewardType.Race);
+		Singletone<UnlockController>.instance.UpdateState();
+	}
+
+	void SpawnBike()
+	{
+		BikeFactory.CreateBike(Singletone<PlayerData>.instance.CurrentBikeName, BikeCreationMode.Gameplay);
+	}
+
+	void HandleBikeLoaded(Player player)
+	{
+		CurrentPlayer = player;
+		player.transform.position = _checkpoint;
+		IsDead = false;
+		OnSpawnBike();
+		if (!IsRaceStarted)
+		{
+			IsRaceStarted = true;
+			Singletone<RaceTimer>.instance.StartTimer();
+			OnLevelStartedAction();
+		}
+	}
+}

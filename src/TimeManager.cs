@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public static class TimeManager
+{
+	public static void SetTimeScale(float scale)
+	{
+		Time.timeScale = scale;
+	}
+}

@@ -1,0 +1,4 @@
+public enum TricksNotificationColor
+{
+	Default, Green, Yellow, Red, Pink, Blue
+}
