@@ -32,6 +32,8 @@ public class GamePlayController : Singletone<GamePlayController>
 
 	public GameObject Bike { get { return CurrentPlayer.bike.gameObject; } }
 
+	public GhostController GhostController { get { return FindObjectOfType<GhostController>(); } }
+
 	public float CurrentBikeTiltForce
 	{
 		set { FindObjectOfType<BikeMovementController>().CurrentBikeTiltForce = value; }
@@ -105,6 +107,13 @@ public class GamePlayController : Singletone<GamePlayController>
 		timer.StopTimer();
 		if (!IsTutorialMode) SubmitResult(timer.GetTimeInTicks());
 		OnLevelFinishedAction();
+		// The ghost closes its run 0.5 s after the finish; a record run is then kept.
+		if (Stats.IsNewRecord && GhostController != null) Invoke("SubmitGhostReplayData", 1);
+	}
+
+	void SubmitGhostReplayData()
+	{
+		GhostController.SubmitGhostReplayData();
 	}
 
 	void SubmitResult(long timeInTicks)

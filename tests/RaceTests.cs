@@ -3,7 +3,7 @@ using Xunit;
 
 /// <summary>
 /// A track scene built in code, as a track holds it: the race controller and its start point, the
-/// GameUI loader, the bike's controls, a checkpoint at x 20, the finish at x 40 and a
+/// GameUI loader, the bike's controls, the ghost, a checkpoint at x 20, the finish at x 40 and a
 /// crate. Loaded as "Track1" unless told otherwise.
 /// </summary>
 public class TrackScene
@@ -27,6 +27,7 @@ public class TrackScene
 		game.StartPoint = new GameObject("Start").transform;
 		new GameObject("GameUILoader").AddComponent<GameUILoader>();
 		new GameObject("Controls").AddComponent<BikeMovementController>();
+		new GameObject("Ghost").AddComponent<GhostController>();
 		Checkpoint = Trigger<CheckPointTriger>(20);
 		Finish = Trigger<FinishPointTriger>(40);
 		Crate = new GameObject("Crate");
