@@ -1,4 +1,4 @@
 public enum CustomizationPart
 {
-	head, Helmet
+	Helmet
 }

@@ -123,6 +123,7 @@ public class GamePlayController : Singletone<GamePlayController>
 		TrackState reached = TrackState.Open + Stats.EarnedStars;
 		if (reached > track.state) track.state = reached;
 		if (Stats.IsNewRecord) track.BestTimeInTicks = timeInTicks;
+		Singletone<ST_GameServiceManager>.instance.SubmitResult(track, track.BestTimeInTicks);
 		if (Stats.EarnedCash > 0) Singletone<MoneyController>.instance.AddMoney(Stats.EarnedCash, ST_MoneyRewardType.Race);
 		Singletone<UnlockController>.instance.UpdateState();
 	}

@@ -16,6 +16,7 @@ public class GameUIController : Singletone<GameUIController>
 	public GameObject UIPanel;
 	public GameObject DiePanel;
 	public GameObject WinScreen;
+	public MultiplayerWinScreen MultiplayerWinScreen;
 	public RaceTimer timer;
 
 	public event Action OnGoPress = delegate {};
@@ -43,7 +44,11 @@ public class GameUIController : Singletone<GameUIController>
 
 	void HandleOnDie() { DiePanel.SetActive(true); }
 	void HandleOnRestart() { DiePanel.SetActive(false); }
-	void HandleOnLevelFinished() { WinScreen.SetActive(true); }
+	void HandleOnLevelFinished()
+	{
+		if (Singletone<PlayerData>.instance.TBMMode) MultiplayerWinScreen.PlayAnim();
+		else WinScreen.SetActive(true);
+	}
 
 	public void GoPress() { OnGoPress(); }
 	public void GoRelease() { OnGoRelease(); }

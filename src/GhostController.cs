@@ -119,7 +119,7 @@ public class GhostController : MonoBehaviour
             else
             {
                 MatchDataTemplate dataTemplate =  new MatchDataTemplate(Singletone<PlayerData>.instance.TBMMatch.Data);
-                Singletone<CustomizationController>.instance.CustomizeOnePart(_ghostPlayer.gameObject, CustomizationPart.head, SA_Singleton<CustomizationConfig>.instance.Customizations[dataTemplate.Customization]);
+                Singletone<CustomizationController>.instance.CustomizeOnePart(_ghostPlayer.gameObject, CustomizationPart.Helmet, SA_Singleton<CustomizationConfig>.instance.Customizations[dataTemplate.Customization]);
             }
         }  
     }

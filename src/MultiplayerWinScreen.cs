@@ -49,7 +49,7 @@ public class MultiplayerWinScreen : UnityEngine.MonoBehaviour
       _avatarUpdated = true;
       OppoIcon.sprite = UnityEngine.Sprite.Create(Player.icon, new UnityEngine.Rect(0f, 0f, Player.icon.width, Player.icon.height), new UnityEngine.Vector2(0.5f, 0.5f));
       OppoName.text = Player.name;
-      OppoTime.text = GetTimeFormated(Singletone<GamePlayController>.instance.GhostController.GhostTime);
+      OppoTime.text = GetTimeFormated(Singletone<GamePlayController>.instance.GhostController.GhostTime / System.TimeSpan.TicksPerSecond);
     }
     if (IAm != null && IAm.icon != null && !_myAvatarUpdated)
     {
@@ -103,7 +103,7 @@ public class MultiplayerWinScreen : UnityEngine.MonoBehaviour
         {
           Player = opponent;
           OppoName.text = Player.name;
-          OppoTime.text = GetTimeFormated(Singletone<GamePlayController>.instance.GhostController.GhostTime);
+          OppoTime.text = GetTimeFormated(Singletone<GamePlayController>.instance.GhostController.GhostTime / System.TimeSpan.TicksPerSecond);
         }
       }
       else
@@ -147,7 +147,7 @@ public class MultiplayerWinScreen : UnityEngine.MonoBehaviour
     if (Singletone<PlayerData>.instance.TBMMatch.Data.Length == 0)
     {
       Bikes myBike = (Bikes)System.Enum.Parse(typeof(Bikes), Singletone<PlayerData>.instance.CurrentBikeName);
-      MatchDataTemplate matchData = new MatchDataTemplate(Singletone<PlayerData>.instance.TBMTrack, myBike, Bikes.None, Singletone<PlayerData>.instance.GetCurrentCustomization(CustomizationPart.head), 0, 0, Singletone<GamePlayController>.instance.GhostController.GhostDataBuilder.ToString());
+      MatchDataTemplate matchData = new MatchDataTemplate(Singletone<PlayerData>.instance.TBMTrack, myBike, Bikes.None, Singletone<PlayerData>.instance.GetCurrentCustomization(CustomizationPart.Helmet), 0, 0, Singletone<GamePlayController>.instance.GhostController.GhostDataBuilder.ToString());
       Singletone<GameTBMManager>.instance.TakeMyTurn(matchData);
     }
     else if (Singletone<GameUIController>.instance.timer.GetTimeInTicks() < Singletone<GamePlayController>.instance.GhostController.GhostTime)

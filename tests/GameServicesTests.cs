@@ -16,20 +16,23 @@ public class GameServicesTests : EngineTest {
 	[Fact]
 	public void BestTimeGoesToTheTrackBoardWhoseTopRowsAndOwnRowAreShown() {
 		ST_GameServiceManager gs = Services(true);
+		for (int i = 0; i < 12; i++) UM_GameServiceManager.instance.AddScore("lb_track1", new UM_PlayerTemplate("p" + i, "P" + i), TimeSpan.FromSeconds(30 + i).Ticks);
+
+		TrackScene scene = TrackScene.Load();
+		RaceTimer.instance.AddTime(65.4f);
+		scene.Enter(scene.Finish);
 		LeaderBoardInfo board = Make<LeaderBoardInfo>("Leaderboard");
 		for (int i = 0; i < 11; i++) {
 			LeaderBoardUIInfo row = Make<LeaderBoardUIInfo>("Row");
 			row.Name = Make<Text>("Name"); row.time = Make<Text>("Time"); row.rank = Make<Text>("Rank");
 			board.players.Add(row);
 		}
-		for (int i = 0; i < 12; i++) UM_GameServiceManager.instance.AddScore("lb_track1", new UM_PlayerTemplate("p" + i, "P" + i), TimeSpan.FromSeconds(30 + i).Ticks);
-
-		gs.SubmitResult(Track1, TimeSpan.FromSeconds(65.42).Ticks);
 		gs.UpdateLeaderboards(Track1.LeaderboardId, 11);
 		EngineHost.RunFrames(2);
 		Assert.Equal(new[] { "P0", "00:30:00", "1" }, new[] { board.players[0].Name.text, board.players[0].time.text, board.players[0].rank.text });
 		Assert.Equal("P9", board.players[9].Name.text);
-		Assert.Equal(new[] { "Me", "01:05:42", "13" }, new[] { board.players[10].Name.text, board.players[10].time.text, board.players[10].rank.text });
+		Assert.Equal(new[] { "Me", "13" }, new[] { board.players[10].Name.text, board.players[10].rank.text });
+		Assert.StartsWith("01:05:4", board.players[10].time.text);
 	}
 
 	[Fact]

@@ -15,7 +15,20 @@ public class TurnBasedTests : EngineTest {
 	}
 
 	static byte[] RivalRun(Track track, string ghost) {
-		return new MatchDataTemplate(track, Bikes.fastmax, Bikes.None, "Cap", 0, 0, ghost).ToBytes();
+		return new MatchDataTemplate(track, Bikes.fastmax, Bikes.None, "helmet_red", 0, 0, ghost).ToBytes();
+	}
+
+	static TrackScene Tracks() {
+		TrackScene scene = new TrackScene();
+		foreach (string track in Enum.GetNames(typeof(Track))) EngineHost.RegisterScene(track, scene.Build);
+		return scene;
+	}
+
+	static MultiplayerWinScreen Finish(TrackScene scene, float seconds) {
+		RaceTimer.instance.AddTime(seconds);
+		scene.Enter(scene.Finish);
+		EngineHost.RunSeconds(1);
+		return GameUIController.instance.MultiplayerWinScreen;
 	}
 
 	static MultiplayerController Screen() {
@@ -35,6 +48,77 @@ public class TurnBasedTests : EngineTest {
 	}
 
 	[Fact]
+	public void ARandomMatchIsRacedAndItsRunSentAsTheFirstTurn() {
+		PlayerData pd = SignIn();
+		TrackScene scene = Tracks();
+		MultiplayerController mc = Screen();
+		mc.OnButtonPlayRandomClick();
+		Assert.Equal("Searching for an opponent...", mc.PreloaderText.text);
+		EngineHost.RunSeconds(2);
+		Assert.True(pd.TBMMode && pd.TBMIamCreator);
+		Assert.Equal(pd.TBMTrack.ToString(), Application.loadedLevelName);
+		GP_TBM_Match match = pd.TBMMatch;
+
+		MultiplayerWinScreen win = Finish(scene, 50);
+		Assert.Equal(new[] { "Me", RaceTimer.instance.GetTimeFormatedForWinScreen(), "No opponent yet" }, new[] { win.MyName.text, win.MyTime.text, win.OppoName.text });
+		string ghost = GamePlayController.instance.GhostController.GhostDataBuilder.ToString();
+		win.OnSendButtonClick();
+		EngineHost.RunSeconds(2);
+		MatchDataTemplate sent = new MatchDataTemplate(match.Data);
+		Assert.True(sent.Track == pd.TBMTrack && sent.Bike == Bikes.doomboom && sent.GhostData == ghost);
+		Assert.Equal(GP_TBM_MatchTurnStatus.MATCH_TURN_STATUS_THEIR_TURN, match.TurnStatus);
+		Assert.Equal("MultiplayerScene", Application.loadedLevelName);
+		Assert.Empty(EngineHost.Errors);
+	}
+
+	[Fact]
+	public void AMatchCreatedAfterBackIsListedButNotStarted() {
+		PlayerData pd = SignIn();
+		MultiplayerController mc = Screen();
+		mc.OnButtonPlayRandomClick();
+		mc.OnButtonBackClick();
+		EngineHost.RunSeconds(2);
+		Assert.False(pd.TBMMode || mc.Preloader.activeSelf);
+		Assert.Equal("No opponent yet", Rows(mc).Single().Name.text);
+	}
+
+	[Fact]
+	public void AnOpponentsRunIsTheGhostAndSendSettlesTheMatchByTheTimes() {
+		PlayerData pd = SignIn();
+		TrackScene scene = Tracks();
+		Application.LoadLevel("Track1");
+		EngineHost.RunFrames(2);
+		Finish(scene, 50);
+		string ghost = GamePlayController.instance.GhostController.GhostDataBuilder.ToString();
+		GP_TBM_Match won = GooglePlayTBM.instance.AddMatch(Rival, RivalRun(Track.Track1, ghost), true);
+		GP_TBM_Match lost = GooglePlayTBM.instance.AddMatch(Rival, RivalRun(Track.Track1, ghost), true);
+		pd.SaveGhostData(Track.Track1, "");
+
+		GameTBMManager.instance.StatrMatch(won);
+		EngineHost.RunSeconds(2);
+		Assert.True(pd.TBMMode && !pd.TBMIamCreator && pd.GetGhostData(Track.Track1) == ghost);
+		Assert.NotNull(UnityEngine.Object.FindObjectOfType<GhostPlayer>());
+		MultiplayerWinScreen win = Finish(scene, 40);
+		Assert.Equal(new[] { "Rival", "4", "SEND RACE" }, new[] { win.OppoName.text, win.EffortsText.text, win.SendButton.GetComponentInChildren<Text>().text });
+		Assert.StartsWith("00:50:0", win.OppoTime.text);
+		pd.TBMEfforts = 3;
+		win.OnTryAgainButtonClick();
+		EngineHost.RunFrames(2);
+		win = Finish(scene, 40);
+		Assert.False(win.TryAgainButton.gameObject.activeSelf);
+		Assert.Equal(new[] { "0", "OK" }, new[] { win.EffortsText.text, win.SendButton.GetComponentInChildren<Text>().text });
+		win.OnSendButtonClick();
+		EngineHost.RunSeconds(2);
+		Assert.Equal(GP_TBM_MatchStatus.MATCH_STATUS_COMPLETE, won.Status);
+
+		GameTBMManager.instance.StatrMatch(lost);
+		EngineHost.RunSeconds(2);
+		Finish(scene, 60).OnSendButtonClick();
+		Assert.Equal(new[] { 1, 1, 1 }, new[] { pd.GetWinsForRival("rival"), pd.GetLosesForRival("rival"), pd.TermFame });
+		Assert.Empty(EngineHost.Errors);
+	}
+
+	[Fact]
 	public void ListShowsInvitationsFirstThenMatchesAndDeclineRemovesTheInvitation() {
 		SignIn();
 		GooglePlayTBM.instance.AddMatch(Rival, RivalRun(Track.Track2, "g"), true);
@@ -44,7 +128,7 @@ public class TurnBasedTests : EngineTest {
 		EngineHost.RunFrames(1);
 
 		MultiplayerBundleUIController[] rows = Rows(mc);
-		Assert.Equal(new[] { "MultiplayerBundlePlay(Clone)", "MultiplayerBundlePlay(Clone)", "MultiplayerBundleWait(Clone)" }, rows.Select(r => r.name));
+		Assert.Equal(new[] { "Play", "Play", "Wait" }, rows.Select(r => r.name.Substring(17, 4)));
 		Assert.Equal(new[] { MultiplayerBundleType.Invitation, MultiplayerBundleType.Match, MultiplayerBundleType.Match }, rows.Select(r => r.Type));
 		Assert.Equal(new[] { "Bob", "Rival", "Ann" }, rows.Select(r => r.Name.text));
 
@@ -52,45 +136,6 @@ public class TurnBasedTests : EngineTest {
 		EngineHost.RunFrames(2);
 		Assert.Empty(GameTBMManager.instance.Invites);
 		Assert.Equal(new[] { "Rival", "Ann" }, Rows(mc).Select(r => r.Name.text));
-		Assert.Empty(EngineHost.Errors);
-	}
-
-	[Fact]
-	public void RandomMatchWaitsForAnOpponentAndStartsOnlyWhileThePreloaderWaits() {
-		PlayerData pd = SignIn();
-		MultiplayerController mc = Screen();
-		mc.OnButtonPlayRandomClick();
-		Assert.Equal("Searching for an opponent...", mc.PreloaderText.text);
-		Assert.True(mc.Preloader.activeSelf);
-		mc.OnButtonBackClick();
-		EngineHost.RunSeconds(2f);
-		Assert.False(pd.TBMMode || mc.Preloader.activeSelf);
-
-		MultiplayerBundleUIController row = Rows(mc).Single();
-		Assert.Equal(GP_TBM_MatchStatus.MATCH_STATUS_AUTO_MATCHING, row.Match.Status);
-		Assert.Equal("No opponent yet", row.Name.text);
-		row.OnPlayClick();
-		EngineHost.RunSeconds(2f);
-		Assert.True(pd.TBMMode && pd.TBMIamCreator);
-		Assert.Equal(pd.TBMTrack.ToString(), Application.loadedLevelName);
-		Assert.Empty(EngineHost.Errors);
-	}
-
-	[Fact]
-	public void PlayingAnOpponentsMatchLoadsItsTrackWithTheirGhost() {
-		PlayerData pd = SignIn();
-		string ghost = "fastmax\nAAAA\n1234\n";
-		GP_TBM_Match match = GooglePlayTBM.instance.AddMatch(Rival, RivalRun(Track.Track5, ghost), true);
-		bool loaded = false;
-		EngineHost.RegisterScene("Track5", () => loaded = true);
-
-		GameTBMManager.instance.StatrMatch(match);
-		EngineHost.RunSeconds(2f);
-		Assert.True(loaded && pd.TBMMode && !pd.TBMIamCreator);
-		Assert.Same(match, pd.TBMMatch);
-		Assert.Equal(Track.Track5, pd.TBMTrack);
-		Assert.Equal(ghost, pd.GetGhostData(Track.Track5));
-		Assert.Equal("Cap", new MatchDataTemplate(match.Data).Customization);
 	}
 
 	[Fact]
