@@ -4,7 +4,8 @@ using System;
 /// <summary>
 /// Runs a race in a track scene: spawns the player's bike at the start and then at the last
 /// checkpoint, counts crashes, and at the finish stops the timer, saves the track's state and best
-/// time, pays the coins and rechecks the unlocks.
+/// time, pays the coins and rechecks the unlocks. A network race starts once every rider is ready;
+/// the bike's spawn, positions, crashes and finish go to the others, and nothing is saved.
 /// </summary>
 public class GamePlayController : Singletone<GamePlayController>
 {
@@ -54,12 +55,15 @@ public class GamePlayController : Singletone<GamePlayController>
 		TestDriveController testDrive = FindObjectOfType<TestDriveController>();
 		if (testDrive != null) testDrive.Init();
 		BikeFactory.ActionBikeLoaded += HandleBikeLoaded;
+		// A network race starts once every rider is ready.
+		if (IsNetworkRace) ST_PlayersLoadController.OnAllReady += StartRace;
 		SpawnBike();
 	}
 
 	void OnDestroy()
 	{
 		BikeFactory.ActionBikeLoaded -= HandleBikeLoaded;
+		ST_PlayersLoadController.OnAllReady -= StartRace;
 	}
 
 	public void SetSettings(ST_TrackSettings settings)
@@ -85,6 +89,7 @@ public class GamePlayController : Singletone<GamePlayController>
 		Stats.PenaltyTime += CrashPenaltyTime;
 		Singletone<RaceTimer>.instance.AddTime(CrashPenaltyTime);
 		CurrentPlayer.rider.FallDown();
+		if (IsNetworkRace) BRALEFEN_Singleton<BRALEFEN_NetworkManager>.instance.SendDataToAll(new ST_PlayerDiePackage(), BRALEFEN_DataType.Reliable);
 		OnDieAction();
 	}
 
@@ -105,7 +110,8 @@ public class GamePlayController : Singletone<GamePlayController>
 		InputDisabled = true;
 		RaceTimer timer = Singletone<RaceTimer>.instance;
 		timer.StopTimer();
-		if (!IsTutorialMode) SubmitResult(timer.GetTimeInTicks());
+		if (IsNetworkRace) SendFinish(timer.GetTimeInTicks());
+		else if (!IsTutorialMode) SubmitResult(timer.GetTimeInTicks());
 		OnLevelFinishedAction();
 		// The ghost closes its run 0.5 s after the finish; a record run is then kept.
 		if (Stats.IsNewRecord && GhostController != null) Invoke("SubmitGhostReplayData", 1);
@@ -114,6 +120,16 @@ public class GamePlayController : Singletone<GamePlayController>
 	void SubmitGhostReplayData()
 	{
 		GhostController.SubmitGhostReplayData();
+	}
+
+	/// <summary>
+	/// The others get the finish; the own row is added as theirs are when received.
+	/// </summary>
+	void SendFinish(long timeInTicks)
+	{
+		ST_PlayerFinished package = new ST_PlayerFinished(timeInTicks / (float)TimeSpan.TicksPerSecond, Stats.Crashes);
+		BRALEFEN_Singleton<BRALEFEN_NetworkManager>.instance.SendDataToAll(package, BRALEFEN_DataType.Reliable);
+		new ST_PlayerFinished(package.GetBytes());
 	}
 
 	void SubmitResult(long timeInTicks)
@@ -137,12 +153,16 @@ public class GamePlayController : Singletone<GamePlayController>
 		CurrentPlayer = player;
 		player.transform.position = _checkpoint;
 		IsDead = false;
+		if (IsNetworkRace) player.gameObject.AddComponent<Network_Player>();
 		OnSpawnBike();
-		if (!IsRaceStarted)
-		{
-			IsRaceStarted = true;
-			Singletone<RaceTimer>.instance.StartTimer();
-			OnLevelStartedAction();
-		}
+		if (!IsNetworkRace) StartRace();
+	}
+
+	void StartRace()
+	{
+		if (IsRaceStarted) return;
+		IsRaceStarted = true;
+		Singletone<RaceTimer>.instance.StartTimer();
+		OnLevelStartedAction();
 	}
 }

@@ -18,6 +18,7 @@ public class Vehicle2D : MonoBehaviour
 
 	public float speed { get { return rigidbody.velocity.magnitude; } }
 	public float normalizedSpeed { get { return speed / topSpeed; } }
+	public float throttle { get { return torque; } }
 
 	void Awake()
 	{
