@@ -19,7 +19,7 @@ public class TrackScene
 		return scene;
 	}
 
-	void Build()
+	public void Build()
 	{
 		Ground = new GameObject("Ground");
 		Ground.AddComponent<BoxCollider>();
