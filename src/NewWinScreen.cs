@@ -60,6 +60,8 @@ public class NewWinScreen : MonoBehaviour
         {
             VideoRecImage.overrideSprite = ReplaycitIcon;
         }
+        SetAllValues();
+        RateIt();
     }
 
     public void PlayAnimations()
@@ -296,6 +298,7 @@ public class NewWinScreen : MonoBehaviour
         if (trackNumber == 10 && !PlayerData.Instance.WasRateUsShowedOnTrack(trackNumber))
         {
             SingletonePrefab<RateUsController>.Instance.ShowRateUsPanel(0);
+            PlayerData.Instance.SetRateUsShowedOnTrack(trackNumber);
         }
         // Block first tracks are distinct, so at most one block matches the current track.
         foreach (var track in TrackBlocksConfig.Instance.BlocksList)
@@ -303,6 +306,7 @@ public class NewWinScreen : MonoBehaviour
             if (trackNumber != 1 && trackNumber == track.FirstTrackIndex && !PlayerData.Instance.WasRateUsShowedOnTrack(trackNumber))
             {
               SingletonePrefab<RateUsController>.Instance.ShowRateUsPanel(1);
+              PlayerData.Instance.SetRateUsShowedOnTrack(trackNumber);
             }
         }
     }

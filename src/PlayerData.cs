@@ -1062,6 +1062,11 @@ public class PlayerData : Singletone<PlayerData> {
         return _dataLoader.HasKey(RATE_US_SHOWED + trackNumber);
     }
 
+    public void SetRateUsShowedOnTrack(int trackNumber)
+    {
+        _dataLoader.SetInt(RATE_US_SHOWED + trackNumber, 1);
+    }
+
     #endregion
     private string _currentMotoName;
     private string _menuMotoName;
