@@ -5,7 +5,8 @@ using System;
 /// Runs a race in a track scene: spawns the player's bike at the start and then at the last
 /// checkpoint, counts crashes, and at the finish stops the timer, saves the track's state and best
 /// time, pays the coins and rechecks the unlocks. A network race starts once every rider is ready;
-/// the bike's spawn, positions, crashes and finish go to the others, and nothing is saved.
+/// the bike's spawn, positions, crashes and finish go to the others, and nothing is saved. A daily
+/// challenge race is raced on the day's bike and saves nothing either.
 /// </summary>
 public class GamePlayController : Singletone<GamePlayController>
 {
@@ -111,7 +112,7 @@ public class GamePlayController : Singletone<GamePlayController>
 		RaceTimer timer = Singletone<RaceTimer>.instance;
 		timer.StopTimer();
 		if (IsNetworkRace) SendFinish(timer.GetTimeInTicks());
-		else if (!IsTutorialMode) SubmitResult(timer.GetTimeInTicks());
+		else if (!IsTutorialMode && LevelLoader.DailyChallenge == null) SubmitResult(timer.GetTimeInTicks());
 		OnLevelFinishedAction();
 		// The ghost closes its run 0.5 s after the finish; a record run is then kept.
 		if (Stats.IsNewRecord && GhostController != null) Invoke("SubmitGhostReplayData", 1);
@@ -146,7 +147,9 @@ public class GamePlayController : Singletone<GamePlayController>
 
 	void SpawnBike()
 	{
-		BikeFactory.CreateBike(Singletone<PlayerData>.instance.CurrentBikeName, BikeCreationMode.Gameplay);
+		DailyChallengeTemplate day = LevelLoader.DailyChallenge;
+		if (day != null) BikeFactory.CreateBike(day.Bike, BikeCreationMode.Gameplay, day.BikeLevel);
+		else BikeFactory.CreateBike(Singletone<PlayerData>.instance.CurrentBikeName, BikeCreationMode.Gameplay);
 	}
 
 	void HandleBikeLoaded(Player player)

@@ -4,7 +4,7 @@ using System;
 /// <summary>
 /// The race HUD. Its Go, Brake and tilt buttons call the press and release handlers, which raise
 /// the events the bike's controls listen to; it shows the die panel on a crash and the win screen
-/// at the finish.
+/// (on a daily challenge track, the daily one) at the finish.
 /// </summary>
 public class GameUIController : Singletone<GameUIController>
 {
@@ -16,6 +16,7 @@ public class GameUIController : Singletone<GameUIController>
 	public GameObject UIPanel;
 	public GameObject DiePanel;
 	public GameObject WinScreen;
+	public GameObject DailyWinScreen;
 	public MultiplayerWinScreen MultiplayerWinScreen;
 	public RaceTimer timer;
 
@@ -47,6 +48,7 @@ public class GameUIController : Singletone<GameUIController>
 	void HandleOnLevelFinished()
 	{
 		if (Singletone<PlayerData>.instance.TBMMode) MultiplayerWinScreen.PlayAnim();
+		else if (LevelLoader.DailyChallenge != null) DailyWinScreen.SetActive(true);
 		else WinScreen.SetActive(true);
 	}
 

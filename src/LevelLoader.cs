@@ -11,14 +11,18 @@ public class LevelLoader : SA_Singleton<LevelLoader>
 	/// </summary>
 	public const string DailyTrackScene = "DailyTrack";
 
-	/// <summary>
-	/// The day raced in the loaded daily track, whose bike and level the race spawns; null on any
-	/// other scene.
-	/// </summary>
-	public DailyChallengeTemplate DailyChallenge;
-
 	LoaderScreen _screen;
 	string _level;
+	DailyChallengeTemplate _day;
+
+	/// <summary>
+	/// The day raced on the loaded daily track, whose bike and level the race spawns; null on any
+	/// other scene.
+	/// </summary>
+	public static DailyChallengeTemplate DailyChallenge
+	{
+		get { return HasInstance ? instance._day : null; }
+	}
 
 	void Awake()
 	{
@@ -50,7 +54,7 @@ public class LevelLoader : SA_Singleton<LevelLoader>
 		if (_level != null)
 			return;
 		_level = level;
-		DailyChallenge = day;
+		_day = day;
 		_screen.FadeIn();
 	}
 
