@@ -1,4 +1,3 @@
-using SA;
 using UnityEngine;
 
 public class TutorController : MonoBehaviour{
