@@ -109,7 +109,7 @@ public class MultiplayerMenuController : Singletone<MultiplayerMenuController>
 
     public void BackToWelcomeScreen()
     { 
-        SA_Singleton<BlackLevelLoader>.instance.LoadLevel("MainMenu");
+        SA_Singleton<LevelLoader>.instance.LoadLevel("MainMenu");
     }
 
     private void ShowChooseBikeScreen()

@@ -126,20 +126,20 @@ public class NewWinScreen : MonoBehaviour
         {
             NextStarTimeLabel.text = Track.ThreeStarsBonus.ToString();
             NextStarMeasureLabel.text = SA_Singleton<LocalizationController>.instance.GetLocalizedString("coins_many_small");
-            NextStarMeasureLabel.font = SA_Singleton<LocalizationController>.instance.GetFont(NextStarMeasureLabel.font.ToString());
+            NextStarMeasureLabel.font = SA_Singleton<LocalizationController>.instance.GetFont(NextStarMeasureLabel.font.name);
 
             NextStarTypeLabel.text = SA_Singleton<LocalizationController>.instance.GetLocalizedString("three_stars_bonus");
-            NextStarTypeLabel.font = SA_Singleton<LocalizationController>.instance.GetFont(NextStarTypeLabel.font.ToString());
+            NextStarTypeLabel.font = SA_Singleton<LocalizationController>.instance.GetFont(NextStarTypeLabel.font.name);
             NextStarStarImage.SetActive(false);
             NextStarCoinsImage.SetActive(true);
         }
         else
         {
             NextStarMeasureLabel.text = SA_Singleton<LocalizationController>.instance.GetLocalizedString("sec");
-            NextStarMeasureLabel.font = SA_Singleton<LocalizationController>.instance.GetFont(NextStarMeasureLabel.font.ToString());
+            NextStarMeasureLabel.font = SA_Singleton<LocalizationController>.instance.GetFont(NextStarMeasureLabel.font.name);
 
             NextStarTypeLabel.text = SA_Singleton<LocalizationController>.instance.GetLocalizedString("next_star_time");
-            NextStarTypeLabel.font = SA_Singleton<LocalizationController>.instance.GetFont(NextStarTypeLabel.font.ToString());
+            NextStarTypeLabel.font = SA_Singleton<LocalizationController>.instance.GetFont(NextStarTypeLabel.font.name);
 
             NextStarTimeLabel.text = StarTime;
         }
