@@ -46,11 +46,9 @@ public class MonoBehaviour : Behaviour {
 	public void InvokeRepeating(string methodName, float time, float repeatRate) { EngineHost.AddInvoke(this, methodName, time, repeatRate); }
 	public void CancelInvoke() { EngineHost.invokes.RemoveAll(i => ReferenceEquals(i.owner, this)); }
 	public void CancelInvoke(string methodName) { EngineHost.invokes.RemoveAll(i => ReferenceEquals(i.owner, this) && i.method == methodName); }
-	public bool IsInvoking(string methodName) { return EngineHost.invokes.Exists(i => ReferenceEquals(i.owner, this) && i.method == methodName); }
 
 	public Coroutine StartCoroutine(IEnumerator routine) { return EngineHost.StartCoroutine(this, routine); }
 	public void StopAllCoroutines() { EngineHost.StopCoroutines(this); }
-	public static void print(object message) { Debug.Log(message); }
 }
 
 public class YieldInstruction { }

@@ -83,7 +83,6 @@ public class Collision {
 public class Joint : Component {
 	public Rigidbody connectedBody;
 	public float breakForce = float.PositiveInfinity;
-	public float breakTorque = float.PositiveInfinity;
 }
 
 public sealed class FixedJoint : Joint { }

@@ -44,8 +44,6 @@ public static class PlayerPrefs {
 	public static float GetFloat(string key, float defaultValue) { string v = Get(key, "f"); return v == null ? defaultValue : float.Parse(v, CultureInfo.InvariantCulture); }
 	public static string GetString(string key) { return GetString(key, ""); }
 	public static string GetString(string key, string defaultValue) { return Get(key, "s") ?? defaultValue; }
-	public static void DeleteKey(string key) { Values.Remove(key); Save(); }
-	public static void DeleteAll() { Values.Clear(); Save(); }
 	public static void Save() { File.WriteAllText(FilePath, JsonSerializer.Serialize(Values)); }
 }
 }

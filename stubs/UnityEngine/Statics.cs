@@ -17,8 +17,6 @@ public static class Time {
 	public static float deltaTime { get { return inFixed ? fixedDeltaTime : dt; } }
 	public static float fixedTime { get { return (float)ft; } }
 	public static float unscaledTime { get { return (float)ut; } }
-	public static float unscaledDeltaTime { get { return udt; } }
-	public static float realtimeSinceStartup { get { return (float)ut; } }
 
 	internal static void BeginFrame() {
 		frameCount++;
@@ -38,7 +36,6 @@ public static class Input {
 	public static Vector3 mousePosition { get; internal set; }
 	public static Vector3 acceleration { get; internal set; }
 	public static Touch[] touches { get; internal set; } = new Touch[0];
-	public static int touchCount { get { return touches.Length; } }
 
 	public static float GetAxis(string axisName) { return axes.TryGetValue(axisName, out float v) ? v : 0f; }
 	public static bool GetKeyDown(KeyCode key) { return keys.Contains(key); }
@@ -70,6 +67,5 @@ public static class SystemInfo {
 public static class Debug {
 	public static void Log(object message) { if (EngineHost.Verbose) Console.WriteLine(message); }
 	public static void LogWarning(object message) { if (EngineHost.Verbose) Console.WriteLine("Warning: " + message); }
-	public static void LogError(object message) { if (EngineHost.Verbose) Console.WriteLine("Error: " + message); }
 }
 }

@@ -21,7 +21,6 @@ public class Transform : Component {
 		set { localRotation = parentT == null ? value : Quaternion.Inverse(parentT.rotation) * value; }
 	}
 	public Vector3 eulerAngles { get { return rotation.eulerAngles; } set { rotation = Quaternion.Euler(value); } }
-	public Vector3 localEulerAngles { get { return localRotation.eulerAngles; } set { localRotation = Quaternion.Euler(value); } }
 	public Vector3 right { get { return rotation * Vector3.right; } }
 	public Vector3 up { get { return rotation * Vector3.up; } }
 	public Vector3 forward { get { return rotation * Vector3.forward; } }
@@ -36,7 +35,6 @@ public class Transform : Component {
 		return new Vector3(Div(v.x, localScale.x), Div(v.y, localScale.y), Div(v.z, localScale.z));
 	}
 	static float Div(float a, float b) { return b == 0 ? 0 : a / b; }
-	public Vector3 TransformDirection(Vector3 d) { return rotation * d; }
 
 	public void Rotate(Vector3 eulerAngles) { localRotation = localRotation * Quaternion.Euler(eulerAngles); }
 	public void Rotate(float x, float y, float z) { Rotate(new Vector3(x, y, z)); }

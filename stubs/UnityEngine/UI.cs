@@ -32,7 +32,6 @@ public class Image : MaskableGraphic {
 
 [RequireComponent(typeof(RectTransform))]
 public class Selectable : UIBehaviour {
-	public bool interactable = true;
 }
 
 public class Button : Selectable { }
@@ -58,7 +57,6 @@ public abstract class BaseVertexEffect : UIBehaviour {
 
 public class Shadow : BaseVertexEffect {
 	public Color effectColor = new Color(0f, 0f, 0f, 0.5f);
-	public Vector2 effectDistance = new Vector2(1f, -1f);
 	public override void ModifyVertices(List<UIVertex> verts) { }
 }
 
