@@ -5,7 +5,7 @@ using Xunit;
 public class ConfigTests : EngineTest
 {
 	[Fact]
-	public void Configs_load_the_shipped_sheets()
+	public void ConfigsLoadTheShippedSheets()
 	{
 		TracksConfig tracks = SA_Singleton<TracksConfig>.instance;
 		Assert.Equal(Enum.GetNames(typeof(Track)), tracks.Tracks.Keys);
@@ -38,7 +38,7 @@ public class ConfigTests : EngineTest
 	}
 
 	[Fact]
-	public void Unknown_ids_give_the_promised_answer()
+	public void UnknownIdsGiveThePromisedAnswer()
 	{
 		Assert.Null(SA_Singleton<TrackBlocksConfig>.instance.GetTrackBlockTemplate("nope").ID);
 		Assert.Null(SA_Singleton<ST_ProductConfig>.instance.GetProductTemplate("nope").ID);
@@ -50,7 +50,7 @@ public class ConfigTests : EngineTest
 	}
 
 	[Fact]
-	public void Daily_bonus_counts_from_1_and_daily_challenge_from_0()
+	public void DailyBonusCountsFrom1AndDailyChallengeFrom0()
 	{
 		Assert.Equal(100, DailyBonusConfig.Instance.GetDailyBonusTplByProgress(1).Coins);
 		Assert.Equal(1, DailyChallengeConfig.Instance.GetCurrentDailyChallengeTpl.DayNumber);
@@ -59,7 +59,7 @@ public class ConfigTests : EngineTest
 	}
 
 	[Fact]
-	public void Track_progress_survives_a_restart()
+	public void TrackProgressSurvivesARestart()
 	{
 		TrackTemplate track3 = SA_Singleton<TracksConfig>.instance.GetTrackTemplate(Track.Track3);
 		Assert.Equal(TrackState.Locked, track3.state);
@@ -74,7 +74,7 @@ public class ConfigTests : EngineTest
 	}
 
 	[Fact]
-	public void The_loaded_scene_is_the_current_track()
+	public void TheLoadedSceneIsTheCurrentTrack()
 	{
 		Application.LoadLevel("Track5");
 		TracksConfig tracks = SA_Singleton<TracksConfig>.instance;

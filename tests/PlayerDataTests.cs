@@ -27,7 +27,7 @@ public class PlayerDataTests : EngineTest
 	}
 
 	[Fact]
-	public void Settings_and_progress_are_kept_between_launches()
+	public void SettingsAndProgressAreKeptBetweenLaunches()
 	{
 		PlayerData pd = Launch(false);
 		Assert.Equal(0.3f, pd.MusicVolume);
@@ -80,7 +80,7 @@ public class PlayerDataTests : EngineTest
 	}
 
 	[Fact]
-	public void Pending_match_ids_round_trip()
+	public void PendingMatchIdsRoundTrip()
 	{
 		PlayerData pd = Launch(false);
 		// An empty store reads the list as one empty string, which loads as one empty id.
@@ -94,7 +94,7 @@ public class PlayerDataTests : EngineTest
 	}
 
 	[Fact]
-	public void One_way_values_never_go_back()
+	public void OneWayValuesNeverGoBack()
 	{
 		PlayerData pd = Launch(false);
 		pd.TermDays = 3;
@@ -110,7 +110,7 @@ public class PlayerDataTests : EngineTest
 	}
 
 	[Fact]
-	public void Enum_values_are_saved_by_name()
+	public void EnumValuesAreSavedByName()
 	{
 		PlayerData pd = Launch(false);
 		Assert.Equal(Track.Track1, pd.LastPlayedTrack);
@@ -130,7 +130,7 @@ public class PlayerDataTests : EngineTest
 	}
 
 	[Fact]
-	public void Version_grant_comes_once_and_only_to_players_past_the_tutorial()
+	public void VersionGrantComesOnceAndOnlyToPlayersPastTheTutorial()
 	{
 		PlayerData pd = Launch(false);
 		pd.TutorialEnded = true;

@@ -15,7 +15,7 @@ public class StoreTests : EngineTest
 	static int Coins { get { return Singletone<MoneyController>.Instance.CurrentMoneyQuantity; } }
 
 	[Fact]
-	public void The_store_opens_on_a_section_its_tabs_switch_and_back_waits_for_the_carousel()
+	public void TheStoreOpensOnASectionItsTabsSwitchAndBackWaitsForTheCarousel()
 	{
 		StoreUIController store = Store();
 		store.ShowStore(StoreSections.helmets);
@@ -39,7 +39,7 @@ public class StoreTests : EngineTest
 	}
 
 	[Fact]
-	public void The_coin_carousel_never_snaps_to_its_padding_ends()
+	public void TheCoinCarouselNeverSnapsToItsPaddingEnds()
 	{
 		new GameObject("Camera").AddComponent<Camera>().tag = "MainCamera";
 		CoinsContentController coins = Store().GetComponentInChildren<CoinsContentController>();
@@ -53,7 +53,7 @@ public class StoreTests : EngineTest
 	}
 
 	[Fact]
-	public void A_rewarded_video_pays_300_coins_once_when_it_finishes()
+	public void ARewardedVideoPays300CoinsOnceWhenItFinishes()
 	{
 		StoreUIController store = Store();
 		AdMediation ads = SA_Singleton<AdMediation>.instance;
@@ -72,7 +72,7 @@ public class StoreTests : EngineTest
 	}
 
 	[Fact]
-	public void App_store_purchases_stay_unpaid_unless_the_store_completes_them()
+	public void AppStorePurchasesStayUnpaidUnlessTheStoreCompletesThem()
 	{
 		StoreUIController store = Store();
 		store.ShowStore(StoreSections.specials);

@@ -25,7 +25,7 @@ public class UnlockMapTests : EngineTest
 	}
 
 	[Fact]
-	public void Stars_reaching_75_open_sector_2_once_and_hide_its_lock_panel()
+	public void StarsReaching75OpenSector2OnceAndHideItsLockPanel()
 	{
 		var sectors = new List<int>();
 		Action<int> onSector = sectors.Add;
@@ -56,7 +56,7 @@ public class UnlockMapTests : EngineTest
 	}
 
 	[Fact]
-	public void A_bike_opens_when_all_its_terms_are_met()
+	public void ABikeOpensWhenAllItsTermsAreMet()
 	{
 		// The sheet has no row for Bikes.None: its empty term list is met at the first check.
 		Unlock.UpdateState();
@@ -90,7 +90,7 @@ public class UnlockMapTests : EngineTest
 	}
 
 	[Fact]
-	public void Stars_sum_by_medal_and_each_term_reads_its_progress()
+	public void StarsSumByMedalAndEachTermReadsItsProgress()
 	{
 		SetTracks(0, 1, TrackState.Bronze);
 		SetTracks(1, 1, TrackState.Silver);
@@ -112,7 +112,7 @@ public class UnlockMapTests : EngineTest
 	}
 
 	[Fact]
-	public void A_block_opens_for_its_price_and_without_the_coins_the_store_opens()
+	public void ABlockOpensForItsPriceAndWithoutTheCoinsTheStoreOpens()
 	{
 		Singletone<InventoryController>.instance.AddItem(ST_Item.Coin, 1500);
 		var opened = new List<string>();
@@ -153,7 +153,7 @@ public class UnlockMapTests : EngineTest
 	}
 
 	[Fact]
-	public void Map_points_show_their_state_and_only_an_open_point_opens_the_info_panel()
+	public void MapPointsShowTheirStateAndOnlyAnOpenPointOpensTheInfoPanel()
 	{
 		SetTracks(2, 1, TrackState.Gold);
 		MapUIController map = Make<MapUIController>("Map");
