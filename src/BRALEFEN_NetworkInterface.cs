@@ -12,15 +12,12 @@ public interface BRALEFEN_NetworkInterface
 	void NI_StartRoomSearch(bool ConnectToFirstAvailable = true);
 	void NI_StopRoomSearch();
 	void NI_SendDataToServer(byte[] buffer, BRALEFEN_DataType dataType);
-	void NI_ReceiveDataFromClient(byte[] buffer);
 	void NI_SendDataToAll(byte[] buffer, BRALEFEN_DataType dataType);
-	void NI_ReceiveData(byte[] buffer);
 	void NI_SendDataToPlayers(byte[] buffer, BRALEFEN_DataType dataType, string[] playersIds);
 
 	Action<BRALEFEN_PlayerTemplate> NI_OnRoomCreated { get; set; }
 	Action<BRALEFEN_PlayerTemplate> NI_OnPlayerConnected { get; set; }
 	Action<string> NI_OnPlayerDisconnected { get; set; }
-	Action<BRALEFEN_PlayerTemplate> NI_OnConnectedToServer { get; set; }
 	Action NI_OnDisconnectedFromServer { get; set; }
 	Action<byte[]> NI_OnDataReceived { get; set; }
 }

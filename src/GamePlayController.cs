@@ -139,6 +139,10 @@ public class GamePlayController : Singletone<GamePlayController>
 		Stats.SetResult(track, timeInTicks);
 		TrackState reached = TrackState.Open + Stats.EarnedStars;
 		if (reached > track.state) track.state = reached;
+		// A finish opens the next track of an unlocked block.
+		TrackTemplate next = SA_Singleton<TracksConfig>.instance.NextTrack;
+		if (next.state == TrackState.Locked) next.state = TrackState.Open;
+		Singletone<PlayerData>.instance.LastPlayedTrack = (Track)track.Index;
 		if (Stats.IsNewRecord) track.BestTimeInTicks = timeInTicks;
 		Singletone<ST_GameServiceManager>.instance.SubmitResult(track, track.BestTimeInTicks);
 		if (Stats.EarnedCash > 0) Singletone<MoneyController>.instance.AddMoney(Stats.EarnedCash, ST_MoneyRewardType.Race);

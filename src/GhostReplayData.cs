@@ -107,7 +107,7 @@ public class GhostReplayData  {
 		}
 
 		// Saved under TracksConfig's current track, whichever track the data was loaded from.
-		PlayerData.Instance.SaveGhostData(SA_Singleton<TracksConfig>.Instance.CurrentTrack, _DataStringBuilder.ToString());
+		PlayerData.Instance.SaveGhostData(NonMonoSingleton<TracksConfig>.Instance.CurrentTrack, _DataStringBuilder.ToString());
 
 	}
 

@@ -167,6 +167,9 @@ public class UnlockController : Singletone<UnlockController> {
 		if (Singletone<MoneyController>.Instance.PurchaseBlock(block))
 		{
 			Singletone<PlayerData>.instance.UnlockBlock((TrackBlocks) Enum.Parse(typeof(TrackBlocks), block.Id));
+			// As MainMenuLevelChecker does, the block's Disabled tracks open.
+			foreach (TrackTemplate track in SA_Singleton<TracksConfig>.instance.Tracks.Values)
+				if (track.Block.Id == block.Id && track.state == TrackState.Disabled) track.state = TrackState.Open;
 			ActionBlockUnlocked(block);
 		}
 	}

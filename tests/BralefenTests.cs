@@ -1,6 +1,5 @@
 using System;
 using System.Linq;
-using System.Reflection;
 using UnityEngine;
 using Xunit;
 
@@ -10,12 +9,8 @@ public class BralefenTests : EngineTest {
 	readonly BRALEFEN_NetworkManager net;
 
 	public BralefenTests() {
-		NetworkHost.Reset();
-		AndroidJavaClass.Calls.Clear();
 		BRALEFEN_PlayerReadyController.Clear();
-		// The engine reset destroyed the last test's singletons, which the library takes for the app quitting.
-		foreach (Type t in new[] { typeof(BRALEFEN_NetworkManager), typeof(BRALEFEN_WiFi), typeof(BRALEFEN_Android_BluetoothInterface), typeof(BRALEFEN_PackageHandlerExample) })
-			typeof(BRALEFEN_Singleton<>).MakeGenericType(t).GetField("applicationIsQuitting", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, false);
+		Relaunch(typeof(BRALEFEN_NetworkManager), typeof(BRALEFEN_WiFi), typeof(BRALEFEN_Android_BluetoothInterface), typeof(BRALEFEN_PackageHandlerExample));
 		net = BRALEFEN_NetworkManager.instance;
 	}
 

@@ -2,11 +2,9 @@ using System;
 using UnityEngine;
 using Xunit;
 
-public class ConfigTests : EngineTest
-{
+public class ConfigTests : EngineTest {
 	[Fact]
-	public void ConfigsLoadTheShippedSheets()
-	{
+	public void ConfigsLoadTheShippedSheets() {
 		TracksConfig tracks = SA_Singleton<TracksConfig>.instance;
 		Assert.Equal(Enum.GetNames(typeof(Track)), tracks.Tracks.Keys);
 		TrackTemplate track1 = tracks.GetTrackTemplate(Track.Track1);
@@ -38,8 +36,7 @@ public class ConfigTests : EngineTest
 	}
 
 	[Fact]
-	public void UnknownIdsGiveThePromisedAnswer()
-	{
+	public void UnknownIdsGiveThePromisedAnswer() {
 		Assert.Null(SA_Singleton<TrackBlocksConfig>.instance.GetTrackBlockTemplate("nope").ID);
 		Assert.Null(SA_Singleton<ST_ProductConfig>.instance.GetProductTemplate("nope").ID);
 		Assert.Null(SA_Singleton<MultiplayerTracksConfig>.instance.GetTrackTemplate("nope").Scene);
@@ -50,8 +47,7 @@ public class ConfigTests : EngineTest
 	}
 
 	[Fact]
-	public void DailyBonusCountsFrom1AndDailyChallengeFrom0()
-	{
+	public void DailyBonusCountsFrom1AndDailyChallengeFrom0() {
 		Assert.Equal(100, DailyBonusConfig.Instance.GetDailyBonusTplByProgress(1).Coins);
 		Assert.Equal(1, DailyChallengeConfig.Instance.GetCurrentDailyChallengeTpl.DayNumber);
 		Singletone<PlayerData>.instance.DailyChallengeProgress = 2;
@@ -59,8 +55,7 @@ public class ConfigTests : EngineTest
 	}
 
 	[Fact]
-	public void TrackProgressSurvivesARestart()
-	{
+	public void TrackProgressSurvivesARestart() {
 		TrackTemplate track3 = SA_Singleton<TracksConfig>.instance.GetTrackTemplate(Track.Track3);
 		Assert.Equal(TrackState.Locked, track3.state);
 		track3.state = TrackState.Silver;
@@ -74,8 +69,7 @@ public class ConfigTests : EngineTest
 	}
 
 	[Fact]
-	public void TheLoadedSceneIsTheCurrentTrack()
-	{
+	public void TheLoadedSceneIsTheCurrentTrack() {
 		Application.LoadLevel("Track5");
 		TracksConfig tracks = SA_Singleton<TracksConfig>.instance;
 		Assert.Equal(5, tracks.CurrentTrack.TrackNumber);

@@ -3,18 +3,15 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-public class DailyChallengeTests : EngineTest
-{
-	static DailyChallengeController Calendar()
-	{
+public class DailyChallengeTests : EngineTest {
+	static DailyChallengeController Calendar() {
 		EngineHost.RegisterScene("GarageScene", () => {
 			DailyChallengeController daily = Make<DailyChallengeController>("Daily");
 			daily.ButtonRace = new GameObject("Race");
 			daily.Callendar = new GameObject("Callendar");
 			daily.TimerText = Make<Text>("Timer");
 			daily.EffortsQuantity = Make<Text>("Efforts");
-			for (int i = 0; i < 7; i++)
-			{
+			for (int i = 0; i < 7; i++) {
 				DailyChallengeCell cell = Make<DailyChallengeCell>("Cell" + i);
 				cell.DoneMark = new GameObject("Done");
 				cell.CurrentMark = new GameObject("Current");
@@ -26,11 +23,8 @@ public class DailyChallengeTests : EngineTest
 		return DailyChallengeController.Instance;
 	}
 
-	static int Coins { get { return InventoryController.instance.GetItemQuantity(ST_Item.Coin); } }
-
 	[Fact]
-	public void WinningTheDaysRacePaysMovesToTheNextDayAndWaitsForTheCooldown()
-	{
+	public void WinningTheDaysRacePaysMovesToTheNextDayAndWaitsForTheCooldown() {
 		DailyChallengeController daily = Calendar();
 		Assert.True(daily.ButtonRace.activeSelf && !daily.TimerText.gameObject.activeSelf);
 
@@ -41,7 +35,7 @@ public class DailyChallengeTests : EngineTest
 		EngineHost.RunSeconds(1);
 		Assert.Equal("DailyTrack1", Application.loadedLevelName);
 		Assert.StartsWith("doomboom", TrackScene.Bike.name);
-		scene.Enter(scene.Finish);
+		TrackScene.Enter(scene.Finish);
 		EngineHost.RunFrames(2);
 		DailyWinScreen win = GameUIController.instance.DailyWinScreen.GetComponent<DailyWinScreen>();
 		Assert.True(win.gameObject.activeSelf && !GameUIController.instance.WinScreen.activeSelf);
@@ -63,8 +57,7 @@ public class DailyChallengeTests : EngineTest
 	}
 
 	[Fact]
-	public void AfterTheLastDayTheTimerReadsFinished()
-	{
+	public void AfterTheLastDayTheTimerReadsFinished() {
 		PlayerData.Instance.DailyChallengeProgress = DailyChallengeConfig.Instance.GetDaylyDays();
 		DailyChallengeController daily = Calendar();
 		Assert.Equal("All challenges done", daily.TimerText.text);
@@ -72,8 +65,7 @@ public class DailyChallengeTests : EngineTest
 	}
 
 	[Fact]
-	public void AttemptsFloorAtZeroAndARefillForCoinsRestoresThemWithoutAdvancing()
-	{
+	public void AttemptsFloorAtZeroAndARefillForCoinsRestoresThemWithoutAdvancing() {
 		DailyChallengeController daily = Calendar();
 		PlayerData.Instance.DailyChallengeProgressEfforts = 1;
 		daily.DecrementEfforts();

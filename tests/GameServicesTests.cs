@@ -20,7 +20,7 @@ public class GameServicesTests : EngineTest {
 
 		TrackScene scene = TrackScene.Load();
 		RaceTimer.instance.AddTime(65.4f);
-		scene.Enter(scene.Finish);
+		TrackScene.Enter(scene.Finish);
 		LeaderBoardInfo board = Make<LeaderBoardInfo>("Leaderboard");
 		for (int i = 0; i < 11; i++) {
 			LeaderBoardUIInfo row = Make<LeaderBoardUIInfo>("Row");

@@ -1,20 +1,11 @@
 using System;
 using System.Collections.Generic;
+using System.IO;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
 public class GarageTests : EngineTest {
-	// Unity sets a scene object's fields before its Awake: build it inactive, fill it, activate it.
-	static T Built<T>(string name, Action<T> set) where T : Component {
-		GameObject g = new GameObject(name);
-		g.SetActive(false);
-		T c = g.AddComponent<T>();
-		set(c);
-		g.SetActive(true);
-		return c;
-	}
-
 	static GameObject Animated(string name) { return Make<Animation>(name).gameObject; }
 	// The way the object's own clip plays: 1 forward, -1 backward, 0 stopped.
 	static float Dir(GameObject g) { AnimationState s = g.animation[g.name]; return s.enabled ? s.speed : 0; }
@@ -225,7 +216,8 @@ public class GarageTests : EngineTest {
 		EngineHost.RunSeconds(1f);
 		Assert.Equal(90f, lottery.Wheel.transform.eulerAngles.z, 1);
 
-		var log = new System.IO.StringWriter();
+		TextWriter console = Console.Out;
+		var log = new StringWriter();
 		Console.SetOut(log);
 		EngineHost.Verbose = true;
 		Spin(lottery, 0.15f);
@@ -233,6 +225,7 @@ public class GarageTests : EngineTest {
 		Assert.Equal("", log.ToString());
 		EngineHost.RunSeconds(0.2f);
 		EngineHost.Verbose = false;
+		Console.SetOut(console);
 		Assert.Equal(60f, lottery.Wheel.transform.eulerAngles.z, 1);
 		Assert.Equal("2", log.ToString().Trim());
 	}

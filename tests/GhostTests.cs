@@ -2,21 +2,18 @@ using System;
 using UnityEngine;
 using Xunit;
 
-public class GhostTests : EngineTest
-{
-	static string[] RecordRun(string scene = "Track1")
-	{
+public class GhostTests : EngineTest {
+	static string[] RecordRun(string scene = "Track1") {
 		TrackScene track = TrackScene.Load(scene);
 		GameUIController.instance.GoPress();
 		EngineHost.RunSeconds(2);
-		track.Enter(track.Finish);
+		TrackScene.Enter(track.Finish);
 		EngineHost.RunSeconds(1.5f);
 		return PlayerData.instance.GetGhostData(Track.Track1).Split('\n');
 	}
 
 	[Fact]
-	public void ARecordRunIsSavedAndReplayedByAGhostOfTheSavedBike()
-	{
+	public void ARecordRunIsSavedAndReplayedByAGhostOfTheSavedBike() {
 		string[] lines = RecordRun();
 		Assert.Equal("doomboom", lines[0]);
 		Assert.Equal(RaceTimer.instance.GetTimeInTicks().ToString(), lines[lines.Length - 2]);
@@ -45,8 +42,7 @@ public class GhostTests : EngineTest
 	}
 
 	[Fact]
-	public void ABundleRoundTripsThroughItsBase64Form()
-	{
+	public void ABundleRoundTripsThroughItsBase64Form() {
 		Player player = ResourcesManager.LoadPlayersPrefab("fastmax");
 		player.bike.transform.position = new Vector3(12.5f, -3.25f, 0.1f);
 		player.bike.transform.rotation = Quaternion.Euler(0, 0, 33);
@@ -66,8 +62,7 @@ public class GhostTests : EngineTest
 	}
 
 	[Fact]
-	public void ATutorialSceneNeitherLoadsNorSavesAGhost()
-	{
+	public void ATutorialSceneNeitherLoadsNorSavesAGhost() {
 		RecordRun("Tutorial1");
 		Assert.Null(UnityEngine.Object.FindObjectOfType<GhostPlayer>());
 		foreach (Track track in Enum.GetValues(typeof(Track)))

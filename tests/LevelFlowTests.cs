@@ -1,28 +1,24 @@
 using UnityEngine;
 using Xunit;
 
-public class LevelFlowTests : EngineTest
-{
-	static string Loaded(string scene)
-	{
+public class LevelFlowTests : EngineTest {
+	static string Loaded(string scene) {
 		EngineHost.RegisterScene(scene, () => {});
 		Application.LoadLevel(scene);
 		return scene;
 	}
 
-	static NewWinScreen IdleWinScreen()
-	{
+	static NewWinScreen IdleWinScreen() {
 		GameObject go = new GameObject("WinScreen");
 		go.SetActive(false);
 		return go.AddComponent<NewWinScreen>();
 	}
 
 	[Fact]
-	public void WinScreenAfterARaceShowsTheResultAndNextLoadsTheNextTrackOnce()
-	{
+	public void WinScreenAfterARaceShowsTheResultAndNextLoadsTheNextTrackOnce() {
 		TrackScene scene = TrackScene.Load("Track1");
 		RaceTimer.instance.AddTime(33);
-		scene.Enter(scene.Finish);
+		TrackScene.Enter(scene.Finish);
 		EngineHost.RunFrames(2);
 		NewWinScreen win = GameUIController.instance.WinScreen.GetComponent<NewWinScreen>();
 		Assert.Equal("Level 1 completed", win.CompleteText.text);
@@ -49,8 +45,7 @@ public class LevelFlowTests : EngineTest
 	[InlineData(0, false, false, false)]
 	[InlineData(1, true, false, false)]
 	[InlineData(3, true, true, true)]
-	public void StarsAboveTheEarnedCountHideAndAGoldTrackHintsTheThreeStarBonus(int stars, bool one, bool two, bool three)
-	{
+	public void StarsAboveTheEarnedCountHideAndAGoldTrackHintsTheThreeStarBonus(int stars, bool one, bool two, bool three) {
 		TrackScene.Load("Track1");
 		NewWinScreen win = GameUIController.instance.WinScreen.GetComponent<NewWinScreen>();
 		TrackTemplate track = SA_Singleton<TracksConfig>.instance.CurrentTrack;
@@ -69,8 +64,7 @@ public class LevelFlowTests : EngineTest
 	[Theory]
 	[InlineData("Track5", MenuScene.Map)]
 	[InlineData("Track30", MenuScene.Garage)]
-	public void AfterABlocksLastTrackNextLoadsTheMapAndAfterTheLastTheGarage(string track, string next)
-	{
+	public void AfterABlocksLastTrackNextLoadsTheMapAndAfterTheLastTheGarage(string track, string next) {
 		Loaded(track);
 		IdleWinScreen().LoadNextLevel();
 		EngineHost.RunSeconds(1);
@@ -78,8 +72,7 @@ public class LevelFlowTests : EngineTest
 	}
 
 	[Fact]
-	public void RateUsShowsOnceOnTrack10AndTheFirstTrackOfABlockAndRatingOpensTheStorePage()
-	{
+	public void RateUsShowsOnceOnTrack10AndTheFirstTrackOfABlockAndRatingOpensTheStorePage() {
 		Loaded("Track1");
 		IdleWinScreen().RateIt();
 		Assert.False(PlayerData.Instance.WasRateUsShowedOnTrack(1));

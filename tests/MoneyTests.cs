@@ -40,7 +40,7 @@ public class MoneyTests : EngineTest {
 		StoreUIController store = SingletonePrefab<StoreUIController>.Instance;
 		Assert.True(store.IsOnScreen);
 		Assert.Equal(StoreSections.coins, store.GetCurrentButton.Section);
-		Assert.Equal("False", GameServer.Received.Last()["succeed"]);
+		Assert.Equal("False", GameServer.instance.Received.Last()["succeed"]);
 
 		bike.Price = 200;
 		Assert.True(Money.PurchaseBike(bike));

@@ -16,9 +16,7 @@ public class MultiplayerRaceTests : EngineTest {
 	MultiplayerWinInfo results;
 
 	public MultiplayerRaceTests() {
-		NetworkHost.Reset();
-		foreach (Type t in new[] { typeof(BRALEFEN_NetworkManager), typeof(BRALEFEN_WiFi) })
-			typeof(BRALEFEN_Singleton<>).MakeGenericType(t).GetField("applicationIsQuitting", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, false);
+		Relaunch(typeof(BRALEFEN_NetworkManager), typeof(BRALEFEN_WiFi));
 		ST_PlayersLoadController.Clear();
 		ST_PlayersLoadController.OnAllReady = delegate { };
 		NetworkBikesManager.Clear();
@@ -216,7 +214,7 @@ public class MultiplayerRaceTests : EngineTest {
 		eve.WriteValue(61.5f); eve.WriteValue(2);
 		Receive(eve);
 		RaceTimer.instance.AddTime(70);
-		track.Enter(track.Finish);
+		TrackScene.Enter(track.Finish);
 		BRALEFEN_NetworkPackage mine = Sent(ST_Packages.PLAYER_FINISHED);
 		Assert.Equal("local", mine.ReadValue<string>());
 		Assert.InRange(mine.ReadValue<float>(), 70, 70.1f);

@@ -4,31 +4,26 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-public class PlayerDataTests : EngineTest
-{
+public class PlayerDataTests : EngineTest {
 	// One launch of the game on the profile: a fresh store, or the one the last launch left.
-	static PlayerData Launch(bool keepProfile)
-	{
+	static PlayerData Launch(bool keepProfile) {
 		EngineHost.Reset(keepProfile);
 		Make<InventoryController>("InventoryController");
 		return Make<PlayerData>("PlayerData");
 	}
 
-	static Button ButtonWithImage()
-	{
+	static Button ButtonWithImage() {
 		Button b = Make<Button>("Button");
 		b.gameObject.AddComponent<Image>();
 		return b;
 	}
 
-	static Sprite NewSprite()
-	{
+	static Sprite NewSprite() {
 		return Sprite.Create(null, new Rect(), new Vector2());
 	}
 
 	[Fact]
-	public void SettingsAndProgressAreKeptBetweenLaunches()
-	{
+	public void SettingsAndProgressAreKeptBetweenLaunches() {
 		PlayerData pd = Launch(false);
 		Assert.Equal(0.3f, pd.MusicVolume);
 		Assert.Equal(0.7f, pd.SoundVolume);
@@ -80,8 +75,7 @@ public class PlayerDataTests : EngineTest
 	}
 
 	[Fact]
-	public void PendingMatchIdsRoundTrip()
-	{
+	public void PendingMatchIdsRoundTrip() {
 		PlayerData pd = Launch(false);
 		// An empty store reads the list as one empty string, which loads as one empty id.
 		Assert.Equal(new[] { "" }, pd.PendingMatchesIDs);
@@ -94,8 +88,7 @@ public class PlayerDataTests : EngineTest
 	}
 
 	[Fact]
-	public void OneWayValuesNeverGoBack()
-	{
+	public void OneWayValuesNeverGoBack() {
 		PlayerData pd = Launch(false);
 		pd.TermDays = 3;
 		pd.TermDays = 2;
@@ -110,8 +103,7 @@ public class PlayerDataTests : EngineTest
 	}
 
 	[Fact]
-	public void EnumValuesAreSavedByName()
-	{
+	public void EnumValuesAreSavedByName() {
 		PlayerData pd = Launch(false);
 		Assert.Equal(Track.Track1, pd.LastPlayedTrack);
 		Assert.Equal(MultiplayerTrack.TrackMultiplayer1, pd.CurrentMultiplayerTrack);
@@ -130,8 +122,7 @@ public class PlayerDataTests : EngineTest
 	}
 
 	[Fact]
-	public void VersionGrantComesOnceAndOnlyToPlayersPastTheTutorial()
-	{
+	public void VersionGrantComesOnceAndOnlyToPlayersPastTheTutorial() {
 		PlayerData pd = Launch(false);
 		pd.TutorialEnded = true;
 		Assert.Equal(3, Singletone<InventoryController>.instance.GetItemQuantity(ST_Item.Helmet));

@@ -6,12 +6,10 @@ using Xunit;
 /// GameUI loader, the bike's controls, the ghost, a checkpoint at x 20, the finish at x 40 and a
 /// crate. Loaded as "Track1" unless told otherwise.
 /// </summary>
-public class TrackScene
-{
+public class TrackScene {
 	public GameObject Checkpoint, Finish, Crate, Ground;
 
-	public static TrackScene Load(string name = "Track1")
-	{
+	public static TrackScene Load(string name = "Track1") {
 		var scene = new TrackScene();
 		EngineHost.RegisterScene(name, scene.Build);
 		Application.LoadLevel(name);
@@ -19,8 +17,7 @@ public class TrackScene
 		return scene;
 	}
 
-	public void Build()
-	{
+	public void Build() {
 		Ground = new GameObject("Ground");
 		Ground.AddComponent<BoxCollider>();
 		GamePlayController game = new GameObject("GamePlay").AddComponent<GamePlayController>();
@@ -28,34 +25,28 @@ public class TrackScene
 		new GameObject("GameUILoader").AddComponent<GameUILoader>();
 		new GameObject("Controls").AddComponent<BikeMovementController>();
 		new GameObject("Ghost").AddComponent<GhostController>();
-		Checkpoint = Trigger<CheckPointTriger>(20);
-		Finish = Trigger<FinishPointTriger>(40);
+		Checkpoint = Trigger<CheckPointTriger>(20).gameObject;
+		Finish = Trigger<FinishPointTriger>(40).gameObject;
 		Crate = new GameObject("Crate");
 		Crate.AddComponent<Rigidbody>();
 	}
 
-	static GameObject Trigger<T>(float x) where T : BasePointTriger
-	{
+	public static T Trigger<T>(float x) where T : BasePointTriger {
 		GameObject go = new GameObject(typeof(T).Name);
 		go.transform.position = new Vector3(x, 0, 0);
 		go.AddComponent<BoxCollider>();
-		go.AddComponent<T>();
-		return go;
+		return go.AddComponent<T>();
 	}
 
 	public static Player Bike { get { return GamePlayController.instance.CurrentPlayer; } }
 
-	public void Enter(GameObject trigger) { EngineHost.Send(trigger, "OnTriggerEnter", Bike.bike.collider); }
+	public static void Enter(GameObject trigger) { EngineHost.Send(trigger, "OnTriggerEnter", Bike.bike.collider); }
 	public void Crash() { EngineHost.Send(Bike.GetComponentInChildren<HeadController>().gameObject, "OnCollisionEnter", EngineHost.Collision(Ground.collider)); }
 }
 
-public class RaceTests : EngineTest
-{
-	static int Coins { get { return InventoryController.instance.GetItemQuantity(ST_Item.Coin); } }
-
+public class RaceTests : EngineTest {
 	[Fact]
-	public void RaceSpawnsDrivesCrashesRestartsAtTheCheckpointAndFinishes()
-	{
+	public void RaceSpawnsDrivesCrashesRestartsAtTheCheckpointAndFinishes() {
 		TrackScene scene = TrackScene.Load();
 		GamePlayController game = GamePlayController.instance;
 		GameUIController ui = GameUIController.instance;
@@ -72,14 +63,14 @@ public class RaceTests : EngineTest
 		Assert.InRange(ui.timer.GetTimeInTicks() / 1e7, 0.95, 1.05);
 		ui.TiltLeftPress();
 		EngineHost.RunSeconds(0.2f);
-		Assert.Empty(EngineHost.Errors); Assert.True(first.bike.transform.eulerAngles.z > 0, first.bike.transform.eulerAngles.ToString() + first.bike.rigidbody.angularVelocity);
+		Assert.True(first.bike.transform.eulerAngles.z > 0);
 		ui.TiltLeftRelease();
 		ui.GoRelease();
 		ui.StopPress();
 		EngineHost.RunSeconds(1);
 		Assert.True(first.bike.rigidbody.velocity.x < 0);
 
-		scene.Enter(scene.Checkpoint);
+		TrackScene.Enter(scene.Checkpoint);
 		scene.Crate.transform.position = new Vector3(7, 3, 0);
 		scene.Crash();
 		Assert.True(game.IsDead);
@@ -94,7 +85,7 @@ public class RaceTests : EngineTest
 		Assert.False(game.IsDead || ui.DiePanel.activeSelf);
 		Assert.Equal(1, spawns);
 
-		scene.Enter(scene.Finish);
+		TrackScene.Enter(scene.Finish);
 		long time = ui.timer.GetTimeInTicks();
 		EngineHost.RunSeconds(1);
 		Assert.Equal(time, ui.timer.GetTimeInTicks());
@@ -104,21 +95,20 @@ public class RaceTests : EngineTest
 		TrackTemplate track = SA_Singleton<TracksConfig>.instance.GetTrackTemplate(Track.Track1);
 		Assert.Equal(TrackState.Gold, track.state);
 		Assert.Equal(time, track.BestTimeInTicks);
+		Assert.Equal(TrackState.Open, SA_Singleton<TracksConfig>.instance.GetTrackTemplate(Track.Track2).state);
 		Assert.Equal(track.ThreeStarsBonus, Coins);
 		Assert.Empty(EngineHost.Errors);
 	}
 
-	static GamePlayStats Finish(float seconds)
-	{
+	static GamePlayStats Finish(float seconds) {
 		TrackScene scene = TrackScene.Load();
 		RaceTimer.instance.AddTime(seconds);
-		scene.Enter(scene.Finish);
+		TrackScene.Enter(scene.Finish);
 		return GamePlayController.instance.Stats;
 	}
 
 	[Fact]
-	public void StarsFollowTheStarTimesAndOnlyAFasterTimeIsANewRecord()
-	{
+	public void StarsFollowTheStarTimesAndOnlyAFasterTimeIsANewRecord() {
 		TrackTemplate track = SA_Singleton<TracksConfig>.instance.GetTrackTemplate(Track.Track1);
 		GamePlayStats stats = Finish(35);
 		Assert.True(stats.EarnedStars == 2 && stats.IsNewRecord && stats.EarnedCash == 0);
@@ -137,8 +127,7 @@ public class RaceTests : EngineTest
 	}
 
 	[Fact]
-	public void WithoutACheckpointTheBikeRespawnsAtTheStartAndACrashAfterTheFinishIsIgnored()
-	{
+	public void WithoutACheckpointTheBikeRespawnsAtTheStartAndACrashAfterTheFinishIsIgnored() {
 		TrackScene scene = TrackScene.Load();
 		GamePlayController game = GamePlayController.instance;
 		GameUIController.instance.GoPress();
@@ -148,7 +137,7 @@ public class RaceTests : EngineTest
 		EngineHost.RunFrames(2);
 		Assert.Equal(Vector3.zero, TrackScene.Bike.transform.position);
 
-		scene.Enter(scene.Finish);
+		TrackScene.Enter(scene.Finish);
 		scene.Crash();
 		Assert.False(game.IsDead);
 		Assert.Equal(1, game.Stats.Crashes);
@@ -156,8 +145,7 @@ public class RaceTests : EngineTest
 	}
 
 	[Fact]
-	public void SlowMotionBoxSlowsTimeWhileOccupiedAndRestoresItWhenLeftOrOnRestart()
-	{
+	public void SlowMotionBoxSlowsTimeWhileOccupiedAndRestoresItWhenLeftOrOnRestart() {
 		TrackScene.Load();
 		GameObject box = new GameObject("SlowMotionBox"), trigger = new GameObject("Trigger");
 		trigger.transform.parent = box.transform;

@@ -3,20 +3,15 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-public class StoreTests : EngineTest
-{
-	static StoreUIController Store()
-	{
+public class StoreTests : EngineTest {
+	static StoreUIController Store() {
 		StoreUIController store = SingletonePrefab<StoreUIController>.Instance;
 		EngineHost.RunFrames(1);
 		return store;
 	}
 
-	static int Coins { get { return Singletone<MoneyController>.Instance.CurrentMoneyQuantity; } }
-
 	[Fact]
-	public void TheStoreOpensOnASectionItsTabsSwitchAndBackWaitsForTheCarousel()
-	{
+	public void TheStoreOpensOnASectionItsTabsSwitchAndBackWaitsForTheCarousel() {
 		StoreUIController store = Store();
 		store.ShowStore(StoreSections.helmets);
 		StoreCheckButton helmets = store.GetCurrentButton;
@@ -39,8 +34,7 @@ public class StoreTests : EngineTest
 	}
 
 	[Fact]
-	public void TheCoinCarouselNeverSnapsToItsPaddingEnds()
-	{
+	public void TheCoinCarouselNeverSnapsToItsPaddingEnds() {
 		new GameObject("Camera").AddComponent<Camera>().tag = "MainCamera";
 		CoinsContentController coins = Store().GetComponentInChildren<CoinsContentController>();
 		coins.OnMouseUp();
@@ -53,8 +47,7 @@ public class StoreTests : EngineTest
 	}
 
 	[Fact]
-	public void ARewardedVideoPays300CoinsOnceWhenItFinishes()
-	{
+	public void ARewardedVideoPays300CoinsOnceWhenItFinishes() {
 		StoreUIController store = Store();
 		AdMediation ads = SA_Singleton<AdMediation>.instance;
 		store.OnButtonAdClick();
@@ -72,8 +65,7 @@ public class StoreTests : EngineTest
 	}
 
 	[Fact]
-	public void AppStorePurchasesStayUnpaidUnlessTheStoreCompletesThem()
-	{
+	public void AppStorePurchasesStayUnpaidUnlessTheStoreCompletesThem() {
 		StoreUIController store = Store();
 		store.ShowStore(StoreSections.specials);
 		EngineHost.RunFrames(1);

@@ -26,7 +26,7 @@ public class TurnBasedTests : EngineTest {
 
 	static MultiplayerWinScreen Finish(TrackScene scene, float seconds) {
 		RaceTimer.instance.AddTime(seconds);
-		scene.Enter(scene.Finish);
+		TrackScene.Enter(scene.Finish);
 		EngineHost.RunSeconds(1);
 		return GameUIController.instance.MultiplayerWinScreen;
 	}

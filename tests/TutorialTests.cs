@@ -1,28 +1,11 @@
 using UnityEngine;
 using Xunit;
 
-public class TutorialTests : EngineTest
-{
-	static BasePointTriger Point<T>(float x) where T : BasePointTriger
-	{
-		GameObject go = new GameObject(typeof(T).Name);
-		go.transform.position = new Vector3(x, 0, 0);
-		go.AddComponent<BoxCollider>();
-		return go.AddComponent<T>();
-	}
-
-	static T Inactive<T>(string name) where T : Component
-	{
-		GameObject go = new GameObject(name);
-		go.SetActive(false);
-		return go.AddComponent<T>();
-	}
-
-	static void Enter(BasePointTriger point) { EngineHost.Send(point.gameObject, "OnTriggerEnter", TrackScene.Bike.bike.collider); }
+public class TutorialTests : EngineTest {
+	static void Enter(BasePointTriger point) { TrackScene.Enter(point.gameObject); }
 
 	[Fact]
-	public void FirstRaceTeachesThrottleThenTiltAndEndsInTheGarage()
-	{
+	public void FirstRaceTeachesThrottleThenTiltAndEndsInTheGarage() {
 		TrackScene scene = new TrackScene();
 		BasePointTriger move1 = null, move2 = null, tilt = null, finish = null;
 		EngineHost.RegisterScene("Tutorial1", () => {
@@ -33,14 +16,14 @@ public class TutorialTests : EngineTest
 			GameObject start = new GameObject("StartPoint");
 			start.AddComponent<MeshRenderer>();
 			start.transform.position = new Vector3(-10, 5, 0);
-			move1 = Point<CheckPointTriger>(10); move2 = Point<CheckPointTriger>(20);
-			tilt = Point<CheckPointTriger>(30); finish = Point<FinishPointTriger>(40);
-			TutorController tutor = Inactive<TutorController>("Tutor");
-			tutor.mainCamera = camera.gameObject.AddComponent<Camera>();
-			tutor.startPoint = start;
-			tutor.checkPoints = new[] { move1, move2 };
-			tutor.tiltCheckPoints = new[] { tilt, finish };
-			tutor.gameObject.SetActive(true);
+			move1 = TrackScene.Trigger<CheckPointTriger>(10); move2 = TrackScene.Trigger<CheckPointTriger>(20);
+			tilt = TrackScene.Trigger<CheckPointTriger>(30); finish = TrackScene.Trigger<FinishPointTriger>(40);
+			Built<TutorController>("Tutor", tutor => {
+				tutor.mainCamera = camera.gameObject.AddComponent<Camera>();
+				tutor.startPoint = start;
+				tutor.checkPoints = new[] { move1, move2 };
+				tutor.tiltCheckPoints = new[] { tilt, finish };
+			});
 		});
 		Application.LoadLevel("Tutorial1");
 		GameUIController ui = GameUIController.instance;
@@ -77,15 +60,14 @@ public class TutorialTests : EngineTest
 		Assert.Empty(EngineHost.Errors);
 	}
 
-	static TutorialController HintTutorial()
-	{
+	static TutorialController HintTutorial() {
 		TrackScene.Load();
-		TutorialController hints = Inactive<TutorialController>("Hints");
-		hints.first = new GameObject("First");
-		hints.second = new GameObject("Second");
-		hints.first.SetActive(false);
-		hints.second.SetActive(false);
-		hints.gameObject.SetActive(true);
+		TutorialController hints = Built<TutorialController>("Hints", h => {
+			h.first = new GameObject("First");
+			h.second = new GameObject("Second");
+			h.first.SetActive(false);
+			h.second.SetActive(false);
+		});
 		EngineHost.RunFrames(1);
 		return hints;
 	}
@@ -93,12 +75,11 @@ public class TutorialTests : EngineTest
 	static void Click() { EngineHost.PressMouse(0); EngineHost.RunFrames(1); }
 
 	[Fact]
-	public void HintTutorialPausesOnEachHintUntilAClickAndThenEnds()
-	{
+	public void HintTutorialPausesOnEachHintUntilAClickAndThenEnds() {
 		TutorialController hints = HintTutorial();
 		GameUIController ui = GameUIController.instance;
 		Assert.False(ui.Go.activeSelf || ui.LeftTilt.activeSelf);
-		TutorialTrigger trigger = Point<TutorialTrigger>(10) as TutorialTrigger;
+		TutorialTrigger trigger = TrackScene.Trigger<TutorialTrigger>(10);
 		trigger.T_C = hints;
 		Enter(trigger);
 		Assert.True(Time.timeScale == 0 && hints.first.activeSelf);
@@ -113,8 +94,7 @@ public class TutorialTests : EngineTest
 	}
 
 	[Fact]
-	public void HintTutorialRemovesItselfOnceTheTutorialHasEnded()
-	{
+	public void HintTutorialRemovesItselfOnceTheTutorialHasEnded() {
 		PlayerData.Instance.TutorialEnded = true;
 		Assert.True(HintTutorial() == null);
 	}

@@ -5,28 +5,17 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-public class UnlockMapTests : EngineTest
-{
+public class UnlockMapTests : EngineTest {
 	static PlayerData Pd { get { return Singletone<PlayerData>.instance; } }
 	static UnlockController Unlock { get { return Singletone<UnlockController>.instance; } }
 
-	static void SetTracks(int first, int count, TrackState state)
-	{
+	static void SetTracks(int first, int count, TrackState state) {
 		for (int i = first; i < first + count; i++)
 			SA_Singleton<TracksConfig>.instance.GetTrackTemplate((Track) i).state = state;
 	}
 
-	// A component on an inactive object, so its fields are set before Awake.
-	static T Inactive<T>(out GameObject go) where T : Component
-	{
-		go = new GameObject(typeof(T).Name);
-		go.SetActive(false);
-		return go.AddComponent<T>();
-	}
-
 	[Fact]
-	public void StarsReaching75OpenSector2OnceAndHideItsLockPanel()
-	{
+	public void StarsReaching75OpenSector2OnceAndHideItsLockPanel() {
 		var sectors = new List<int>();
 		Action<int> onSector = sectors.Add;
 		UnlockController.SectorUnlocked += onSector;
@@ -56,8 +45,7 @@ public class UnlockMapTests : EngineTest
 	}
 
 	[Fact]
-	public void ABikeOpensWhenAllItsTermsAreMet()
-	{
+	public void ABikeOpensWhenAllItsTermsAreMet() {
 		// The sheet has no row for Bikes.None: its empty term list is met at the first check.
 		Unlock.UpdateState();
 		var bikes = new List<Bikes>();
@@ -70,11 +58,10 @@ public class UnlockMapTests : EngineTest
 			Assert.Empty(bikes);
 
 			// The garage's facebook term button opens the page and counts the like.
-			GameObject go;
-			TermButton term = Inactive<TermButton>(out go);
-			go.AddComponent<Image>();
-			term.AdsHighlighed = new GameObject("Highlight");
-			go.SetActive(true);
+			TermButton term = Built<TermButton>("TermButton", t => {
+				t.gameObject.AddComponent<Image>();
+				t.AdsHighlighed = new GameObject("Highlight");
+			});
 			term.UpdateButton(BikeTerms.facebook);
 			term.OnClickButton();
 			Assert.Single(EngineHost.OpenedUrls);
@@ -90,8 +77,7 @@ public class UnlockMapTests : EngineTest
 	}
 
 	[Fact]
-	public void StarsSumByMedalAndEachTermReadsItsProgress()
-	{
+	public void StarsSumByMedalAndEachTermReadsItsProgress() {
 		SetTracks(0, 1, TrackState.Bronze);
 		SetTracks(1, 1, TrackState.Silver);
 		SetTracks(2, 1, TrackState.Gold);
@@ -112,8 +98,7 @@ public class UnlockMapTests : EngineTest
 	}
 
 	[Fact]
-	public void ABlockOpensForItsPriceAndWithoutTheCoinsTheStoreOpens()
-	{
+	public void ABlockOpensForItsPriceAndWithoutTheCoinsTheStoreOpens() {
 		Singletone<InventoryController>.instance.AddItem(ST_Item.Coin, 1500);
 		var opened = new List<string>();
 		Action<TrackBlockTemplate> onBlock = b => opened.Add(b.Id);
@@ -127,6 +112,7 @@ public class UnlockMapTests : EngineTest
 			forest.UnlockBlock();
 			Assert.Equal(500, Singletone<MoneyController>.Instance.CurrentMoneyQuantity);
 			Assert.True(Pd.IsBlockUnlocked(TrackBlocks.forest));
+			Assert.Equal(TrackState.Open, SA_Singleton<TracksConfig>.instance.GetTrackTemplate(Track.Track10).state);
 			Assert.Equal(new[] { "forest" }, opened);
 			Assert.False(forest.gameObject.activeSelf);
 			Assert.False(forest.MapSection.activeSelf);
@@ -142,8 +128,7 @@ public class UnlockMapTests : EngineTest
 		}
 	}
 
-	static BlockLockMapUI Block(string id)
-	{
+	static BlockLockMapUI Block(string id) {
 		BlockLockMapUI b = Make<BlockLockMapUI>(id);
 		b.blockId = id;
 		b.startCount = Make<Text>("Stars");
@@ -153,21 +138,19 @@ public class UnlockMapTests : EngineTest
 	}
 
 	[Fact]
-	public void MapPointsShowTheirStateAndOnlyAnOpenPointOpensTheInfoPanel()
-	{
+	public void MapPointsShowTheirStateAndOnlyAnOpenPointOpensTheInfoPanel() {
 		SetTracks(2, 1, TrackState.Gold);
 		MapUIController map = Make<MapUIController>("Map");
-		GameObject go;
-		MapTrackInfoUIController info = Inactive<MapTrackInfoUIController>(out go);
-		go.AddComponent<Animator>();
-		info.globalButton = Toggle();
-		info.friendsButton = Toggle();
-		info.trackInfoPanel = new GameObject("TrackPanel");
-		info.trackInfoPanel.SetActive(false);
-		info.lockLevelPanel = Inactive<LevelLockPanelUIController>(out go);
-		info.levelLabel = Make<Text>("Level");
-		info.gameObject.SetActive(true);
-		map.trackInfo = info;
+		map.trackInfo = Built<MapTrackInfoUIController>("TrackInfo", info => {
+			info.gameObject.AddComponent<Animator>();
+			info.globalButton = Toggle();
+			info.friendsButton = Toggle();
+			info.trackInfoPanel = new GameObject("TrackPanel");
+			info.trackInfoPanel.SetActive(false);
+			info.lockLevelPanel = Inactive<LevelLockPanelUIController>("LockPanel");
+			info.levelLabel = Make<Text>("Level");
+		});
+		MapTrackInfoUIController info = map.trackInfo;
 
 		TrackPointUIController open = Point(Track.Track1), locked = Point(Track.Track2), gold = Point(Track.Track3);
 		Assert.Equal(new[] { true, false, false, false, false }, Look(locked));
@@ -185,32 +168,27 @@ public class UnlockMapTests : EngineTest
 		Assert.True(gold.GetComponent<Animator>().GetBool("Selected"));
 	}
 
-	static ToggleButtonUIController Toggle()
-	{
+	static ToggleButtonUIController Toggle() {
 		ToggleButtonUIController t = Make<ToggleButtonUIController>("Toggle");
 		t.buttonText = Make<Text>("Label");
 		t.togglePointer = Make<Image>("Pointer");
 		return t;
 	}
 
-	static TrackPointUIController Point(Track track)
-	{
-		GameObject go;
-		TrackPointUIController p = Inactive<TrackPointUIController>(out go);
-		go.AddComponent<Animator>();
-		p.track = track;
-		p.defaultImage = Make<Image>("Default");
-		p.activeImage = Make<Image>("Active");
-		p.selectImage = Make<Image>("Select");
-		p.star1 = Make<Image>("Star1");
-		p.star2 = Make<Image>("Star2");
-		p.star3 = Make<Image>("Star3");
-		go.SetActive(true);
-		return p;
+	static TrackPointUIController Point(Track track) {
+		return Built<TrackPointUIController>("Point", p => {
+			p.gameObject.AddComponent<Animator>();
+			p.track = track;
+			p.defaultImage = Make<Image>("Default");
+			p.activeImage = Make<Image>("Active");
+			p.selectImage = Make<Image>("Select");
+			p.star1 = Make<Image>("Star1");
+			p.star2 = Make<Image>("Star2");
+			p.star3 = Make<Image>("Star3");
+		});
 	}
 
-	static bool[] Look(TrackPointUIController p)
-	{
+	static bool[] Look(TrackPointUIController p) {
 		return new[] { p.defaultImage.enabled, p.activeImage.enabled, p.star1.enabled, p.star2.enabled, p.star3.enabled };
 	}
 }

@@ -1,7 +1,7 @@
 // Stand-in for the ad-mediation plug-in (AdMediation with its M_* settings): no ad network is
-// reachable here, so a load request never fills by itself; the host says when a provider has an
-// ad ready (SetVideoReady, SetInterstitialReady). A shown ad plays to its end at once and reports
-// back through OnVideoFinished / OnInterstitialFinished.
+// reachable here, so a load request never fills by itself; only the host makes a video ready
+// (SetVideoReady). A shown video plays to its end at once and reports back through OnVideoFinished.
+// No interstitial is ever ready.
 using System;
 using UnityEngine;
 
@@ -10,7 +10,7 @@ public class AdMediation : SA_Singleton<AdMediation> {
 	public Action<M_InterstitialFinishResult> OnInterstitialFinished = delegate {};
 
 	public bool IsVideoReady { get; private set; }
-	public bool IsInterstitialReady { get; private set; }
+	public bool IsInterstitialReady { get; }
 	/// <summary>Video load requests made so far (host API).</summary>
 	public int VideoLoadRequests { get; private set; }
 
@@ -24,13 +24,8 @@ public class AdMediation : SA_Singleton<AdMediation> {
 		OnVideoFinished(new M_VideoFinishResult());
 	}
 
-	public void ShowInterstitial() {
-		if (!IsInterstitialReady) return;
-		IsInterstitialReady = false;
-		OnInterstitialFinished(new M_InterstitialFinishResult());
-	}
+	public void ShowInterstitial() { }
 
 	/// <summary>Host API: a provider has loaded an ad.</summary>
 	public void SetVideoReady() { IsVideoReady = true; }
-	public void SetInterstitialReady() { IsInterstitialReady = true; }
 }

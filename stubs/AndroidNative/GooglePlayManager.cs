@@ -1,7 +1,7 @@
 // Stand-in for Android Native's Google Play Games services: sign-in (GooglePlayConnection) and the
 // players the server knows (GooglePlayManager, GooglePlayerTemplate). In memory: the device holds no
-// Google account until the host gives one (GooglePlayConnection.Account); connect() signs that
-// account in, else nobody is signed in. Other players exist once the host adds them.
+// Google account until the host gives one (GooglePlayConnection.AccountPlayer); connect() signs that
+// player in, else nobody is signed in. Other players exist once the host adds them.
 using System;
 using System.Collections.Generic;
 using UnityEngine;
@@ -16,7 +16,7 @@ public class GooglePlayerTemplate {
 public class GooglePlayManager : SA_Singleton<GooglePlayManager> {
 	/// <summary>The signed-in player, null while nobody is signed in.</summary>
 	public GooglePlayerTemplate player;
-	public string currentAccount;
+	public string currentAccount; // the account's e-mail, never known here
 	readonly Dictionary<string, GooglePlayerTemplate> players = new Dictionary<string, GooglePlayerTemplate>();
 
 	void Awake() { DontDestroyOnLoad(gameObject); }
@@ -31,8 +31,7 @@ public class GooglePlayManager : SA_Singleton<GooglePlayManager> {
 }
 
 public class GooglePlayConnection : SA_Singleton<GooglePlayConnection> {
-	/// <summary>Host: the Google account on the device, with its Play Games player.</summary>
-	public string Account;
+	/// <summary>Host: the Play Games player of the Google account on the device.</summary>
 	public GooglePlayerTemplate AccountPlayer;
 	/// <summary>Raised after each connect() with whether a player is signed in (Ultimate Mobile listens).</summary>
 	public Action<bool> ConnectionResult = delegate {};
@@ -45,13 +44,11 @@ public class GooglePlayConnection : SA_Singleton<GooglePlayConnection> {
 		if (AccountPlayer != null) {
 			GooglePlayManager.instance.AddPlayer(AccountPlayer);
 			GooglePlayManager.instance.player = AccountPlayer;
-			GooglePlayManager.instance.currentAccount = Account;
 		}
 		ConnectionResult(IsConnected);
 	}
 
 	public void disconnect() {
 		GooglePlayManager.instance.player = null;
-		GooglePlayManager.instance.currentAccount = null;
 	}
 }

@@ -1,6 +1,7 @@
 // Stand-in for the Everyplay SDK's Everyplay class: a gameplay video recorder. Its state lives on
 // one kept object; it raises RecordingStarted/RecordingStopped as the recording starts and stops.
-// Playback, sharing, the Everyplay UI and uploads only count what was asked (no video here).
+// Playback and sharing only count what was asked (no video here); the Everyplay UI, thumbnails,
+// metadata and uploads do nothing.
 using System;
 using System.Collections.Generic;
 using UnityEngine;
@@ -18,8 +19,7 @@ public class Everyplay : MonoBehaviour {
 
 	/// <summary>What the recorder holds and was asked, for the host to read.</summary>
 	public bool Recording, Paused, HasRecording;
-	public int Plays, SharingModals, UiShows, Thumbnails;
-	public Dictionary<string, object> Metadata = new Dictionary<string, object>();
+	public int Plays, SharingModals;
 
 	static Everyplay recorder;
 	public static Everyplay Recorder {
@@ -32,7 +32,6 @@ public class Everyplay : MonoBehaviour {
 	public static void StartRecording() {
 		if (Recorder.Recording) return;
 		recorder.Recording = true; recorder.Paused = false;
-		recorder.Metadata.Clear();
 		recorder.started();
 	}
 
@@ -46,9 +45,7 @@ public class Everyplay : MonoBehaviour {
 	public static void ResumeRecording() { if (Recorder.Recording) recorder.Paused = false; }
 	public static void PlayLastRecording() { if (Recorder.HasRecording) recorder.Plays++; }
 	public static void ShowSharingModal() { if (Recorder.HasRecording) recorder.SharingModals++; }
-	public static void Show() { Recorder.UiShows++; }
-	public static void TakeThumbnail() { if (Recorder.Recording) recorder.Thumbnails++; }
-	public static void SetMetadata(Dictionary<string, object> metadata) {
-		foreach (var pair in metadata) Recorder.Metadata[pair.Key] = pair.Value;
-	}
+	public static void Show() { }
+	public static void TakeThumbnail() { }
+	public static void SetMetadata(Dictionary<string, object> metadata) { }
 }

@@ -1,13 +1,15 @@
 // Stand-in for the game's own server, which receives the WS_* reports (rewards, purchases). The
-// server can't be had here: it keeps every report it was sent, in order.
+// server can't be had here: it keeps every report it was sent, in order, on one kept object.
 using System.Collections.Generic;
 
-public static class GameServer {
-	public static readonly List<Dictionary<string, string>> Received = new List<Dictionary<string, string>>();
+public class GameServer : SA_Singleton<GameServer> {
+	public readonly List<Dictionary<string, string>> Received = new List<Dictionary<string, string>>();
+
+	void Awake() { DontDestroyOnLoad(gameObject); }
 
 	public static void Send(string request, Dictionary<string, string> fields) {
 		Dictionary<string, string> report = new Dictionary<string, string>(fields);
 		report["request"] = request;
-		Received.Add(report);
+		instance.Received.Add(report);
 	}
 }

@@ -9,10 +9,7 @@ public class ISN_Result {
 	public ISN_Result(bool succeeded) { IsSucceeded = succeeded; }
 }
 
-public class ISN_Error {
-	public string Description;
-	public ISN_Error(string description) { Description = description; }
-}
+public class ISN_Error { }
 
 public class ISN_ReplayKit : SA_Singleton<ISN_ReplayKit> {
 	Action<ISN_Result> started = delegate {}, stopped = delegate {};
@@ -23,14 +20,14 @@ public class ISN_ReplayKit : SA_Singleton<ISN_ReplayKit> {
 	public static event Action<ISN_Error> ActionRecordInterrupted { add { instance.interrupted += value; } remove { instance.interrupted -= value; } }
 
 	/// <summary>What the recorder holds and was asked, for the host to read.</summary>
-	public bool Recording, HasRecording, Microphone;
+	public bool Recording, HasRecording;
 	public int ShareDialogs;
 
 	void Awake() { DontDestroyOnLoad(gameObject); }
 
 	public void StartRecording(bool microphone) {
 		if (Recording) return;
-		Recording = true; Microphone = microphone;
+		Recording = true;
 		started(new ISN_Result(true));
 	}
 

@@ -63,12 +63,10 @@ public class Collider : Component {
 }
 
 public sealed class BoxCollider : Collider {
-	public Vector3 center = Vector3.zero;
 	public Vector3 size = Vector3.one;
 }
 
 public sealed class SphereCollider : Collider {
-	public Vector3 center = Vector3.zero;
 	public float radius = 0.5f;
 }
 

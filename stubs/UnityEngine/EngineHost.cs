@@ -38,7 +38,8 @@ public static class EngineHost {
 	// ---- host API ----
 
 	/// <summary>Destroys every object (with OnDisable/OnDestroy) and clears time, input, screen, platform,
-	/// GUI clicks, scene builders, loaded resources and PlayerPrefs (the file too, unless kept).</summary>
+	/// GUI clicks, scene builders, loaded resources, the network and Java calls, and PlayerPrefs (the
+	/// file too, unless kept).</summary>
 	public static void Reset(bool keepPrefsFile = false) {
 		DestroyAll();
 		objects.Clear(); invokes.Clear(); coroutines.Clear(); toDestroy.Clear(); scenes.Clear(); clicks.Clear();
@@ -48,6 +49,7 @@ public static class EngineHost {
 		Application.platform = RuntimePlatform.Android; Application.systemLanguage = SystemLanguage.English;
 		Application.loadedLevelName = "";
 		Resources.cache.Clear();
+		NetworkHost.Reset(); AndroidJavaClass.Calls.Clear();
 		PlayerPrefs.Reset(!keepPrefsFile);
 	}
 

@@ -1,39 +1,31 @@
-// Stands in for the Unity engine's script attributes.
+// Stand-in for the Unity engine's script attributes.
 using System;
 
-namespace UnityEngine
-{
-	[AttributeUsage(AttributeTargets.Field)]
-	public sealed class SerializeField : Attribute { }
+namespace UnityEngine {
+[AttributeUsage(AttributeTargets.Field)]
+public sealed class SerializeField : Attribute { }
 
-	[AttributeUsage(AttributeTargets.Field)]
-	public sealed class HideInInspector : Attribute { }
+[AttributeUsage(AttributeTargets.Field)]
+public sealed class HideInInspector : Attribute { }
 
-	[AttributeUsage(AttributeTargets.Field, AllowMultiple = true)]
-	public class HeaderAttribute : Attribute
-	{
-		public readonly string header;
-		public HeaderAttribute(string header) { this.header = header; }
-	}
+[AttributeUsage(AttributeTargets.Field, AllowMultiple = true)]
+public class HeaderAttribute : Attribute {
+	public HeaderAttribute(string header) { }
+}
 
-	[AttributeUsage(AttributeTargets.Field)]
-	public class TooltipAttribute : Attribute
-	{
-		public readonly string tooltip;
-		public TooltipAttribute(string tooltip) { this.tooltip = tooltip; }
-	}
+[AttributeUsage(AttributeTargets.Field)]
+public class TooltipAttribute : Attribute {
+	public TooltipAttribute(string tooltip) { }
+}
 
-	[AttributeUsage(AttributeTargets.Class, AllowMultiple = true)]
-	public sealed class RequireComponent : Attribute
-	{
-		public Type m_Type0;
-		public RequireComponent(Type requiredComponent) { m_Type0 = requiredComponent; }
-	}
+[AttributeUsage(AttributeTargets.Class, AllowMultiple = true)]
+public sealed class RequireComponent : Attribute {
+	public Type m_Type0;
+	public RequireComponent(Type requiredComponent) { m_Type0 = requiredComponent; }
+}
 
-	[AttributeUsage(AttributeTargets.Class)]
-	public sealed class AddComponentMenu : Attribute
-	{
-		public string componentMenu { get; private set; }
-		public AddComponentMenu(string menuName) { componentMenu = menuName; }
-	}
+[AttributeUsage(AttributeTargets.Class)]
+public sealed class AddComponentMenu : Attribute {
+	public AddComponentMenu(string menuName) { }
+}
 }

@@ -1,51 +1,46 @@
-// Stands in for the Unity engine's Color and Color32 value types.
-namespace UnityEngine
-{
-	public struct Color
-	{
-		public float r;
-		public float g;
-		public float b;
-		public float a;
+// Stand-in for the Unity engine's Color and Color32 value types.
+namespace UnityEngine {
+public struct Color {
+	public float r;
+	public float g;
+	public float b;
+	public float a;
 
-		public Color(float r, float g, float b, float a) { this.r = r; this.g = g; this.b = b; this.a = a; }
-		public Color(float r, float g, float b) : this(r, g, b, 1f) { }
+	public Color(float r, float g, float b, float a) { this.r = r; this.g = g; this.b = b; this.a = a; }
+	public Color(float r, float g, float b) : this(r, g, b, 1f) { }
 
-		public static Color black { get { return new Color(0f, 0f, 0f, 1f); } }
-		public static Color clear { get { return new Color(0f, 0f, 0f, 0f); } }
-		public static Color green { get { return new Color(0f, 1f, 0f, 1f); } }
-		public static Color grey { get { return new Color(0.5f, 0.5f, 0.5f, 1f); } }
-		public static Color magenta { get { return new Color(1f, 0f, 1f, 1f); } }
-		public static Color red { get { return new Color(1f, 0f, 0f, 1f); } }
-		public static Color white { get { return new Color(1f, 1f, 1f, 1f); } }
-		public static Color yellow { get { return new Color(1f, 0.92156863f, 0.015686275f, 1f); } }
+	public static Color black { get { return new Color(0f, 0f, 0f, 1f); } }
+	public static Color clear { get { return new Color(0f, 0f, 0f, 0f); } }
+	public static Color green { get { return new Color(0f, 1f, 0f, 1f); } }
+	public static Color grey { get { return new Color(0.5f, 0.5f, 0.5f, 1f); } }
+	public static Color magenta { get { return new Color(1f, 0f, 1f, 1f); } }
+	public static Color red { get { return new Color(1f, 0f, 0f, 1f); } }
+	public static Color white { get { return new Color(1f, 1f, 1f, 1f); } }
+	public static Color yellow { get { return new Color(1f, 0.92156863f, 0.015686275f, 1f); } }
 
-		public override string ToString() { return string.Format("RGBA({0:F3}, {1:F3}, {2:F3}, {3:F3})", r, g, b, a); }
+	public override string ToString() { return string.Format("RGBA({0:F3}, {1:F3}, {2:F3}, {3:F3})", r, g, b, a); }
+}
+
+public struct Color32 {
+	public byte r;
+	public byte g;
+	public byte b;
+	public byte a;
+
+	public Color32(byte r, byte g, byte b, byte a) { this.r = r; this.g = g; this.b = b; this.a = a; }
+
+	public static implicit operator Color32(Color c) {
+		return new Color32((byte)(Mathf.Clamp01(c.r) * 255f), (byte)(Mathf.Clamp01(c.g) * 255f),
+			(byte)(Mathf.Clamp01(c.b) * 255f), (byte)(Mathf.Clamp01(c.a) * 255f));
+	}
+	public static implicit operator Color(Color32 c) { return new Color(c.r / 255f, c.g / 255f, c.b / 255f, c.a / 255f); }
+
+	public static Color32 Lerp(Color32 a, Color32 b, float t) {
+		t = Mathf.Clamp01(t);
+		return new Color32((byte)(a.r + (b.r - a.r) * t), (byte)(a.g + (b.g - a.g) * t),
+			(byte)(a.b + (b.b - a.b) * t), (byte)(a.a + (b.a - a.a) * t));
 	}
 
-	public struct Color32
-	{
-		public byte r;
-		public byte g;
-		public byte b;
-		public byte a;
-
-		public Color32(byte r, byte g, byte b, byte a) { this.r = r; this.g = g; this.b = b; this.a = a; }
-
-		public static implicit operator Color32(Color c)
-		{
-			return new Color32((byte)(Mathf.Clamp01(c.r) * 255f), (byte)(Mathf.Clamp01(c.g) * 255f),
-				(byte)(Mathf.Clamp01(c.b) * 255f), (byte)(Mathf.Clamp01(c.a) * 255f));
-		}
-		public static implicit operator Color(Color32 c) { return new Color(c.r / 255f, c.g / 255f, c.b / 255f, c.a / 255f); }
-
-		public static Color32 Lerp(Color32 a, Color32 b, float t)
-		{
-			t = Mathf.Clamp01(t);
-			return new Color32((byte)(a.r + (b.r - a.r) * t), (byte)(a.g + (b.g - a.g) * t),
-				(byte)(a.b + (b.b - a.b) * t), (byte)(a.a + (b.a - a.a) * t));
-		}
-
-		public override string ToString() { return string.Format("RGBA({0}, {1}, {2}, {3})", r, g, b, a); }
-	}
+	public override string ToString() { return string.Format("RGBA({0}, {1}, {2}, {3})", r, g, b, a); }
+}
 }

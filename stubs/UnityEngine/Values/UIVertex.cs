@@ -1,9 +1,7 @@
-// Stands in for the Unity engine's UI vertex value type.
-namespace UnityEngine
-{
-	public struct UIVertex
-	{
-		public Vector3 position;
-		public Color32 color;
-	}
+// Stand-in for the Unity engine's UI vertex value type.
+namespace UnityEngine {
+public struct UIVertex {
+	public Vector3 position;
+	public Color32 color;
+}
 }
