@@ -29,8 +29,7 @@ public class GameServiceManager : Singletone<GameServiceManager> {
 	/// Scores are race times in ticks, shown as the win screen shows them (01:05:42).
 	/// </summary>
 	public string convertGoogleScoreToTime(long score) {
-		TimeSpan time = new TimeSpan(score);
-		return string.Format("{0:d2}:{1:d2}:{2:d2}", (int)time.TotalMinutes, time.Seconds, time.Milliseconds / 10);
+		return RaceTimer.GetTimeFormatedForWinScreen(score);
 	}
 
 	/// <summary>

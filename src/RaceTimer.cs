@@ -43,7 +43,12 @@ public class RaceTimer : Singletone<RaceTimer>
 	/// </summary>
 	public string GetTimeFormatedForWinScreen()
 	{
-		TimeSpan time = new TimeSpan(GetTimeInTicks());
+		return GetTimeFormatedForWinScreen(GetTimeInTicks());
+	}
+
+	public static string GetTimeFormatedForWinScreen(long timeInTicks)
+	{
+		TimeSpan time = new TimeSpan(timeInTicks);
 		return string.Format("{0:d2}:{1:d2}:{2:d2}", (int)time.TotalMinutes, time.Seconds, time.Milliseconds / 10);
 	}
 
