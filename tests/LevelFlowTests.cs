@@ -93,5 +93,10 @@ public class LevelFlowTests : EngineTest {
 		Assert.False(rate.RateUsList[1].activeSelf);
 		Assert.True(PlayerData.Instance.IsAlreadyRated);
 		Assert.Contains("market://details?id=YOUR_APP_ID", EngineHost.OpenedUrls);
+
+		EngineHost.OpenedUrls.Clear();
+		EngineHost.SetPlatform(RuntimePlatform.IPhonePlayer);
+		rate.ButtonRateClicked();
+		Assert.Equal(new[] { "itms-apps://rating" }, EngineHost.OpenedUrls);
 	}
 }

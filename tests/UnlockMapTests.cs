@@ -53,8 +53,7 @@ public class UnlockMapTests : EngineTest {
 		UnlockController.NewBikeUnlocked += onBike;
 		try {
 			SetTracks(0, 10, TrackState.Gold);
-			Pd.TermFame = 50;
-			Pd.TermGhost = 2;
+			Pd.TermFame = 49;
 			Assert.Empty(bikes);
 
 			// The garage's facebook term button opens the page and counts the like.
@@ -68,7 +67,7 @@ public class UnlockMapTests : EngineTest {
 			Assert.Equal(new[] { Bikes.maddaddy }, bikes);
 			Assert.False(Pd.IsBikeUnlocked(Bikes.ragerover));
 
-			Pd.TermGhost = 3;
+			Pd.TermFame = 50;
 			Assert.Equal(new[] { Bikes.maddaddy, Bikes.ragerover }, bikes);
 			Assert.True(Pd.IsBikeUnlocked(Bikes.ragerover));
 		} finally {
