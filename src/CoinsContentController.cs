@@ -17,6 +17,7 @@ public class CoinsContentController : MonoBehaviour {
     /// Starts at 1 because item 0 is padding.
     /// </summary>
     private int _CurrentIndex = 1;
+    private bool IsMoving;
 
     void OnEnable() {
         StoreUIController.PointerDownAction += OnMouseDown;
@@ -31,6 +32,11 @@ public class CoinsContentController : MonoBehaviour {
         StoreUIController.PointerUpAction -= OnMouseUp;
         StoreUIController.RightButtonClick -= MoveRight;
         StoreUIController.LeftButtonClick -= MoveLeft;
+        // A move stopped by the disable never reaches its end, so its flag is cleared here.
+        if (IsMoving) {
+            IsMoving = false;
+            StoreUIController.Instance.IsContentScrolling = false;
+        }
 
         // Arrows are shared with other carousels, so they are hidden when this one goes inactive.
         LeftArrow.SetActive(false);
@@ -132,7 +138,8 @@ public class CoinsContentController : MonoBehaviour {
         // target lands under the marker whatever the screen size.
         float diff =  CenterRect.position.x - target.position.x;
         Vector3 targetPos = new Vector3(this.transform.position.x + diff, this.transform.position.y, this.transform.position.z);
-       // The flag blocks the back button until the move coroutine clears it.
+       // The flag blocks the back button until the move ends or the carousel is disabled.
+       IsMoving = true;
        StoreUIController.Instance.IsContentScrolling = true;
        StartCoroutine(MovePart(targetPos));
     }
@@ -148,6 +155,7 @@ public class CoinsContentController : MonoBehaviour {
             time += 0.1f;
             yield return null;
         }
+        IsMoving = false;
         StoreUIController.Instance.IsContentScrolling = false;
     }
 	

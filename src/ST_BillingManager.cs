@@ -2,7 +2,7 @@ using System;
 
 /// <summary>
 /// The game's wrapper over the app store: a paid product is granted (the map's sector 2, or the
-/// product's items into the inventory) and SuccesPurchaseEvent fires.
+/// product's items into the inventory, coins through MoneyController) and SuccesPurchaseEvent fires.
 /// </summary>
 public class ST_BillingManager : Singletone<ST_BillingManager>
 {
@@ -42,7 +42,14 @@ public class ST_BillingManager : Singletone<ST_BillingManager>
 		else
 		{
 			ST_ProductTemplate product = SA_Singleton<ST_ProductConfig>.instance.GetProductTemplate(productId);
-			Singletone<InventoryController>.Instance.AddItem(product.ItemID, product.Quantity);
+			if (product.ItemID == ST_Item.Coin)
+			{
+				Singletone<MoneyController>.Instance.AddMoney(product.Quantity, ST_MoneyRewardType.Purchase);
+			}
+			else
+			{
+				Singletone<InventoryController>.Instance.AddItem(product.ItemID, product.Quantity);
+			}
 		}
 		SuccesPurchaseEvent();
 	}

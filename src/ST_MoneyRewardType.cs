@@ -1,4 +1,4 @@
 public enum ST_MoneyRewardType
 {
-	DailyChallenge, UpdateBonus, FreeMoney, Ads, Race
+	DailyChallenge, UpdateBonus, FreeMoney, Ads, Race, Purchase
 }

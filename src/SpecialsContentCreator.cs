@@ -14,6 +14,7 @@ public class SpecialsContentCreator : MonoBehaviour {
     private List<GameObject> ContentList = new List<GameObject>();
     private Vector3 DownPoint;
     private int _CurrentIndex = 0;
+    private bool IsMoving;
 
     void Start() {
         UpdateContent();
@@ -37,6 +38,11 @@ public class SpecialsContentCreator : MonoBehaviour {
         StoreUIController.PointerUpAction -= OnMouseUp;
         StoreUIController.RightButtonClick -= MoveRight;
         StoreUIController.LeftButtonClick -= MoveLeft;
+        // A move stopped by the disable never reaches its end, so its flag is cleared here.
+        if (IsMoving) {
+            IsMoving = false;
+            StoreUIController.Instance.IsContentScrolling = false;
+        }
         LeftArrow.SetActive(false);
         RightArrow.SetActive(false);
     }
@@ -215,12 +221,11 @@ public class SpecialsContentCreator : MonoBehaviour {
 
         targetPos = new Vector3(this.transform.position.x + diff, this.transform.position.y, this.transform.position.z);
 
-        // If the coroutine is skipped, IsContentScrolling stays true until a later move completes,
-        // and the back button is blocked until then.
-        StoreUIController.Instance.IsContentScrolling = true;
-        // Coroutines cannot start on an inactive object, so when hidden the scroll flag is set but
-        // the move is skipped.
+        // Coroutines cannot start on an inactive object, so when hidden the move is skipped and
+        // the scroll flag is left clear.
         if (this.gameObject.activeInHierarchy) {
+            IsMoving = true;
+            StoreUIController.Instance.IsContentScrolling = true;
             StartCoroutine(MovePart(targetPos));
         }
 
@@ -233,6 +238,7 @@ public class SpecialsContentCreator : MonoBehaviour {
             time += 0.1f;
             yield return null;
         }
+        IsMoving = false;
         StoreUIController.Instance.IsContentScrolling = false;
     }
 	

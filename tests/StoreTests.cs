@@ -89,4 +89,25 @@ public class StoreTests : EngineTest {
 		Assert.Equal(1, Singletone<InventoryController>.instance.GetItemQuantity(ST_Item.Speacials));
 		Assert.False(panel.gameObject.activeSelf);
 	}
+
+	[Fact]
+	public void APaidCoinPackReachesTheCoinLabelsAndBackNeverStaysBlocked() {
+		Text label = Make<Text>("Label");
+		label.gameObject.AddComponent<MoneyLabelUI>();
+		StoreUIController store = Store();
+		store.ShowStore(StoreSections.specials);
+		EngineHost.RunFrames(12);
+		store.transform.Find("Tabs/Coins").GetComponent<StoreCheckButton>().OnClickButton();
+		store.RightButtonClickHandler();
+		store.transform.Find("Tabs/Specials").GetComponent<StoreCheckButton>().OnClickButton();
+		store.OnBackButtonClick();
+		Assert.False(store.IsOnScreen);
+
+		store.ShowStore(StoreSections.coins);
+		SA_Singleton<InAppBilling>.instance.CompletePurchase("coins_big");
+		Assert.Equal("$ 5000", label.text);
+		Assert.Equal("5000", store.MoneyText.text);
+		store.OnBackButtonClick();
+		Assert.False(store.IsOnScreen);
+	}
 }
