@@ -21,9 +21,8 @@ public class BaseNotificationsUI : MonoBehaviour
     private Gradient NotificationGradient;
     
     
-    void Start()
+    void Awake()
     {
-        // Assigned in Start, so SetGradientColor must not run before this object has started.
         NotificationGradient = NotificationText.GetComponent<Gradient>();
     }
 

@@ -2,7 +2,7 @@ using UnityEngine;
 using System;
 
 /// <summary>
-/// A trigger on the track that fires once, when the bike first enters it.
+/// A trigger on the track that fires once, when the living bike first enters it.
 /// </summary>
 public class BasePointTriger : MonoBehaviour
 {
@@ -22,7 +22,7 @@ public class BasePointTriger : MonoBehaviour
 
 	void OnTriggerEnter(Collider other)
 	{
-		if (_triggered) return;
+		if (_triggered || Singletone<GamePlayController>.instance.IsDead) return;
 		_triggered = true;
 		PointTrigered();
 		OnPointTriggered(this);

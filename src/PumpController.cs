@@ -32,9 +32,7 @@ public class PumpController : MonoBehaviour
     {
         if (bRecharging)
         {
-            // pumpTime is an absolute fixedTime, but elapsedTime counts from zero, so this phase
-            // lasts about pumpTime + rechargeTime seconds.
-            if (elapsedTime < pumpTime + rechargeTime)
+            if (elapsedTime < rechargeTime)
             {
                 elapsedTime += Time.fixedDeltaTime;
                 // Compares the time since the pump, not a timestamp; the platform is frozen again

@@ -127,17 +127,22 @@ public class RaceTests : EngineTest {
 	}
 
 	[Fact]
-	public void WithoutACheckpointTheBikeRespawnsAtTheStartAndACrashAfterTheFinishIsIgnored() {
+	public void WithoutACheckpointTheBikeRespawnsAtTheStartACrashedBikeSlidingOverTheFinishLeavesItAndACrashAfterTheFinishIsIgnored() {
 		TrackScene scene = TrackScene.Load();
 		GamePlayController game = GamePlayController.instance;
 		GameUIController.instance.GoPress();
 		EngineHost.RunSeconds(1);
 		scene.Crash();
+		TrackScene.Enter(scene.Finish);
+		Assert.False(game.IsRaceFinished);
 		GameUIController.instance.RestartFromCheckpoint();
 		EngineHost.RunFrames(2);
 		Assert.Equal(Vector3.zero, TrackScene.Bike.transform.position);
 
 		TrackScene.Enter(scene.Finish);
+		TrackTemplate track = SA_Singleton<TracksConfig>.instance.GetTrackTemplate(Track.Track1);
+		Assert.True(GameUIController.instance.WinScreen.activeInHierarchy && track.state == TrackState.Gold);
+		Assert.Equal(track.ThreeStarsBonus, Coins);
 		scene.Crash();
 		Assert.False(game.IsDead);
 		Assert.Equal(1, game.Stats.Crashes);
@@ -163,5 +168,22 @@ public class RaceTests : EngineTest {
 		EngineHost.RunFrames(3);
 		GamePlayController.instance.RestartLevel();
 		Assert.Equal(1f, Time.timeScale);
+	}
+
+	[Fact]
+	public void APumpHitAfterAMinuteOfPlayLaunchesAgainAfterItsRechargeTime() {
+		EngineHost.RunSeconds(60);
+		PumpController pump = Built<PumpController>("Pump", p => { p.topPlatform = new GameObject("Top"); p.gameObject.AddComponent<Rigidbody>(); });
+		Collider wheel = Make<SphereCollider>("Wheel");
+		wheel.gameObject.layer = LayerMask.NameToLayer("Wheels");
+		wheel.gameObject.AddComponent<Rigidbody>();
+		EngineHost.Send(pump.gameObject, "OnCollisionEnter", EngineHost.Collision(wheel));
+		EngineHost.RunSeconds(0.1f);
+		float launch = wheel.rigidbody.velocity.y;
+		EngineHost.RunSeconds(pump.rechargeTime);
+		EngineHost.Send(pump.gameObject, "OnCollisionEnter", EngineHost.Collision(wheel));
+		EngineHost.RunSeconds(0.1f);
+		Assert.True(launch > 0);
+		Assert.Equal(2 * launch, wheel.rigidbody.velocity.y);
 	}
 }

@@ -10,7 +10,6 @@ public class TutorialTests : EngineTest {
 		BasePointTriger move1 = null, move2 = null, tilt = null, finish = null;
 		EngineHost.RegisterScene("Tutorial1", () => {
 			scene.Build();
-			Object.Instantiate(Resources.Load("Prefabs/TricksNotificationController"));
 			GamePlayCamera camera = Make<GamePlayCamera>("Camera");
 			camera.target = new GameObject("Target").transform;
 			GameObject start = new GameObject("StartPoint");
@@ -35,7 +34,7 @@ public class TutorialTests : EngineTest {
 		Assert.Equal(0f, Time.timeScale);
 		lesson.TutorInfoFinish();
 		EngineHost.RunSeconds(1);
-		Assert.True(ui.Go.activeSelf && !ui.BreakButton.activeSelf && !ui.LeftTilt.activeSelf && !ui.RightTilt.activeSelf);
+		Assert.True(ui.Go.activeInHierarchy && !ui.BreakButton.activeInHierarchy && !ui.LeftTilt.activeInHierarchy && !ui.RightTilt.activeInHierarchy);
 
 		ui.GoPress();
 		Assert.Equal(1f, Time.timeScale);
@@ -47,10 +46,11 @@ public class TutorialTests : EngineTest {
 		Enter(move1);
 		Enter(move2);
 		Assert.Equal(TutorialType.TutorialTilt, PlayerData.Instance.TutorType);
-		Assert.Equal("Well done!", SingletonePrefab<TricksNotificationController>.Instance.TrickNotification.NotificationText.text);
+		TrickNotificationsUI notice = SingletonePrefab<TricksNotificationController>.Instance.TrickNotification;
+		Assert.True(notice.NotificationText.text == "Well done!" && notice.animation.isPlaying);
 		EngineHost.RunSeconds(2);
 		Assert.Equal(new Vector3(30, 0, 0), TrackScene.Bike.transform.position);
-		Assert.True(ui.LeftTilt.activeSelf && ui.RightTilt.activeSelf);
+		Assert.True(ui.Go.activeInHierarchy && ui.LeftTilt.activeInHierarchy && ui.RightTilt.activeInHierarchy);
 
 		Enter(finish);
 		EngineHost.RunSeconds(1);

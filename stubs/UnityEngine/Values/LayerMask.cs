@@ -3,8 +3,8 @@ using System;
 
 namespace UnityEngine {
 public struct LayerMask {
-	// Unity's built-in layers; the rest are unnamed.
-	static readonly string[] names = { "Default", "TransparentFX", "Ignore Raycast", "", "Water", "UI", "", "" };
+	// Unity's built-in layers (0-7), then the project's user layer 8, "Wheels"; the rest are unnamed.
+	static readonly string[] names = { "Default", "TransparentFX", "Ignore Raycast", "", "Water", "UI", "", "", "Wheels" };
 
 	public int value;
 
