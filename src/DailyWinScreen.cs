@@ -83,7 +83,7 @@ public class DailyWinScreen : MonoBehaviour {
 	/// </summary>
 	void SetReward()
     {
-       if(SA_Singleton<ST_AdMediationController>.Instance.IsVideoReady)
+       if(!SA_Singleton<ST_AdMediationController>.Instance.IsVideoReady)
        {
 	   		MoreCoinsAd.gameObject.SetActive(false);
 			AdsButton.SetActive(false);

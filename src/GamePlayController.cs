@@ -6,7 +6,8 @@ using System;
 /// checkpoint, counts crashes, and at the finish stops the timer, saves the track's state and best
 /// time, pays the coins and rechecks the unlocks. A network race starts once every rider is ready;
 /// the bike's spawn, positions, crashes and finish go to the others, and nothing is saved. A daily
-/// challenge race is raced on the day's bike and saves nothing either.
+/// challenge race is raced on the day's bike and saves nothing either; each crash uses one of the
+/// day's attempts.
 /// </summary>
 public class GamePlayController : Singletone<GamePlayController>
 {
@@ -91,6 +92,7 @@ public class GamePlayController : Singletone<GamePlayController>
 		Singletone<RaceTimer>.instance.AddTime(CrashPenaltyTime);
 		CurrentPlayer.rider.FallDown();
 		if (IsNetworkRace) BRALEFEN_Singleton<BRALEFEN_NetworkManager>.instance.SendDataToAll(new ST_PlayerDiePackage(), BRALEFEN_DataType.Reliable);
+		if (LevelLoader.DailyChallenge != null) Singletone<DailyChallengeController>.instance.DecrementEfforts();
 		OnDieAction();
 	}
 

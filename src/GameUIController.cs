@@ -43,7 +43,7 @@ public class GameUIController : Singletone<GameUIController>
 		if (Singletone<PlayerData>.instance.ControlType == ControlType.gyro) HideLeftRight();
 	}
 
-	void HandleOnDie() { DiePanel.SetActive(true); }
+	void HandleOnDie() { DiePanel.SetActive(true); DiePanel.GetComponent<DiePanel>().UpdateDailyButtons(); }
 	void HandleOnRestart() { DiePanel.SetActive(false); }
 	void HandleOnLevelFinished()
 	{
@@ -67,6 +67,26 @@ public class GameUIController : Singletone<GameUIController>
 	public void RestartFromCheckpoint()
 	{
 		Singletone<GamePlayController>.instance.RestartLevel();
+	}
+
+	/// <summary>
+	/// The daily die panel's refill button: the day's attempts for its coins, and the race goes on
+	/// from the checkpoint; too few coins refuse it.
+	/// </summary>
+	public void RefillDailyEfforts()
+	{
+		if (!Singletone<MoneyController>.instance.PurchaseDailyChalangeRefil(LevelLoader.DailyChallenge)) return;
+		Singletone<DailyChallengeController>.instance.RestoreEfforts();
+		RestartFromCheckpoint();
+	}
+
+	/// <summary>
+	/// The daily die panel's give-up button: the attempts back, the cooldown restarted, the garage.
+	/// </summary>
+	public void GiveUpDaily()
+	{
+		Singletone<DailyChallengeController>.instance.RemainProgress();
+		SA_Singleton<LevelLoader>.instance.LoadLevel(MenuScene.Garage);
 	}
 
 	/// <summary>

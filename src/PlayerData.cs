@@ -977,7 +977,7 @@ public class PlayerData : Singletone<PlayerData> {
 
     public int DailyChallengeProgressEfforts
     {
-        get { return _dataLoader.GetInt(DAILY_CHALLENGE_EFFORTS); }
+        get { return _dataLoader.HasKey(DAILY_CHALLENGE_EFFORTS) ? _dataLoader.GetInt(DAILY_CHALLENGE_EFFORTS) : DailyChallengeConfig.Instance.GetCurrentDailyChallengeTpl.HelmsQuantity; }
         set { _dataLoader.SetInt(DAILY_CHALLENGE_EFFORTS, value); }
     }
 

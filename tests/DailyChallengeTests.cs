@@ -56,6 +56,64 @@ public class DailyChallengeTests : EngineTest {
 		Assert.Empty(EngineHost.Errors);
 	}
 
+	static TrackScene DailyRace(DailyChallengeController daily) {
+		TrackScene scene = new TrackScene();
+		EngineHost.RegisterScene(LevelLoader.DailyTrackScene + (daily.GetProgress() + 1), scene.Build);
+		daily.GoOnTrack();
+		EngineHost.RunSeconds(1);
+		return scene;
+	}
+
+	[Fact]
+	public void EachDailyCrashUsesAnAttemptAndTheLastOneOffersARefillForCoins() {
+		DailyChallengeController daily = Calendar();
+		Assert.Equal("3", daily.EffortsQuantity.text);
+		TrackScene scene = DailyRace(daily);
+		GameUIController ui = GameUIController.instance;
+		DiePanel panel = ui.DiePanel.GetComponent<DiePanel>();
+		for (int left = 2; left >= 0; left--) {
+			if (left < 2) ui.RestartFromCheckpoint();
+			EngineHost.RunFrames(2);
+			scene.Crash();
+			Assert.Equal(left, DailyChallengeController.Instance.GetEfforts());
+			Assert.True(ui.DiePanel.activeInHierarchy);
+			Assert.Equal(left > 0, panel.Restart.activeInHierarchy);
+			Assert.Equal(left == 0, panel.NoAttempts.activeInHierarchy);
+		}
+
+		ui.RefillDailyEfforts();
+		Assert.True(SingletonePrefab<StoreUIController>.Instance.IsOnScreen);
+		Assert.True(panel.NoAttempts.activeInHierarchy);
+		Assert.Equal(0, DailyChallengeController.Instance.GetEfforts());
+
+		InventoryController.instance.AddItem(ST_Item.Coin, 60);
+		ui.RefillDailyEfforts();
+		EngineHost.RunFrames(2);
+		Assert.Equal(10, Coins);
+		Assert.Equal(3, DailyChallengeController.Instance.GetEfforts());
+		Assert.False(ui.DiePanel.activeInHierarchy || GamePlayController.instance.IsDead);
+		Assert.Empty(EngineHost.Errors);
+	}
+
+	[Fact]
+	public void GivingUpTheLastAttemptGoesToTheGarageWithTheAttemptsBackAndTheDayKeptOnCooldown() {
+		PlayerData.Instance.DailyChallengeProgress = 1;
+		PlayerData.Instance.DailyChallengeProgressEfforts = 1;
+		PlayerData.Instance.LastChallengeDate = DateTime.Now.AddDays(-2);
+		TrackScene scene = DailyRace(Calendar());
+		scene.Crash();
+		Assert.True(GameUIController.instance.DiePanel.GetComponent<DiePanel>().NoAttempts.activeInHierarchy);
+
+		GameUIController.instance.GiveUpDaily();
+		EngineHost.RunSeconds(2);
+		Assert.Equal("GarageScene", Application.loadedLevelName);
+		DailyChallengeController daily = DailyChallengeController.Instance;
+		Assert.Equal("3", daily.EffortsQuantity.text);
+		Assert.True(daily.Cells[0].DoneMark.activeSelf && daily.Cells[1].CurrentMark.activeSelf);
+		Assert.False(daily.ButtonRace.activeSelf);
+		Assert.Matches(@"^Next challenge in 23:59:[0-5]\d$", daily.TimerText.text);
+	}
+
 	[Fact]
 	public void AfterTheLastDayTheTimerReadsFinished() {
 		PlayerData.Instance.DailyChallengeProgress = DailyChallengeConfig.Instance.GetDaylyDays();
