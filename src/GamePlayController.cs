@@ -153,6 +153,7 @@ public class GamePlayController : Singletone<GamePlayController>
 	{
 		DailyChallengeTemplate day = LevelLoader.DailyChallenge;
 		if (day != null) BikeFactory.CreateBike(day.Bike, BikeCreationMode.Gameplay, day.BikeLevel);
+		else if (IsNetworkRace) BikeFactory.CreateBike(Singletone<PlayerData>.instance.CurrentMultiplayerBikeName, BikeCreationMode.Gameplay);
 		else BikeFactory.CreateBike(Singletone<PlayerData>.instance.CurrentBikeName, BikeCreationMode.Gameplay);
 	}
 

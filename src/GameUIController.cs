@@ -49,7 +49,7 @@ public class GameUIController : Singletone<GameUIController>
 	{
 		if (Singletone<PlayerData>.instance.TBMMode) MultiplayerWinScreen.PlayAnim();
 		else if (LevelLoader.DailyChallenge != null) DailyWinScreen.SetActive(true);
-		else WinScreen.SetActive(true);
+		else if (!Singletone<GamePlayController>.instance.IsNetworkRace) WinScreen.SetActive(true);
 	}
 
 	public void GoPress() { OnGoPress(); }

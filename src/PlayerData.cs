@@ -231,14 +231,13 @@ public class PlayerData : Singletone<PlayerData> {
         }            
     }
     
-    /// <summary>
-    /// Unlike the other bike names, this has no default; a missing key gives whatever the loader
-    /// returns for an absent string.
-    /// </summary>
     public string CurrentMultiplayerBikeName
     {
         get{            
-            _currentMultiplyerMotoName = _dataLoader.GetString(MULTIPLAYER_MOTO_NAME);
+            if(_dataLoader.HasKey(MULTIPLAYER_MOTO_NAME))
+                _currentMultiplyerMotoName = _dataLoader.GetString(MULTIPLAYER_MOTO_NAME);
+            else
+                _currentMultiplyerMotoName = "doomboom";
             return _currentMultiplyerMotoName;
         }
         

@@ -22,7 +22,6 @@ public class MultiplayerRaceTests : EngineTest {
 		NetworkBikesManager.Clear();
 		net = BRALEFEN_NetworkManager.instance;
 		PlayerData.instance.CurrentConnectionType = BRALEFEN_ConnectionType.WiFi;
-		PlayerData.instance.CurrentMultiplayerBikeName = "fastmax";
 		EngineHost.RegisterScene("TrackMultiplayer1", BuildTrack);
 	}
 
@@ -112,7 +111,7 @@ public class MultiplayerRaceTests : EngineTest {
 		waiting.StartWaiting();
 		EngineHost.RunSeconds(1.05f);
 		var slot = waiting.p1.GetComponent<MultiplayerPlayerWaitInfo>();
-		Assert.Equal(new[] { "Players: 1/2", "Device", "fastmax" }, new[] { waiting.TextLabel.text, slot.Name.text, slot.Bike.text });
+		Assert.Equal(new[] { "Players: 1/2", "Device", "doomboom" }, new[] { waiting.TextLabel.text, slot.Name.text, slot.Bike.text });
 		Assert.False(waiting.p2.activeSelf);
 
 		EngineHost.RunSeconds(0.8f);
@@ -123,12 +122,14 @@ public class MultiplayerRaceTests : EngineTest {
 		EngineHost.RunSeconds(1);
 		Assert.Equal("TrackMultiplayer1", Application.loadedLevelName);
 		Assert.NotNull(TrackScene.Bike.GetComponent<Network_Player>());
+		Assert.StartsWith("doomboom", TrackScene.Bike.name);
 		Assert.Equal("local", Sent(ST_Packages.BIKE_SPAWNED).ReadValue<string>());
 		Assert.Empty(EngineHost.Errors);
 	}
 
 	[Fact]
 	public void ClientReconnectsOnlyAfterADropItDidNotAskForAndLoadsTheRoomsTrack() {
+		PlayerData.instance.CurrentMultiplayerBikeName = "maddaddy";
 		MultiplayerMenuController menu = Menu();
 		HostData host = NetworkHost.AddRemoteHost("NetworkGameType", "Network Test");
 		menu.JoinRoom();
@@ -152,10 +153,11 @@ public class MultiplayerRaceTests : EngineTest {
 		Receive(Package(BRALEFEN_NetworkManager.PLAYER_ID, "local"));
 		BRALEFEN_NetworkPackage info = Sent(BRALEFEN_NetworkManager.PLAYER_INFO);
 		Assert.Equal(new[] { "local", "Device" }, new[] { info.ReadValue<string>(), info.ReadValue<string>() });
-		Assert.Equal("fastmax", new Network_PlayerTemplate(info.ReadArray<byte>()).BikeName);
+		Assert.Equal("maddaddy", new Network_PlayerTemplate(info.ReadArray<byte>()).BikeName);
 		Receive(FullRoom());
 		EngineHost.RunSeconds(1);
 		Assert.Equal("TrackMultiplayer1", Application.loadedLevelName);
+		Assert.StartsWith("maddaddy", TrackScene.Bike.name);
 		Assert.Empty(EngineHost.Errors);
 	}
 
@@ -224,6 +226,7 @@ public class MultiplayerRaceTests : EngineTest {
 		var rows = results.players.Take(3).Select(r => string.Join(" ", r.Name.text, r.time.text, r.reward.text, r.crashes.text));
 		Assert.Equal(new[] { "Eve 01:01 200$ 2", "Device 01:10 200$ 0", "Bob --:-- --$ --" }, rows);
 		Assert.Equal(Color.grey, rating.PlayersPosInRate.Single(r => r.Name.text == "Bob").Name.color);
+		Assert.False(GameUIController.instance.WinScreen.activeInHierarchy);
 		Assert.Empty(EngineHost.Errors);
 	}
 }

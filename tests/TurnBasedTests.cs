@@ -72,6 +72,26 @@ public class TurnBasedTests : EngineTest {
 	}
 
 	[Fact]
+	public void AMatchWithAFriendStartsOnceThePickerReturnsOne() {
+		PlayerData pd = SignIn();
+		Tracks();
+		MultiplayerController mc = Screen();
+		mc.OnButtonFriendPlayClick();
+		EngineHost.RunSeconds(2);
+		Assert.Equal("Could not create the match", mc.PreloaderText.text);
+		Assert.False(pd.TBMMode || mc.Preloader.activeSelf);
+
+		GooglePlayTBM.instance.Friend = Rival;
+		mc.OnButtonFriendPlayClick();
+		EngineHost.RunSeconds(2);
+		Assert.True(pd.TBMMode && pd.TBMIamCreator);
+		Assert.Equal(pd.TBMTrack.ToString(), Application.loadedLevelName);
+		Assert.Equal("rival", pd.TBMMatch.GetMyOpponent().playerId);
+		Assert.Null(UnityEngine.Object.FindObjectOfType<GhostPlayer>());
+		Assert.Empty(EngineHost.Errors);
+	}
+
+	[Fact]
 	public void AMatchCreatedAfterBackIsListedButNotStarted() {
 		PlayerData pd = SignIn();
 		MultiplayerController mc = Screen();

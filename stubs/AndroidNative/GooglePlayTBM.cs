@@ -1,8 +1,8 @@
 // Stand-in for Android Native's Google Play turn-based multiplayer service: the signed-in player's
 // matches and invitations, kept in memory. It answers on the next frame, as a server would, and
 // after each change sends the lists again. A new match waits for an opponent; only the host
-// supplies one (AddMatch, AddInvitation); the friend picker has no friends to pick. Nothing works
-// while nobody is signed in.
+// supplies one (AddMatch, AddInvitation); the friend picker returns the friend the host set (Friend),
+// or none. Nothing works while nobody is signed in.
 using System;
 using System.Collections.Generic;
 using UnityEngine;
@@ -12,6 +12,8 @@ public class GooglePlayTBM : SA_Singleton<GooglePlayTBM> {
 	public Action<List<GP_Invite>> ActionInvitationsLoaded = delegate {};
 	/// <summary>A match created or accepted, ready for the player's turn; null when creation failed.</summary>
 	public Action<GP_TBM_Match> ActionMatchInitiated = delegate {};
+	/// <summary>Host: the friend the picker returns; while null the picker is closed with none picked.</summary>
+	public GooglePlayerTemplate Friend;
 
 	readonly List<GP_TBM_Match> matches = new List<GP_TBM_Match>();
 	readonly List<GP_Invite> invites = new List<GP_Invite>();
@@ -33,7 +35,7 @@ public class GooglePlayTBM : SA_Singleton<GooglePlayTBM> {
 	public void CreateMatch(int variant, int exclusiveBitMask, bool pickFriend) {
 		answers.Add(() => {
 			GP_TBM_Match m = null;
-			if (Me != null && !pickFriend) m = NewMatch(null, new byte[0], true);
+			if (Me != null && (!pickFriend || Friend != null)) m = NewMatch(pickFriend ? Friend : null, new byte[0], true);
 			ActionMatchInitiated(m);
 			Send();
 		});
