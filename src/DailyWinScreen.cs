@@ -38,6 +38,14 @@ public class DailyWinScreen : MonoBehaviour {
 		PlayAnimations();
 	}
 
+	/// <summary>
+	/// The video button shares the race just recorded.
+	/// </summary>
+	public void ShareVideo()
+	{
+		ST_ReplayController.Instance.ShareNewVideo();
+	}
+
 	public void SetAllValues()
 	{
 		// Index of the last day, since progress counts from zero. With 7 days, progress 6 shows

@@ -111,6 +111,7 @@ public class GamePlayController : Singletone<GamePlayController>
 		InputDisabled = true;
 		RaceTimer timer = Singletone<RaceTimer>.instance;
 		timer.StopTimer();
+		Singletone<ST_ReplayController>.instance.StopRecording();
 		if (IsNetworkRace) SendFinish(timer.GetTimeInTicks());
 		else if (!IsTutorialMode && LevelLoader.DailyChallenge == null) SubmitResult(timer.GetTimeInTicks());
 		OnLevelFinishedAction();
@@ -171,6 +172,7 @@ public class GamePlayController : Singletone<GamePlayController>
 		if (IsRaceStarted) return;
 		IsRaceStarted = true;
 		Singletone<RaceTimer>.instance.StartTimer();
+		Singletone<ST_ReplayController>.instance.StartRecording();
 		OnLevelStartedAction();
 	}
 }

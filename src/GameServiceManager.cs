@@ -33,19 +33,18 @@ public class GameServiceManager : Singletone<GameServiceManager> {
 	}
 
 	/// <summary>
-	/// Rows past the loaded scores are blank; a board without the player's own score shows nothing,
-	/// as its last row is the player's.
+	/// Rows past the loaded scores are blank, and so is the last row: it is the player's own, which
+	/// LeaderBoardInfo fills from myScore, null when the player has no score on this board.
 	/// </summary>
 	void LeaderboardsUpdated(UM_LeaderboardResult result) {
 		if (!result.IsSucceeded) return;
 		UM_Score mine = result.Leaderboard.GetCurrentPlayerScore(UM_TimeSpan.ALL_TIME, UM_CollectionType.GLOBAL);
-		if (mine == null) return;
-		myScore = new Score { playerId = mine.Player.PlayerId, score = mine.LongScore, rank = mine.Rank };
+		myScore = mine == null ? null : new Score { playerId = mine.Player.PlayerId, score = mine.LongScore, rank = mine.Rank };
 
 		List<UM_Score> scores = result.Leaderboard.GetScoresList(UM_TimeSpan.ALL_TIME, UM_CollectionType.GLOBAL);
 		List<string[]> rows = new List<string[]>();
 		for (int i = 0; i < LB_PLAYERS_COUNT; i++) {
-			if (i < scores.Count) rows.Add(new string[] { scores[i].Player.Name, convertGoogleScoreToTime(scores[i].LongScore), scores[i].Rank.ToString() });
+			if (i < scores.Count && i < LB_PLAYERS_COUNT - 1) rows.Add(new string[] { scores[i].Player.Name, convertGoogleScoreToTime(scores[i].LongScore), scores[i].Rank.ToString() });
 			else rows.Add(new string[] { "", "", "" });
 		}
 		OnLeaderboardsUpdated(rows);

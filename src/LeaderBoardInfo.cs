@@ -49,7 +49,8 @@ public class LeaderBoardInfo : MonoBehaviour
 			}
 			
 			// Entry 10 shows the local player's own score, taken from myScore rather than from
-			// boards.
+			// boards; it stays blank when the player has no score on the board.
+			if(Singletone<GameServiceManager>.instance.myScore == null) return;
 			players[10].Name.text = SA_Singleton<GooglePlayManager>.instance.GetPlayerById(Singletone<GameServiceManager>.instance.myScore.playerId).name;
 			players[10].time.text = Singletone<GameServiceManager>.instance.convertGoogleScoreToTime(Singletone<GameServiceManager>.instance.myScore.score);
 			players[10].rank.text = Singletone<GameServiceManager>.instance.myScore.rank.ToString();

@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
 
@@ -30,6 +31,8 @@ public class MapTrackInfoUIController : MonoBehaviour
 
 	private bool _visible;
 
+	private Track _track;
+
 	private void Awake()
 	{
 		_animator = GetComponent<Animator>();
@@ -39,6 +42,17 @@ public class MapTrackInfoUIController : MonoBehaviour
 		// The two toggles act as a pair: turning one on turns the other off.
 		globalButton.OnToggled += () => friendsButton.DisableButton();
 		friendsButton.OnToggled += () => globalButton.DisableButton();
+		globalButton.OnToggled += LoadLeaderboard;
+		friendsButton.OnToggled += LoadLeaderboard;
+		Singletone<GameServiceManager>.instance.OnLeaderboardsUpdated += LeaderboardsUpdated;
+	}
+
+	private void OnDestroy()
+	{
+		if (Singletone<GameServiceManager>.HasInstance)
+		{
+			Singletone<GameServiceManager>.instance.OnLeaderboardsUpdated -= LeaderboardsUpdated;
+		}
 	}
 
 	public void ShowLockPanel()
@@ -80,6 +94,25 @@ public class MapTrackInfoUIController : MonoBehaviour
 
 		// Track enum is zero-based, so track 0 shows as "track 1".
 		levelLabel.text = SA_Singleton<LocalizationController>.instance.GetLocalizedString("track") + " " + ((int)track + 1).ToString();
+
+		_track = track;
+		LoadLeaderboard();
+	}
+
+	/// <summary>
+	/// The chosen track's board, global or friends as the toggles stand, behind the preloader until
+	/// its rows arrive.
+	/// </summary>
+	private void LoadLeaderboard()
+	{
+		ShowPlayersInfo(false);
+		UM_CollectionType type = friendsButton.Selected ? UM_CollectionType.FRIENDS : UM_CollectionType.GLOBAL;
+		Singletone<ST_GameServiceManager>.instance.UpdateLeaderboards(SA_Singleton<TracksConfig>.instance.GetTrackTemplate(_track).LeaderboardId, ST_GameServiceManager.LB_PLAYERS_COUNT, type);
+	}
+
+	private void LeaderboardsUpdated(List<string[]> rows)
+	{
+		ShowPlayersInfo(true);
 	}
 
 	public void SetInfo(Track track)

@@ -274,6 +274,14 @@ public class NewWinScreen : MonoBehaviour
         }
     }
 
+    /// <summary>
+    /// The video button shares the race just recorded.
+    /// </summary>
+    public void ShareVideo()
+    {
+        ST_ReplayController.Instance.ShareNewVideo();
+    }
+
     void HandleBlockUnlockedAction(TrackBlockTemplate obj)
     {
         // Fires on any block unlock; it acts only once the next track is unlocked. It then

@@ -3,8 +3,8 @@ using System.Collections;
 using System.Collections.Generic;
 
 /// <summary>
-/// Tracks replay state. Only iOS ReplayKit records; the Android branches only set flags or do
-/// nothing.
+/// Records the race for replay: ReplayKit on iOS, Everyplay on Android, whose events set the
+/// state flags.
 /// </summary>
 public class ST_ReplayController : Singletone<ST_ReplayController> {
 
@@ -21,10 +21,11 @@ public class ST_ReplayController : Singletone<ST_ReplayController> {
 	
 	void Start() {
 		
-		// Only iOS subscribes to ReplayKit events, and these handlers are the only places the
-		// state flags change.
+		// These handlers are the only places the state flags change.
 		switch (Application.platform) {
 		case RuntimePlatform.Android:
+			Everyplay.RecordingStarted += RecordingStarted;
+			Everyplay.RecordingStopped += RecordingStopped;
 			break;
 		case RuntimePlatform.IPhonePlayer:
 		
@@ -66,6 +67,7 @@ public class ST_ReplayController : Singletone<ST_ReplayController> {
 			Debug.Log("EveryplayController: StartRecording");
 			switch (Application.platform) {
 			case RuntimePlatform.Android:
+				Everyplay.StartRecording();
 				break;
 			case RuntimePlatform.IPhonePlayer:
 				ISN_ReplayKit.Instance.StartRecording (true);
@@ -79,6 +81,7 @@ public class ST_ReplayController : Singletone<ST_ReplayController> {
 
 		switch (Application.platform) {
 		case RuntimePlatform.Android:
+			Everyplay.StopRecording();
 			break;
 		case RuntimePlatform.IPhonePlayer:
 			ISN_ReplayKit.Instance.StopRecording ();
@@ -132,6 +135,7 @@ public class ST_ReplayController : Singletone<ST_ReplayController> {
 		if(IsRecordingFinished) {
 			switch (Application.platform) {
 			case RuntimePlatform.Android:
+				Everyplay.ShowSharingModal();
 				break;
 			case RuntimePlatform.IPhonePlayer:
 				ISN_ReplayKit.Instance.ShowVideoShareDialog();

@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
@@ -13,6 +14,20 @@ public class GameServicesTests : EngineTest {
 
 	static TrackTemplate Track1 { get { return TracksConfig.instance.GetTrackTemplate(Track.Track1); } }
 
+	static LeaderBoardInfo Board() {
+		LeaderBoardInfo board = Make<LeaderBoardInfo>("Leaderboard");
+		for (int i = 0; i < 11; i++) {
+			LeaderBoardUIInfo row = Make<LeaderBoardUIInfo>("Row");
+			row.Name = Make<Text>("Name"); row.time = Make<Text>("Time"); row.rank = Make<Text>("Rank");
+			board.players.Add(row);
+		}
+		return board;
+	}
+
+	static string[] Row(LeaderBoardInfo board, int i) {
+		return new[] { board.players[i].Name.text, board.players[i].rank.text };
+	}
+
 	[Fact]
 	public void BestTimeGoesToTheTrackBoardWhoseTopRowsAndOwnRowAreShown() {
 		ST_GameServiceManager gs = Services(true);
@@ -21,18 +36,50 @@ public class GameServicesTests : EngineTest {
 		TrackScene scene = TrackScene.Load();
 		RaceTimer.instance.AddTime(65.4f);
 		TrackScene.Enter(scene.Finish);
-		LeaderBoardInfo board = Make<LeaderBoardInfo>("Leaderboard");
-		for (int i = 0; i < 11; i++) {
-			LeaderBoardUIInfo row = Make<LeaderBoardUIInfo>("Row");
-			row.Name = Make<Text>("Name"); row.time = Make<Text>("Time"); row.rank = Make<Text>("Rank");
-			board.players.Add(row);
-		}
+		LeaderBoardInfo board = Board();
 		gs.UpdateLeaderboards(Track1.LeaderboardId, 11);
 		EngineHost.RunFrames(2);
 		Assert.Equal(new[] { "P0", "00:30:00", "1" }, new[] { board.players[0].Name.text, board.players[0].time.text, board.players[0].rank.text });
 		Assert.Equal("P9", board.players[9].Name.text);
 		Assert.Equal(new[] { "Me", "13" }, new[] { board.players[10].Name.text, board.players[10].rank.text });
 		Assert.StartsWith("01:05:4", board.players[10].time.text);
+	}
+
+	[Fact]
+	public void ChoosingATrackOnTheMapLoadsItsBoardBehindThePreloaderOnceSignedIn() {
+		ST_GameServiceManager gs = Services(false);
+		for (int i = 0; i < 12; i++) UM_GameServiceManager.instance.AddScore("lb_track2", new UM_PlayerTemplate("p" + i, "P" + i), 1000 + i);
+		for (int i = 0; i < 5; i++) UM_GameServiceManager.instance.AddScore("lb_track1", new UM_PlayerTemplate("p" + i, "P" + i), 1000 + i);
+		UM_GameServiceManager.instance.AddScore("lb_track1", new UM_PlayerTemplate("me", "Me"), 2000);
+		MapTrackInfoUIController info = null;
+		var preloaderOnArrival = new List<bool>();
+		gs.OnLeaderboardsUpdated += r => preloaderOnArrival.Add(info.preloader.enabled);
+		info = UnlockMapTests.Map().trackInfo;
+		LeaderBoardInfo board = Board();
+		board.transform.SetParent(info.trackInfoPanel.transform);
+		TracksConfig.instance.GetTrackTemplate(Track.Track2).state = TrackState.Open;
+		TrackPointUIController track1 = UnlockMapTests.Point(Track.Track1), track2 = UnlockMapTests.Point(Track.Track2);
+
+		track2.OnTrackPointClick();
+		Assert.True(info.connectButton.gameObject.activeSelf);
+		Assert.Empty(preloaderOnArrival);
+
+		GooglePlayConnection.instance.AccountPlayer = new GooglePlayerTemplate("me", "Me");
+		info.OnConnectClick();
+		track1.OnTrackPointClick();
+		EngineHost.RunFrames(1);
+		Assert.Equal(new[] { true }, preloaderOnArrival);
+		Assert.False(info.preloader.enabled || info.connectButton.gameObject.activeSelf);
+		Assert.True(info.GetComponent<Animator>().GetBool("PlayersInfoIn"));
+		Assert.Equal(new[] { "P4", "5" }, Row(board, 4));
+		Assert.Equal(new[] { "Me", "6" }, Row(board, 10));
+
+		track2.OnTrackPointClick();
+		EngineHost.RunFrames(1);
+		Assert.Equal(new[] { "P9", "10" }, Row(board, 9));
+		Assert.Equal(new[] { "", "" }, Row(board, 10));
+		info.friendsButton.OnToggleClick();
+		Assert.Equal(3, preloaderOnArrival.Count);
 	}
 
 	[Fact]
@@ -93,6 +140,20 @@ public class GameServicesTests : EngineTest {
 		Assert.True(replay.IsRecordingFinished);
 		Assert.Equal(1, ISN_ReplayKit.instance.ShareDialogs);
 	}
+	[Fact]
+	public void ARaceIsRecordedFromStartToFinishAndTheWinScreenSharesIt() {
+		Make<PlayerData>("PlayerData").RePlayState = true;
+		ST_ReplayController replay = Make<ST_ReplayController>("Replay");
+		EngineHost.RunFrames(1);
+		TrackScene scene = TrackScene.Load();
+		Assert.True(Everyplay.Recorder.Recording && replay.IsRecording);
+		TrackScene.Enter(scene.Finish);
+		Assert.False(Everyplay.Recorder.Recording || replay.IsRecording);
+		EngineHost.RunFrames(1);
+		GameUIController.instance.WinScreen.GetComponent<NewWinScreen>().ShareVideo();
+		Assert.Equal(1, Everyplay.Recorder.SharingModals);
+	}
+
 	[Fact]
 	public void RaceIsRecordedPausedThenReplayedAndShared() {
 		EveryplayController rec = Make<EveryplayController>("Everyplay");

@@ -140,17 +140,7 @@ public class UnlockMapTests : EngineTest {
 	[Fact]
 	public void MapPointsShowTheirStateAndOnlyAnOpenPointOpensTheInfoPanel() {
 		SetTracks(2, 1, TrackState.Gold);
-		MapUIController map = Make<MapUIController>("Map");
-		map.trackInfo = Built<MapTrackInfoUIController>("TrackInfo", info => {
-			info.gameObject.AddComponent<Animator>();
-			info.globalButton = Toggle();
-			info.friendsButton = Toggle();
-			info.trackInfoPanel = new GameObject("TrackPanel");
-			info.trackInfoPanel.SetActive(false);
-			info.lockLevelPanel = Inactive<LevelLockPanelUIController>("LockPanel");
-			info.levelLabel = Make<Text>("Level");
-		});
-		MapTrackInfoUIController info = map.trackInfo;
+		MapTrackInfoUIController info = Map().trackInfo;
 
 		TrackPointUIController open = Point(Track.Track1), locked = Point(Track.Track2), gold = Point(Track.Track3);
 		Assert.Equal(new[] { true, false, false, false, false }, Look(locked));
@@ -168,6 +158,23 @@ public class UnlockMapTests : EngineTest {
 		Assert.True(gold.GetComponent<Animator>().GetBool("Selected"));
 	}
 
+	internal static MapUIController Map() {
+		MapUIController map = Make<MapUIController>("Map");
+		map.trackInfo = Built<MapTrackInfoUIController>("TrackInfo", info => {
+			info.gameObject.AddComponent<Animator>();
+			info.globalButton = Toggle();
+			info.friendsButton = Toggle();
+			info.trackInfoPanel = new GameObject("TrackPanel");
+			info.trackInfoPanel.SetActive(false);
+			info.lockLevelPanel = Inactive<LevelLockPanelUIController>("LockPanel");
+			info.levelLabel = Make<Text>("Level");
+			info.connectionWarning = Make<Text>("Warning");
+			info.connectButton = Make<Button>("Connect");
+			info.preloader = Make<Image>("Preloader");
+		});
+		return map;
+	}
+
 	static ToggleButtonUIController Toggle() {
 		ToggleButtonUIController t = Make<ToggleButtonUIController>("Toggle");
 		t.buttonText = Make<Text>("Label");
@@ -175,7 +182,7 @@ public class UnlockMapTests : EngineTest {
 		return t;
 	}
 
-	static TrackPointUIController Point(Track track) {
+	internal static TrackPointUIController Point(Track track) {
 		return Built<TrackPointUIController>("Point", p => {
 			p.gameObject.AddComponent<Animator>();
 			p.track = track;
