@@ -28,6 +28,8 @@ public class EveryplaySettingsController : MonoBehaviour {
     }
 
     public void ChangeState() {
+        Singletone<PlayerData>.Instance.RePlayState = !Singletone<PlayerData>.Instance.RePlayState;
+        GarageUIController.EveryPLayStateChanged();
     }
 
     void OnDestroy() {

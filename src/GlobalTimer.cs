@@ -13,5 +13,7 @@ public class GlobalTimer : MonoBehaviour
 
 			PlayerPrefs.SetString("LaunchDate", dataString);
 		}
+		// The bikes' days term: whole days since the first launch.
+		Singletone<PlayerData>.instance.TermDays = (DateTime.Now - DateTime.Parse(PlayerPrefs.GetString("LaunchDate"))).Days;
 	}
 }

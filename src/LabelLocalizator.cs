@@ -27,8 +27,9 @@ public class LabelLocalizator : MonoBehaviour {
 	{
 		if (token.Equals(string.Empty))
 		{
-			// An empty token swaps only the font; _langCode stays at its previous value.
+			// An empty token swaps only the font.
 			_text.font = SA_Singleton<LocalizationController>.instance.GetFont(_langCode, _text.font.name);
+			_langCode = SA_Singleton<LocalizationController>.instance.currentLang;
 		}
 		else
 		{

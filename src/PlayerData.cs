@@ -107,6 +107,8 @@ public class PlayerData : Singletone<PlayerData> {
 		// Init must run before LoadPlayerData because LoadPlayerData reads through _dataLoader.
 		Init();
         LoadPlayerData();
+        // One profile a launch: each launch counts a session.
+        _dataLoader.SetInt(SESSION_COUNTER, SessionCounter + 1);
         DontDestroyOnLoad(gameObject);
 	}
     /// <summary>

@@ -72,8 +72,9 @@ public class WelcomePanelUI : MonoBehaviour
 
         Version.SetActive(true);
         Socials.SetActive(true);
-        // Show and hide coroutines share ShownIndex and LineShownIndex; switching while one is
-        // still running lets both change the same counter.
+        // Show and hide coroutines share ShownIndex and LineShownIndex, so a running hide is stopped
+        // first.
+        StopAllCoroutines();
         StartCoroutine(ShowAllButtons());
         StartCoroutine(ShowAllBGLines());
 
@@ -91,6 +92,7 @@ public class WelcomePanelUI : MonoBehaviour
 
         Version.SetActive(false);
         Socials.SetActive(false);
+        StopAllCoroutines();
         StartCoroutine(HideAllButtons());
         StartCoroutine(HideAllBGLines());
         

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
@@ -31,15 +32,45 @@ public class GarageTests : EngineTest {
 		});
 	}
 
+	static BottomPanelController Bottom() {
+		BottomPanelController bottom = Make<BottomPanelController>("Bottom");
+		bottom.LeftButtonText = Make<Text>("Left");
+		bottom.RightButtonText = Make<Text>("Right");
+		bottom.LeftButton = bottom.RightButton = new GameObject("Button");
+		return bottom;
+	}
+
+	[Fact]
+	public void GarageOpensOnTheSavedScreenAndItsButtonsStepToTheMapAndBack() {
+		Data.GarageState = GarageStates.SofaScreen;
+		WelcomePanelUI welcome = Welcome();
+		TopPanelController top = Top();
+		BottomPanelController bottom = Bottom();
+		GarageUIController garage = Make<GarageUIController>("Garage");
+		EngineHost.RunFrames(1);
+		Assert.True(top.gameObject.activeInHierarchy && bottom.gameObject.activeInHierarchy && !welcome.Version.activeInHierarchy);
+
+		garage.OnLeftButtonClick();
+		Assert.True(welcome.Version.activeInHierarchy && !top.gameObject.activeInHierarchy && !bottom.gameObject.activeInHierarchy);
+		garage.OnPlayClick();
+		Assert.Equal("Garage Back", bottom.RightButtonText.text + " " + bottom.LeftButtonText.text);
+		garage.OnRightButtonClick();
+		Assert.Equal("Map Back", bottom.RightButtonText.text + " " + bottom.LeftButtonText.text);
+		garage.OnLeftButtonClick();
+		Assert.Equal("Garage Back", bottom.RightButtonText.text + " " + bottom.LeftButtonText.text);
+		garage.OnRightButtonClick();
+		EngineHost.RegisterScene(MenuScene.Map, () => {});
+		garage.OnRightButtonClick();
+		EngineHost.RunSeconds(1);
+		Assert.Equal(MenuScene.Map, Application.loadedLevelName);
+	}
+
 	[Fact]
 	public void GarageStatesMoveTheWelcomeBottomAndTopPanels() {
 		EngineHost.SetLanguage(SystemLanguage.German);
 		WelcomePanelUI welcome = Welcome();
 		TopPanelController top = Top();
-		BottomPanelController bottom = Make<BottomPanelController>("Bottom");
-		bottom.LeftButtonText = Make<Text>("Left");
-		bottom.RightButtonText = Make<Text>("Right");
-		bottom.LeftButton = bottom.RightButton = new GameObject("Button");
+		BottomPanelController bottom = Bottom();
 
 		Data.GarageState = GarageStates.SofaScreen;
 		Assert.False(welcome.Version.activeSelf);
@@ -56,6 +87,27 @@ public class GarageTests : EngineTest {
 		EngineHost.RunSeconds(1.5f);
 		Data.GarageState = GarageStates.WelcomeScreen;
 		Assert.Equal(0, Dir(welcome.Buttons[0]));
+	}
+
+	[Fact]
+	public void ShowAndHideOverlappingEndInTheLastAskedStateAndStop() {
+		WelcomePanelUI welcome = Welcome();
+		welcome.HidePanel();
+		EngineHost.RunSeconds(0.05f);
+		welcome.ShowPanel();
+		EngineHost.RunSeconds(0.3f);
+		Assert.Equal(new float[] { 1, 1, 1 }, welcome.Buttons.Select(Dir));
+		EngineHost.RunSeconds(1.5f);
+		welcome.HidePanel();
+		EngineHost.RunSeconds(0.05f);
+		welcome.ShowPanel();
+		EngineHost.RunSeconds(0.05f);
+		welcome.HidePanel();
+		EngineHost.RunSeconds(0.3f);
+		Assert.Equal(new float[] { -1, -1, -1 }, welcome.Buttons.Select(Dir));
+		Assert.False(welcome.Version.activeInHierarchy);
+		EngineHost.RunSeconds(1.5f);
+		Assert.Equal(new float[] { 0, 0, 0 }, welcome.Buttons.Select(Dir));
 	}
 
 	[Fact]
@@ -166,6 +218,33 @@ public class GarageTests : EngineTest {
 		Assert.Equal("1 1", vibro.txt.text + " " + TouchSense.instance.PlayingEffect);
 		vibro.StopVibro();
 		Assert.Equal(-1, TouchSense.instance.PlayingEffect);
+	}
+
+	[Fact]
+	public void TheReplaySwitchTurnsReplayOnAndOff() {
+		EveryplaySettingsController replay = Make<EveryplaySettingsController>("Replay");
+		replay.Text = Make<Text>("ReplayText");
+		EngineHost.RunFrames(1);
+		Assert.Equal("Off", replay.Text.text);
+		replay.ChangeState();
+		Assert.Equal("On True", replay.Text.text + " " + Data.RePlayState);
+		replay.ChangeState();
+		Assert.Equal("Off False", replay.Text.text + " " + Data.RePlayState);
+	}
+
+	[Fact]
+	public void AFontOnlyLabelTakesTheFontOfEachChosenLanguage() {
+		EngineHost.SetLanguage(SystemLanguage.Russian);
+		Text label = Make<Text>("Title");
+		label.font = Resources.Load<Font>("Fonts/AGENCYR");
+		label.gameObject.AddComponent<LabelLocalizator>().token = "";
+		LocalizatioButton en = Make<LocalizatioButton>("EN"), ru = Make<LocalizatioButton>("RU");
+		ru.lang = LangCode.RU;
+		EngineHost.RunFrames(1);
+		en.OnLocalizationClick();
+		string font = label.font.name;
+		ru.OnLocalizationClick();
+		Assert.Equal("AGENCYR AGENCYCYR", font + " " + label.font.name);
 	}
 
 	[Fact]

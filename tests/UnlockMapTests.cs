@@ -98,6 +98,17 @@ public class UnlockMapTests : EngineTest {
 	}
 
 	[Fact]
+	public void DaysSinceTheFirstLaunchCountAtStartAndOpenFastmax() {
+		PlayerPrefs.SetString("LaunchDate", DateTime.Now.AddDays(-3).ToString());
+		Pd.FBTermLogin = true;
+		Pd.TermAds = 2;
+		Make<GlobalTimer>("GlobalTimer");
+		EngineHost.RunFrames(1);
+		Assert.Equal(3, Pd.TermDays);
+		Assert.True(Pd.IsBikeUnlocked(Bikes.fastmax));
+	}
+
+	[Fact]
 	public void ABlockOpensForItsPriceAndWithoutTheCoinsTheStoreOpens() {
 		Singletone<InventoryController>.instance.AddItem(ST_Item.Coin, 1500);
 		var opened = new List<string>();
