@@ -40,13 +40,45 @@ public class GarageTests : EngineTest {
 		return bottom;
 	}
 
+	// The garage's controller with its choose-bike screen: the name, a top speed bar of ten cells,
+	// the sector note, the locked bike's price and term buttons, the unlocked bike's buttons.
+	static GarageUIController Garage() {
+		return Built<GarageUIController>("Garage", g => {
+			g.ChooseBikePanel = new GameObject("ChooseBike");
+			g.BikeConfigs = Make<ChooseBikeConfigsUI>("Configs");
+			g.BikeConfigs.Name = Make<Text>("Name");
+			g.BikeConfigs.TopSpeed = Make<BikeStatsBar>("TopSpeed");
+			for (int i = 0; i < 10; i++) g.BikeConfigs.TopSpeed.Cells.Add(new GameObject("Cell"));
+			g.BikeConfigs.Grip = g.BikeConfigs.Acceleration = g.BikeConfigs.Stability = Make<BikeStatsBar>("Bar");
+			g.LevelChecker = Make<ChooseBikeLevelChecker>("Sector");
+			g.LevelChecker.txt = Make<Text>("SectorText");
+			g.LockPanel = new GameObject("Lock");
+			g.UnlockedPanel = new GameObject("Unlocked");
+			g.Price = Make<Text>("Price");
+			g.TermButtonTemplate = Inactive<TermButton>("Term");
+			g.TermButtonTemplate.gameObject.AddComponent<Image>();
+			g.TermButtonTemplate.AdsHighlighed = new GameObject("Highlight");
+			g.TermButtonTemplate.transform.SetParent(g.LockPanel.transform);
+			foreach (GameObject part in new[] { g.BikeConfigs.gameObject, g.LockPanel, g.UnlockedPanel })
+				part.transform.SetParent(g.ChooseBikePanel.transform);
+		});
+	}
+
+	static string Shown(GarageUIController g) {
+		return g.BikeConfigs.Name.text + " " + g.BikeConfigs.TopSpeed.Cells.Count(c => c.activeSelf);
+	}
+
+	static GameObject Showcase() { return UnityEngine.Object.FindObjectsOfType<ChooseBikePrefabCleaner>().Single().gameObject; }
+
+	static BikeTerms[] Terms() { return UnityEngine.Object.FindObjectsOfType<TermButton>().Select(t => t.CurrentTerm).ToArray(); }
+
 	[Fact]
 	public void GarageOpensOnTheSavedScreenAndItsButtonsStepToTheMapAndBack() {
 		Data.GarageState = GarageStates.SofaScreen;
 		WelcomePanelUI welcome = Welcome();
 		TopPanelController top = Top();
 		BottomPanelController bottom = Bottom();
-		GarageUIController garage = Make<GarageUIController>("Garage");
+		GarageUIController garage = Garage();
 		EngineHost.RunFrames(1);
 		Assert.True(top.gameObject.activeInHierarchy && bottom.gameObject.activeInHierarchy && !welcome.Version.activeInHierarchy);
 
@@ -56,13 +88,69 @@ public class GarageTests : EngineTest {
 		Assert.Equal("Garage Back", bottom.RightButtonText.text + " " + bottom.LeftButtonText.text);
 		garage.OnRightButtonClick();
 		Assert.Equal("Map Back", bottom.RightButtonText.text + " " + bottom.LeftButtonText.text);
+		Assert.True(garage.ChooseBikePanel.activeInHierarchy);
 		garage.OnLeftButtonClick();
 		Assert.Equal("Garage Back", bottom.RightButtonText.text + " " + bottom.LeftButtonText.text);
+		Assert.False(garage.ChooseBikePanel.activeInHierarchy);
 		garage.OnRightButtonClick();
 		EngineHost.RegisterScene(MenuScene.Map, () => {});
 		garage.OnRightButtonClick();
 		EngineHost.RunSeconds(1);
 		Assert.Equal(MenuScene.Map, Application.loadedLevelName);
+	}
+
+	[Fact]
+	public void ChooseBikeScreenShowsABikeBuysUpgradesAndRidesIt() {
+		InventoryController.instance.AddItem(ST_Item.Coin, 2000);
+		Data.GarageState = GarageStates.ChooseBikeScreen;
+		GarageUIController garage = Garage();
+		EngineHost.RunFrames(2);
+		Assert.Equal("Doom Boom 3", Shown(garage));
+		Assert.StartsWith("doomboom", Showcase().name);
+		Assert.True(garage.UnlockedPanel.activeInHierarchy && !garage.LockPanel.activeInHierarchy);
+
+		garage.NextBike();
+		EngineHost.RunFrames(1);
+		Assert.Equal("Mad Daddy 4 1500", Shown(garage) + " " + garage.Price.text);
+		Assert.StartsWith("maddaddy", Showcase().name);
+		Assert.True(garage.LockPanel.activeInHierarchy && !garage.UnlockedPanel.activeInHierarchy);
+		Assert.Equal(new[] { BikeTerms.facebook, BikeTerms.stars }, Terms());
+
+		garage.BuyBike();
+		Assert.Equal(500, Coins);
+		Assert.True(garage.UnlockedPanel.activeInHierarchy && !garage.LockPanel.activeInHierarchy);
+		garage.UpgradeBike();
+		Assert.Equal("Mad Daddy 5 1", Shown(garage) + " " + Data.GetBikeLevel("maddaddy"));
+		garage.RideBike();
+		TrackScene.Load();
+		Assert.StartsWith("maddaddy", TrackScene.Bike.name);
+		Assert.Empty(EngineHost.Errors);
+
+		EngineHost.Reset(true);
+		garage = Garage();
+		EngineHost.RunFrames(1);
+		Assert.Equal("Mad Daddy 5", Shown(garage));
+		Assert.True(garage.UnlockedPanel.activeInHierarchy);
+	}
+
+	[Fact]
+	public void ABuyWithoutTheCoinsOpensTheCoinStoreAndItsFacebookTermStillUnlocksTheBike() {
+		InventoryController.instance.AddItem(ST_Item.Coin, 1000);
+		// Twelve stars from earlier races: maddaddy's stars term is met, its facebook term is not.
+		for (int i = 0; i < 4; i++) SA_Singleton<TracksConfig>.instance.GetTrackTemplate((Track) i).state = TrackState.Gold;
+		Data.SetStartTerm(12);
+		Data.GarageState = GarageStates.ChooseBikeScreen;
+		GarageUIController garage = Garage();
+		EngineHost.RunFrames(1);
+		garage.NextBike();
+		Assert.Equal(new[] { BikeTerms.facebook }, Terms());
+		garage.BuyBike();
+		Assert.True(SingletonePrefab<StoreUIController>.Instance.IsOnScreen);
+		Assert.Equal(1000, Coins);
+		Assert.True(garage.LockPanel.activeInHierarchy && !Data.IsBikeUnlocked(Bikes.maddaddy));
+
+		UnityEngine.Object.FindObjectsOfType<TermButton>().Single().OnClickButton();
+		Assert.True(garage.UnlockedPanel.activeInHierarchy && !garage.LockPanel.activeInHierarchy);
 	}
 
 	[Fact]
