@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
@@ -31,15 +32,133 @@ public class GarageTests : EngineTest {
 		});
 	}
 
+	static BottomPanelController Bottom() {
+		BottomPanelController bottom = Make<BottomPanelController>("Bottom");
+		bottom.LeftButtonText = Make<Text>("Left");
+		bottom.RightButtonText = Make<Text>("Right");
+		bottom.LeftButton = bottom.RightButton = new GameObject("Button");
+		return bottom;
+	}
+
+	// The garage's controller with its choose-bike screen: the name, a top speed bar of ten cells,
+	// the sector note, the locked bike's price and term buttons, the unlocked bike's buttons.
+	static GarageUIController Garage() {
+		return Built<GarageUIController>("Garage", g => {
+			g.ChooseBikePanel = new GameObject("ChooseBike");
+			g.BikeConfigs = Make<ChooseBikeConfigsUI>("Configs");
+			g.BikeConfigs.Name = Make<Text>("Name");
+			g.BikeConfigs.TopSpeed = Make<BikeStatsBar>("TopSpeed");
+			for (int i = 0; i < 10; i++) g.BikeConfigs.TopSpeed.Cells.Add(new GameObject("Cell"));
+			g.BikeConfigs.Grip = g.BikeConfigs.Acceleration = g.BikeConfigs.Stability = Make<BikeStatsBar>("Bar");
+			g.LevelChecker = Make<ChooseBikeLevelChecker>("Sector");
+			g.LevelChecker.txt = Make<Text>("SectorText");
+			g.LockPanel = new GameObject("Lock");
+			g.UnlockedPanel = new GameObject("Unlocked");
+			g.Price = Make<Text>("Price");
+			g.TermButtonTemplate = Inactive<TermButton>("Term");
+			g.TermButtonTemplate.gameObject.AddComponent<Image>();
+			g.TermButtonTemplate.AdsHighlighed = new GameObject("Highlight");
+			g.TermButtonTemplate.transform.SetParent(g.LockPanel.transform);
+			foreach (GameObject part in new[] { g.BikeConfigs.gameObject, g.LockPanel, g.UnlockedPanel })
+				part.transform.SetParent(g.ChooseBikePanel.transform);
+		});
+	}
+
+	static string Shown(GarageUIController g) {
+		return g.BikeConfigs.Name.text + " " + g.BikeConfigs.TopSpeed.Cells.Count(c => c.activeSelf);
+	}
+
+	static GameObject Showcase() { return UnityEngine.Object.FindObjectsOfType<ChooseBikePrefabCleaner>().Single().gameObject; }
+
+	static BikeTerms[] Terms() { return UnityEngine.Object.FindObjectsOfType<TermButton>().Select(t => t.CurrentTerm).ToArray(); }
+
+	[Fact]
+	public void GarageOpensOnTheSavedScreenAndItsButtonsStepToTheMapAndBack() {
+		Data.GarageState = GarageStates.SofaScreen;
+		WelcomePanelUI welcome = Welcome();
+		TopPanelController top = Top();
+		BottomPanelController bottom = Bottom();
+		GarageUIController garage = Garage();
+		EngineHost.RunFrames(1);
+		Assert.True(top.gameObject.activeInHierarchy && bottom.gameObject.activeInHierarchy && !welcome.Version.activeInHierarchy);
+
+		garage.OnLeftButtonClick();
+		Assert.True(welcome.Version.activeInHierarchy && !top.gameObject.activeInHierarchy && !bottom.gameObject.activeInHierarchy);
+		garage.OnPlayClick();
+		Assert.Equal("Garage Back", bottom.RightButtonText.text + " " + bottom.LeftButtonText.text);
+		garage.OnRightButtonClick();
+		Assert.Equal("Map Back", bottom.RightButtonText.text + " " + bottom.LeftButtonText.text);
+		Assert.True(garage.ChooseBikePanel.activeInHierarchy);
+		garage.OnLeftButtonClick();
+		Assert.Equal("Garage Back", bottom.RightButtonText.text + " " + bottom.LeftButtonText.text);
+		Assert.False(garage.ChooseBikePanel.activeInHierarchy);
+		garage.OnRightButtonClick();
+		EngineHost.RegisterScene(MenuScene.Map, () => {});
+		garage.OnRightButtonClick();
+		EngineHost.RunSeconds(1);
+		Assert.Equal(MenuScene.Map, Application.loadedLevelName);
+	}
+
+	[Fact]
+	public void ChooseBikeScreenShowsABikeBuysUpgradesAndRidesIt() {
+		InventoryController.instance.AddItem(ST_Item.Coin, 2000);
+		Data.GarageState = GarageStates.ChooseBikeScreen;
+		GarageUIController garage = Garage();
+		EngineHost.RunFrames(2);
+		Assert.Equal("Doom Boom 3", Shown(garage));
+		Assert.StartsWith("doomboom", Showcase().name);
+		Assert.True(garage.UnlockedPanel.activeInHierarchy && !garage.LockPanel.activeInHierarchy);
+
+		garage.NextBike();
+		EngineHost.RunFrames(1);
+		Assert.Equal("Mad Daddy 4 1500", Shown(garage) + " " + garage.Price.text);
+		Assert.StartsWith("maddaddy", Showcase().name);
+		Assert.True(garage.LockPanel.activeInHierarchy && !garage.UnlockedPanel.activeInHierarchy);
+		Assert.Equal(new[] { BikeTerms.facebook, BikeTerms.stars }, Terms());
+
+		garage.BuyBike();
+		Assert.Equal(500, Coins);
+		Assert.True(garage.UnlockedPanel.activeInHierarchy && !garage.LockPanel.activeInHierarchy);
+		garage.UpgradeBike();
+		Assert.Equal("Mad Daddy 5 1", Shown(garage) + " " + Data.GetBikeLevel("maddaddy"));
+		garage.RideBike();
+		TrackScene.Load();
+		Assert.StartsWith("maddaddy", TrackScene.Bike.name);
+		Assert.Empty(EngineHost.Errors);
+
+		EngineHost.Reset(true);
+		garage = Garage();
+		EngineHost.RunFrames(1);
+		Assert.Equal("Mad Daddy 5", Shown(garage));
+		Assert.True(garage.UnlockedPanel.activeInHierarchy);
+	}
+
+	[Fact]
+	public void ABuyWithoutTheCoinsOpensTheCoinStoreAndItsFacebookTermStillUnlocksTheBike() {
+		InventoryController.instance.AddItem(ST_Item.Coin, 1000);
+		// Twelve stars from earlier races: maddaddy's stars term is met, its facebook term is not.
+		for (int i = 0; i < 4; i++) SA_Singleton<TracksConfig>.instance.GetTrackTemplate((Track) i).state = TrackState.Gold;
+		Data.SetStartTerm(12);
+		Data.GarageState = GarageStates.ChooseBikeScreen;
+		GarageUIController garage = Garage();
+		EngineHost.RunFrames(1);
+		garage.NextBike();
+		Assert.Equal(new[] { BikeTerms.facebook }, Terms());
+		garage.BuyBike();
+		Assert.True(SingletonePrefab<StoreUIController>.Instance.IsOnScreen);
+		Assert.Equal(1000, Coins);
+		Assert.True(garage.LockPanel.activeInHierarchy && !Data.IsBikeUnlocked(Bikes.maddaddy));
+
+		UnityEngine.Object.FindObjectsOfType<TermButton>().Single().OnClickButton();
+		Assert.True(garage.UnlockedPanel.activeInHierarchy && !garage.LockPanel.activeInHierarchy);
+	}
+
 	[Fact]
 	public void GarageStatesMoveTheWelcomeBottomAndTopPanels() {
 		EngineHost.SetLanguage(SystemLanguage.German);
 		WelcomePanelUI welcome = Welcome();
 		TopPanelController top = Top();
-		BottomPanelController bottom = Make<BottomPanelController>("Bottom");
-		bottom.LeftButtonText = Make<Text>("Left");
-		bottom.RightButtonText = Make<Text>("Right");
-		bottom.LeftButton = bottom.RightButton = new GameObject("Button");
+		BottomPanelController bottom = Bottom();
 
 		Data.GarageState = GarageStates.SofaScreen;
 		Assert.False(welcome.Version.activeSelf);
@@ -56,6 +175,27 @@ public class GarageTests : EngineTest {
 		EngineHost.RunSeconds(1.5f);
 		Data.GarageState = GarageStates.WelcomeScreen;
 		Assert.Equal(0, Dir(welcome.Buttons[0]));
+	}
+
+	[Fact]
+	public void ShowAndHideOverlappingEndInTheLastAskedStateAndStop() {
+		WelcomePanelUI welcome = Welcome();
+		welcome.HidePanel();
+		EngineHost.RunSeconds(0.05f);
+		welcome.ShowPanel();
+		EngineHost.RunSeconds(0.3f);
+		Assert.Equal(new float[] { 1, 1, 1 }, welcome.Buttons.Select(Dir));
+		EngineHost.RunSeconds(1.5f);
+		welcome.HidePanel();
+		EngineHost.RunSeconds(0.05f);
+		welcome.ShowPanel();
+		EngineHost.RunSeconds(0.05f);
+		welcome.HidePanel();
+		EngineHost.RunSeconds(0.3f);
+		Assert.Equal(new float[] { -1, -1, -1 }, welcome.Buttons.Select(Dir));
+		Assert.False(welcome.Version.activeInHierarchy);
+		EngineHost.RunSeconds(1.5f);
+		Assert.Equal(new float[] { 0, 0, 0 }, welcome.Buttons.Select(Dir));
 	}
 
 	[Fact]
@@ -166,6 +306,33 @@ public class GarageTests : EngineTest {
 		Assert.Equal("1 1", vibro.txt.text + " " + TouchSense.instance.PlayingEffect);
 		vibro.StopVibro();
 		Assert.Equal(-1, TouchSense.instance.PlayingEffect);
+	}
+
+	[Fact]
+	public void TheReplaySwitchTurnsReplayOnAndOff() {
+		EveryplaySettingsController replay = Make<EveryplaySettingsController>("Replay");
+		replay.Text = Make<Text>("ReplayText");
+		EngineHost.RunFrames(1);
+		Assert.Equal("Off", replay.Text.text);
+		replay.ChangeState();
+		Assert.Equal("On True", replay.Text.text + " " + Data.RePlayState);
+		replay.ChangeState();
+		Assert.Equal("Off False", replay.Text.text + " " + Data.RePlayState);
+	}
+
+	[Fact]
+	public void AFontOnlyLabelTakesTheFontOfEachChosenLanguage() {
+		EngineHost.SetLanguage(SystemLanguage.Russian);
+		Text label = Make<Text>("Title");
+		label.font = Resources.Load<Font>("Fonts/AGENCYR");
+		label.gameObject.AddComponent<LabelLocalizator>().token = "";
+		LocalizatioButton en = Make<LocalizatioButton>("EN"), ru = Make<LocalizatioButton>("RU");
+		ru.lang = LangCode.RU;
+		EngineHost.RunFrames(1);
+		en.OnLocalizationClick();
+		string font = label.font.name;
+		ru.OnLocalizationClick();
+		Assert.Equal("AGENCYR AGENCYCYR", font + " " + label.font.name);
 	}
 
 	[Fact]
