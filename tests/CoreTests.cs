@@ -36,9 +36,10 @@ public class CoreTests : EngineTest {
 		Assert.NotEqual("", PlayerPrefs.GetString("LaunchDate"));
 
 		EngineHost.Reset();
-		PlayerPrefs.SetString("LaunchDate", "earlier");
+		string earlier = System.DateTime.Now.AddDays(-1).ToString();
+		PlayerPrefs.SetString("LaunchDate", earlier);
 		Make<GlobalTimer>("GlobalTimer");
 		EngineHost.RunFrames(1);
-		Assert.Equal("earlier", PlayerPrefs.GetString("LaunchDate"));
+		Assert.Equal(earlier, PlayerPrefs.GetString("LaunchDate"));
 	}
 }
