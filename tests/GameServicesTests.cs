@@ -140,6 +140,7 @@ public class GameServicesTests : EngineTest {
 		Assert.True(replay.IsRecordingFinished);
 		Assert.Equal(1, ISN_ReplayKit.instance.ShareDialogs);
 	}
+
 	[Fact]
 	public void ARaceIsRecordedFromStartToFinishAndTheWinScreenSharesIt() {
 		Make<PlayerData>("PlayerData").RePlayState = true;
