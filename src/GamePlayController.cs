@@ -66,6 +66,8 @@ public class GamePlayController : Singletone<GamePlayController>
 	{
 		BikeFactory.ActionBikeLoaded -= HandleBikeLoaded;
 		ST_PlayersLoadController.OnAllReady -= StartRace;
+		// A race left before its finish stops its own recording.
+		if (!IsRaceFinished) Singletone<ST_ReplayController>.instance.StopRecording();
 	}
 
 	public void SetSettings(ST_TrackSettings settings)

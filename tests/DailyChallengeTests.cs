@@ -4,7 +4,7 @@ using UnityEngine.UI;
 using Xunit;
 
 public class DailyChallengeTests : EngineTest {
-	static DailyChallengeController Calendar() {
+	internal static DailyChallengeController Calendar() {
 		EngineHost.RegisterScene("GarageScene", () => {
 			DailyChallengeController daily = Make<DailyChallengeController>("Daily");
 			daily.ButtonRace = new GameObject("Race");
@@ -56,7 +56,7 @@ public class DailyChallengeTests : EngineTest {
 		Assert.Empty(EngineHost.Errors);
 	}
 
-	static TrackScene DailyRace(DailyChallengeController daily) {
+	internal static TrackScene DailyRace(DailyChallengeController daily) {
 		TrackScene scene = new TrackScene();
 		EngineHost.RegisterScene(LevelLoader.DailyTrackScene + (daily.GetProgress() + 1), scene.Build);
 		daily.GoOnTrack();

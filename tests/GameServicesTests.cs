@@ -145,11 +145,20 @@ public class GameServicesTests : EngineTest {
 	public void ARaceIsRecordedFromStartToFinishAndTheWinScreenSharesIt() {
 		Make<PlayerData>("PlayerData").RePlayState = true;
 		ST_ReplayController replay = Make<ST_ReplayController>("Replay");
+		int starts = 0, stops = 0;
+		Everyplay.RecordingStarted += () => starts++;
+		Everyplay.RecordingStopped += () => stops++;
 		EngineHost.RunFrames(1);
+		PlayerData.Instance.DailyChallengeProgressEfforts = 1;
+		DailyChallengeTests.DailyRace(DailyChallengeTests.Calendar()).Crash();
+		GameUIController.instance.GiveUpDaily();
+		EngineHost.RunSeconds(2);
+		Assert.True(DailyChallengeController.Instance != null && !Everyplay.Recorder.Recording && !replay.IsRecording);
 		TrackScene scene = TrackScene.Load();
 		Assert.True(Everyplay.Recorder.Recording && replay.IsRecording);
 		TrackScene.Enter(scene.Finish);
 		Assert.False(Everyplay.Recorder.Recording || replay.IsRecording);
+		Assert.Equal(new[] { 2, 2 }, new[] { starts, stops });
 		EngineHost.RunFrames(1);
 		GameUIController.instance.WinScreen.GetComponent<NewWinScreen>().ShareVideo();
 		Assert.Equal(1, Everyplay.Recorder.SharingModals);

@@ -171,19 +171,24 @@ public class RaceTests : EngineTest {
 	}
 
 	[Fact]
-	public void APumpHitAfterAMinuteOfPlayLaunchesAgainAfterItsRechargeTime() {
+	public void APumpLaunchesTheWheelOfEachBikeViewAgainOnlyAfterItsRechargeTime() {
 		EngineHost.RunSeconds(60);
-		PumpController pump = Built<PumpController>("Pump", p => { p.topPlatform = new GameObject("Top"); p.gameObject.AddComponent<Rigidbody>(); });
-		Collider wheel = Make<SphereCollider>("Wheel");
-		wheel.gameObject.layer = LayerMask.NameToLayer("Wheels");
-		wheel.gameObject.AddComponent<Rigidbody>();
-		EngineHost.Send(pump.gameObject, "OnCollisionEnter", EngineHost.Collision(wheel));
-		EngineHost.RunSeconds(0.1f);
-		float launch = wheel.rigidbody.velocity.y;
-		EngineHost.RunSeconds(pump.rechargeTime);
-		EngineHost.Send(pump.gameObject, "OnCollisionEnter", EngineHost.Collision(wheel));
-		EngineHost.RunSeconds(0.1f);
-		Assert.True(launch > 0);
-		Assert.Equal(2 * launch, wheel.rigidbody.velocity.y);
+		Singletone<PlayerData>.instance.SetBikeLevel("ragerover", 1);
+		foreach (string bike in new[] { "doomboom", "ragerover" }) {
+			Singletone<PlayerData>.instance.CurrentBikeName = bike;
+			TrackScene.Load("Track4");
+			PumpController pump = Built<PumpController>("Pump", p => { p.topPlatform = new GameObject("Top"); p.gameObject.AddComponent<Rigidbody>(); });
+			GameUIController.instance.GoPress();
+			Rigidbody wheel = TrackScene.Bike.bike.GetComponent<BikeParts>().wheels[0].rigidbody;
+			float[] launches = new float[3];
+			for (int hit = 0; hit < 3; hit++) {
+				float before = wheel.velocity.y;
+				EngineHost.Send(pump.gameObject, "OnCollisionEnter", EngineHost.Collision(wheel.collider));
+				EngineHost.RunSeconds(0.1f);
+				launches[hit] = wheel.velocity.y - before;
+				if (hit == 1) EngineHost.RunSeconds(pump.rechargeTime);
+			}
+			Assert.True(launches[0] > 1 && launches[1] == 0 && launches[2] == launches[0], bike);
+		}
 	}
 }
