@@ -46,6 +46,14 @@ public class DailyWinScreen : MonoBehaviour {
 		ST_ReplayController.Instance.ShareNewVideo();
 	}
 
+	/// <summary>
+	/// The ad button plays a rewarded video paying the 300 coins the offer shows.
+	/// </summary>
+	public void OnButtonAdClick()
+	{
+		SA_Singleton<ST_AdMediationController>.Instance.StartVideoAd(new AdRewardTemplate(AdRewardType.coins, 300));
+	}
+
 	public void SetAllValues()
 	{
 		// Index of the last day, since progress counts from zero. With 7 days, progress 6 shows

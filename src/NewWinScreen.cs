@@ -282,6 +282,14 @@ public class NewWinScreen : MonoBehaviour
         ST_ReplayController.Instance.ShareNewVideo();
     }
 
+    /// <summary>
+    /// The ad button plays a rewarded video paying the track's free coins the offer shows.
+    /// </summary>
+    public void OnButtonAdClick()
+    {
+        SA_Singleton<ST_AdMediationController>.Instance.StartVideoAd(new AdRewardTemplate(AdRewardType.coins, TracksConfig.Instance.CurrentTrack.AdsFreeCoins));
+    }
+
     void HandleBlockUnlockedAction(TrackBlockTemplate obj)
     {
         // Fires on any block unlock; it acts only once the next track is unlocked. It then

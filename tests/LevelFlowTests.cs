@@ -41,6 +41,30 @@ public class LevelFlowTests : EngineTest {
 		Assert.Empty(EngineHost.Errors);
 	}
 
+	[Fact]
+	public void TheWinScreensAdOfferPaysTheTracksFreeCoinsAndTheStoresVideoStillPaysAfterTheRace() {
+		Loaded("GarageScene");
+		StoreUIController store = SingletonePrefab<StoreUIController>.Instance;
+		store.OnButtonAdClick();
+		TrackScene scene = TrackScene.Load("Track2");
+		AdMediation ads = SA_Singleton<AdMediation>.instance;
+		ads.SetVideoReady();
+		TrackScene.Enter(scene.Finish);
+		EngineHost.RunFrames(2);
+		NewWinScreen win = GameUIController.instance.WinScreen.GetComponent<NewWinScreen>();
+		Assert.True(win.Advertising.activeInHierarchy);
+		Assert.Equal("Earn 50 more coins", win.MoreCoinsAd.text);
+		int coins = Coins;
+		win.OnButtonAdClick();
+		win.OnButtonAdClick();
+		Assert.Equal(coins + 50, Coins);
+
+		Loaded("GarageScene");
+		ads.SetVideoReady();
+		store.OnButtonAdClick();
+		Assert.Equal(coins + 350, Coins);
+	}
+
 	[Theory]
 	[InlineData(0, false, false, false)]
 	[InlineData(1, true, false, false)]

@@ -1,7 +1,7 @@
 // Stand-in for the ad-mediation plug-in (AdMediation with its M_* settings): no ad network is
 // reachable here, so a load request never fills by itself; only the host makes a video ready
 // (SetVideoReady). A shown video plays to its end at once and reports back through OnVideoFinished.
-// No interstitial is ever ready.
+// No interstitial is ever ready. It is kept across scene loads, as the ad controller is.
 using System;
 using UnityEngine;
 
@@ -13,6 +13,8 @@ public class AdMediation : SA_Singleton<AdMediation> {
 	public bool IsInterstitialReady { get; }
 	/// <summary>Video load requests made so far (host API).</summary>
 	public int VideoLoadRequests { get; private set; }
+
+	void Awake() { DontDestroyOnLoad(gameObject); }
 
 	public void Init() { }
 	public void LoadVideo() { VideoLoadRequests++; }
