@@ -20,6 +20,9 @@ public class GameServiceManager : Singletone<GameServiceManager> {
 
 	public Score myScore;
 
+	/// <summary>The collection the map loads, GLOBAL or FRIENDS, whose rows the results give.</summary>
+	public UM_CollectionType Collection;
+
 	void Awake() {
 		DontDestroyOnLoad(gameObject);
 		ST_GameServiceManager.Instance.OnLeaderboardsUpdated += LeaderboardsUpdated;
@@ -38,10 +41,10 @@ public class GameServiceManager : Singletone<GameServiceManager> {
 	/// </summary>
 	void LeaderboardsUpdated(UM_LeaderboardResult result) {
 		if (!result.IsSucceeded) return;
-		UM_Score mine = result.Leaderboard.GetCurrentPlayerScore(UM_TimeSpan.ALL_TIME, UM_CollectionType.GLOBAL);
+		UM_Score mine = result.Leaderboard.GetCurrentPlayerScore(UM_TimeSpan.ALL_TIME, Collection);
 		myScore = mine == null ? null : new Score { playerId = mine.Player.PlayerId, score = mine.LongScore, rank = mine.Rank };
 
-		List<UM_Score> scores = result.Leaderboard.GetScoresList(UM_TimeSpan.ALL_TIME, UM_CollectionType.GLOBAL);
+		List<UM_Score> scores = result.Leaderboard.GetScoresList(UM_TimeSpan.ALL_TIME, Collection);
 		List<string[]> rows = new List<string[]>();
 		for (int i = 0; i < LB_PLAYERS_COUNT; i++) {
 			if (i < scores.Count && i < LB_PLAYERS_COUNT - 1) rows.Add(new string[] { scores[i].Player.Name, convertGoogleScoreToTime(scores[i].LongScore), scores[i].Rank.ToString() });

@@ -107,6 +107,7 @@ public class MapTrackInfoUIController : MonoBehaviour
 	{
 		ShowPlayersInfo(false);
 		UM_CollectionType type = friendsButton.Selected ? UM_CollectionType.FRIENDS : UM_CollectionType.GLOBAL;
+		Singletone<GameServiceManager>.instance.Collection = type;
 		Singletone<ST_GameServiceManager>.instance.UpdateLeaderboards(SA_Singleton<TracksConfig>.instance.GetTrackTemplate(_track).LeaderboardId, ST_GameServiceManager.LB_PLAYERS_COUNT, type);
 	}
 

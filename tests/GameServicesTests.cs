@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
@@ -49,7 +50,8 @@ public class GameServicesTests : EngineTest {
 	public void ChoosingATrackOnTheMapLoadsItsBoardBehindThePreloaderOnceSignedIn() {
 		ST_GameServiceManager gs = Services(false);
 		for (int i = 0; i < 12; i++) UM_GameServiceManager.instance.AddScore("lb_track2", new UM_PlayerTemplate("p" + i, "P" + i), 1000 + i);
-		for (int i = 0; i < 5; i++) UM_GameServiceManager.instance.AddScore("lb_track1", new UM_PlayerTemplate("p" + i, "P" + i), 1000 + i);
+		for (int i = 0; i < 6; i++) UM_GameServiceManager.instance.AddScore("lb_track1", new UM_PlayerTemplate("p" + i, "P" + i), 1000 + i);
+		UM_GameServiceManager.instance.Friends.AddRange(new[] { "p1", "p4" });
 		UM_GameServiceManager.instance.AddScore("lb_track1", new UM_PlayerTemplate("me", "Me"), 2000);
 		MapTrackInfoUIController info = null;
 		var preloaderOnArrival = new List<bool>();
@@ -72,14 +74,21 @@ public class GameServicesTests : EngineTest {
 		Assert.False(info.preloader.enabled || info.connectButton.gameObject.activeSelf);
 		Assert.True(info.GetComponent<Animator>().GetBool("PlayersInfoIn"));
 		Assert.Equal(new[] { "P4", "5" }, Row(board, 4));
-		Assert.Equal(new[] { "Me", "6" }, Row(board, 10));
+		Assert.Equal(new[] { "Me", "7" }, Row(board, 10));
 
 		track2.OnTrackPointClick();
 		EngineHost.RunFrames(1);
 		Assert.Equal(new[] { "P9", "10" }, Row(board, 9));
 		Assert.Equal(new[] { "", "" }, Row(board, 10));
+		track1.OnTrackPointClick();
 		info.friendsButton.OnToggleClick();
-		Assert.Equal(3, preloaderOnArrival.Count);
+		EngineHost.RunFrames(1);
+		Assert.Equal(new[] { "P1", "1", "P4", "2", "Me", "3", "", "" }, Enumerable.Range(0, 4).SelectMany(i => Row(board, i)));
+		Assert.Equal(new[] { "Me", "3" }, Row(board, 10));
+		info.globalButton.OnToggleClick();
+		EngineHost.RunFrames(1);
+		Assert.Equal(new[] { "P5", "6", "Me", "7", "", "" }, Enumerable.Range(5, 3).SelectMany(i => Row(board, i)));
+		Assert.Equal(new[] { "Me", "7" }, Row(board, 10));
 	}
 
 	[Fact]
@@ -115,6 +124,7 @@ public class GameServicesTests : EngineTest {
 		int updates = 0;
 		gs.OnLeaderboardsUpdated += r => updates++;
 		for (int i = 0; i < 9; i++) UM_GameServiceManager.instance.AddScore("lb_track1", new UM_PlayerTemplate("p" + i, "P" + i), 1000 + i);
+		for (int i = 0; i < 10; i++) UM_GameServiceManager.instance.Friends.Add("p" + i);
 		gs.SubmitResult(Track1, 5000);
 		Assert.Equal(1, updates);
 		UM_GameServiceManager.instance.AddScore("lb_track1", new UM_PlayerTemplate("p9", "P9"), 1500);

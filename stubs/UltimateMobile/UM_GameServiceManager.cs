@@ -1,8 +1,9 @@
 // Stand-in for Ultimate Mobile's game services (UM_GameServiceManager and its types): sign-in goes
 // through the Google Play stand-in; achievements and leaderboards are a plain in-memory server.
 // Submitted scores are kept (each player's best) and listed back ranked; the game's boards are
-// times, so the smaller score ranks first. There is no friends graph or time window: every
-// collection and span lists the same scores. Results are raised at once.
+// times, so the smaller score ranks first. FRIENDS lists the signed-in player and the players the
+// host names as friends (Friends), ranked among themselves; there is no time window: every span
+// lists the same scores. Results are raised at once.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -25,14 +26,14 @@ public class UM_Score {
 
 public class UM_Leaderboard {
 	public string Id;
-	internal List<UM_Score> scores = new List<UM_Score>();
-	internal UM_Score current;
+	internal List<UM_Score>[] scores = { new List<UM_Score>(), new List<UM_Score>() };
+	internal UM_Score[] current = new UM_Score[2];
 
-	/// <summary>The signed-in player's score, null if they have none here.</summary>
-	public UM_Score GetCurrentPlayerScore(UM_TimeSpan span, UM_CollectionType collection) { return current; }
+	/// <summary>The signed-in player's score in the collection, null if they have none here.</summary>
+	public UM_Score GetCurrentPlayerScore(UM_TimeSpan span, UM_CollectionType collection) { return current[(int)collection]; }
 
-	/// <summary>The loaded top scores, ranked.</summary>
-	public List<UM_Score> GetScoresList(UM_TimeSpan span, UM_CollectionType collection) { return scores; }
+	/// <summary>The collection's loaded top scores, ranked.</summary>
+	public List<UM_Score> GetScoresList(UM_TimeSpan span, UM_CollectionType collection) { return scores[(int)collection]; }
 }
 
 public class UM_LeaderboardResult {
@@ -55,6 +56,8 @@ public class UM_GameServiceManager : SA_Singleton<UM_GameServiceManager> {
 
 	/// <summary>The server's data, for the host to read and fill.</summary>
 	public readonly List<string> UnlockedAchievements = new List<string>();
+	/// <summary>Host: the signed-in player's friends, by player id.</summary>
+	public readonly List<string> Friends = new List<string>();
 	readonly Dictionary<string, List<UM_Score>> boards = new Dictionary<string, List<UM_Score>>();
 
 	void Awake() {
@@ -114,15 +117,22 @@ public class UM_GameServiceManager : SA_Singleton<UM_GameServiceManager> {
 
 	static bool Known(string id) { return UltimateMobileSettings.Instance.Leaderboards.Any(l => l.Id == id); }
 
-	// A snapshot of the board: its top scores and the signed-in player's own.
+	// A snapshot of the board: each collection's top scores and the signed-in player's own.
 	UM_LeaderboardResult Result(bool ok, string id, int count) {
 		var board = new UM_Leaderboard { Id = id };
 		List<UM_Score> list;
 		if (ok && boards.TryGetValue(id, out list)) {
-			board.scores = list.Take(count).Select(Copy).ToList();
-			board.current = list.Where(s => s.Player.PlayerId == Player.PlayerId).Select(Copy).FirstOrDefault();
+			List<UM_Score> friends = list.Where(s => s.Player.PlayerId == Player.PlayerId || Friends.Contains(s.Player.PlayerId)).Select(Copy).ToList();
+			for (int i = 0; i < friends.Count; i++) friends[i].Rank = i + 1;
+			Fill(board, UM_CollectionType.GLOBAL, list.Select(Copy).ToList(), count);
+			Fill(board, UM_CollectionType.FRIENDS, friends, count);
 		}
 		return new UM_LeaderboardResult { IsSucceeded = ok, Leaderboard = board };
+	}
+
+	void Fill(UM_Leaderboard board, UM_CollectionType collection, List<UM_Score> ranked, int count) {
+		board.scores[(int)collection] = ranked.Take(count).ToList();
+		board.current[(int)collection] = ranked.FirstOrDefault(s => s.Player.PlayerId == Player.PlayerId);
 	}
 
 	static UM_Score Copy(UM_Score s) { return new UM_Score { Player = s.Player, LongScore = s.LongScore, Rank = s.Rank }; }
