@@ -7,7 +7,7 @@ public class BRALEFEN_GameControllerExample : MonoBehaviour
 	/// All layout derives from this width. At 1000 px wide a button is 140 by 42, and rows step 210
 	/// across and 63 down.
 	/// </summary>
-	float buttonWidth = Screen.width * 0.14f; 
+	float buttonWidth;
 	float buttonHeight;
 	float WStep;
 	float HStep;
@@ -67,6 +67,7 @@ public class BRALEFEN_GameControllerExample : MonoBehaviour
 	{
 		// Height and spacing scale with buttonWidth, so the layout keeps its proportions on any
 		// screen width.
+		buttonWidth = Screen.width * 0.14f;
 		buttonHeight= buttonWidth * 0.3f;
 		WStep = buttonWidth * 1.5f;
 		HStep = buttonHeight * 1.5f;
@@ -76,12 +77,20 @@ public class BRALEFEN_GameControllerExample : MonoBehaviour
 		// the package handler twice.
 		BRALEFEN_PackageHandlerExample.instance.Listen();
 		
-		// Removing before adding keeps a single GameStarted subscription when this scene is loaded
-		// again.
+		// OnDestroy removes both handlers, so loading this scene again keeps a single subscription
+		// each.
 		BRALEFEN_NetworkManager.instance.BRALEFEN_GameStartedAction -= this.BRALEFEN_GameStartedAction;
 		BRALEFEN_NetworkManager.instance.BRALEFEN_GameStartedAction += this.BRALEFEN_GameStartedAction;
 		BRALEFEN_NetworkManager.instance.BRALEFEN_DisconnectedAction += this.BRALEFEN_DisconnectedAction;
 		
+	}
+	
+	void OnDestroy()
+	{
+		if(BRALEFEN_NetworkManager.IsDestroyed)
+			return;
+		BRALEFEN_NetworkManager.instance.BRALEFEN_GameStartedAction -= this.BRALEFEN_GameStartedAction;
+		BRALEFEN_NetworkManager.instance.BRALEFEN_DisconnectedAction -= this.BRALEFEN_DisconnectedAction;
 	}
 	
 	

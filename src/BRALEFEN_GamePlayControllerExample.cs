@@ -20,6 +20,14 @@ public class BRALEFEN_GamePlayControllerExample : MonoBehaviour
 		
 	}
 	
+	void OnDestroy()
+	{
+		if(BRALEFEN_NetworkManager.IsDestroyed)
+			return;
+		BRALEFEN_NetworkManager.instance.BRALEFEN_RoomDisconnectedAction -= this.BRALEFEN_RoomDisconnectedAction;
+		BRALEFEN_NetworkManager.instance.BRALEFEN_DisconnectedAction -= this.BRALEFEN_DisconnectedAction;
+	}
+	
 	
 	/// <summary>
 	/// Spawns the local prefab named by the character string written at character selection.

@@ -20,8 +20,8 @@ public class BikeFactory : MonoBehaviour {
 	
 	public static void CreateBike( string bikeId, BikeCreationMode creationMode, int level = -1 )
 	{
-		// Read only when a load completes, so a later call made before then decides how an earlier
-		// bike is prepared.
+		// Each load keeps the mode it was asked with, even when another bike is asked for before it
+		// completes.
 		_Mode = creationMode;
 		// -1 means use the template's current level, or 0 when no template exists.
 		if(level != -1)
@@ -106,16 +106,17 @@ public class BikeFactory : MonoBehaviour {
 		
 		string bikePrefabPath = "Bikes/Final/" + bikeId + post;
 		PrefabAsyncLoader prefabLoader = PrefabAsyncLoader.Create( bikePrefabPath );
-		prefabLoader.ObjectLoadedAction += ObjectLoadedAction;
+		BikeCreationMode mode = _Mode;
+		prefabLoader.ObjectLoadedAction += playerobject => ObjectLoadedAction(playerobject, mode);
 	}
 	
-	private static void ObjectLoadedAction(GameObject playerobject)
+	private static void ObjectLoadedAction(GameObject playerobject, BikeCreationMode mode)
 	{
 		Player player = playerobject.GetComponent<Player>();
 		
 		// Customization rider
 		
-		switch (_Mode) {
+		switch (mode) {
 		case BikeCreationMode.Gameplay:
 			Singletone<CustomizationController>.Instance.CustomizeRider(player);
 			PrepareForGameplay(player);

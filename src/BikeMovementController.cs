@@ -43,6 +43,11 @@ public class BikeMovementController : MonoBehaviour {
 		}
 	}
 	
+	void OnDestroy ()
+	{
+		TutorController.TutorPointTriggered -= ReelaseGas;
+	}
+	
 	void HandleOnSpawnBike () 
 	{
 		_player = GamePlayController.Instance.CurrentPlayer;

@@ -27,12 +27,12 @@ public class BubbleGarageController : UnityEngine.MonoBehaviour
   private int GetRandomBubbleIndex()
   {
     int index;
-    // Never repeats the last index; with only one bubble this loop would never end.
+    // Never repeats the last index, unless there is only one bubble.
     do
     {
       index = UnityEngine.Random.Range(0, SA_Singleton<BubbleConfig>.instance.GarageBubbleQuantity());
     }
-    while (index == CurrentIndex);
+    while (index == CurrentIndex && SA_Singleton<BubbleConfig>.instance.GarageBubbleQuantity() > 1);
     CurrentIndex = index;
     return index;
   }

@@ -90,9 +90,8 @@ public class CoinsContentController : MonoBehaviour {
     public void MoveRight(){
         int index = CurrentIndex+1;
 
-        // MoveRight and MoveLeft only check the list bounds, so clicks can still reach the padding
-        // items even when the arrow is hidden.
-        if(index < ContentList.Count){
+        // MoveRight and MoveLeft stop at the last and first real items, never the padding.
+        if(index < ContentList.Count - 1){
             CurrentIndex = index;
             MoveTo(ContentList[CurrentIndex].GetComponent<RectTransform>());
 
@@ -101,7 +100,7 @@ public class CoinsContentController : MonoBehaviour {
 
     public void MoveLeft(){
         int index = CurrentIndex-1;
-        if(index >= 0){
+        if(index >= 1){
             CurrentIndex = index;
             MoveTo(ContentList[CurrentIndex].GetComponent<RectTransform>());
 
@@ -141,6 +140,7 @@ public class CoinsContentController : MonoBehaviour {
        // The flag blocks the back button until the move ends or the carousel is disabled.
        IsMoving = true;
        StoreUIController.Instance.IsContentScrolling = true;
+       StopAllCoroutines();
        StartCoroutine(MovePart(targetPos));
     }
 

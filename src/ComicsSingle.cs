@@ -28,6 +28,8 @@ public class ComicsSingle : MonoBehaviour
 	void OnEnable()
 	{
 		StartComicsTime = Time.unscaledTime;
+		TapToOnScreen = false;
+		TapLabelObject.SetActive(false);
 		Invoke("ShowTapToText",3f);
 
 		foreach(GameObject o in ImageList)

@@ -52,6 +52,11 @@ public class DailyChallengeController : Singletone<DailyChallengeController>
         InvokeRepeating("CheckDailyState", 1.0f, 1.0f);
     }
 
+    void OnDestroy()
+    {
+        LocalizationController.LocalizationUpdated -= HandleLocalizationUpdated;
+    }
+
     /// <summary>
     /// Re-reads both localized strings on every language change. It also sets DailyFinished once
     /// the progress equals the configured day count.
@@ -82,9 +87,9 @@ public class DailyChallengeController : Singletone<DailyChallengeController>
     /// </summary>
     public void IncrementProgress()
     {
-        // Compares against the Progress cached in Start, not the stored value that is incremented
-        // below.
-        if(DailyChallengeConfig.Instance.GetDaylyDays() < Progress)
+        // Compares against the stored progress, since the win screen calls this in a race scene
+        // where Start cached nothing.
+        if(DailyChallengeConfig.Instance.GetDaylyDays() <= PlayerData.Instance.DailyChallengeProgress)
         {
             return;
         }

@@ -41,7 +41,7 @@ public class GhostReplayData  {
 		int capacity = (int)Mathf.Pow(2,13); 
 		_ReplayData = new List<GhostDataBundle>(capacity);
 
-		string[] data =  PlayerData.Instance.GetGhostData(track).Split('\n');
+		string[] data =  PlayerData.Instance.GetGhostData(track).Replace("\r", "").Split('\n');
 
 		_BikeId = data[0];
 		_BikeLevel = int.Parse(data[1]);

@@ -58,9 +58,9 @@ public class LotteryController : SingletonePrefab<LotteryController> {
 
         IsPointerDown = false;
         float num = Time.time - PointerDownTime;
-        // Release speed is the distance between start and end Euler vectors divided by hold time;
-        // a 180 degree drag held for 0.3 s gives 600, which spins.
-        float num2 = Vector3.Distance(this.StartRotation, this.WheelTransform.eulerAngles);
+        // Release speed is the turn between start and end z angles, the short way round, divided by
+        // hold time; a 180 degree drag held for 0.3 s gives 600, which spins.
+        float num2 = Mathf.Abs(Mathf.DeltaAngle(this.StartRotation.z, this.WheelTransform.eulerAngles.z));
         float num3 = num2 / num;
         // Slow drags below 500 per second leave the wheel where it was dropped without a spin.
         if (num3 > 500f) {

@@ -49,6 +49,11 @@ public class MultiplayerConnectionInfo : MonoBehaviour
 		GameStarted = true;
 	}
 
+	void OnDestroy()
+	{
+		ST_PlayersLoadController.OnAllReady -= OnAllReady;
+	}
+
 	public void SendReady()
 	{
 		ST_PlayersLoadController.SendPlayerReady();

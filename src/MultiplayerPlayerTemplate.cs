@@ -66,8 +66,8 @@ public class MultiplayerPlayerTemplate : IComparable<MultiplayerPlayerTemplate>
 	}
 
 	/// <summary>
-	/// Sorts riders further ahead first; another rider must be more than 3 units ahead before this
-	/// one sorts after it.
+	/// Sorts riders further ahead first; a rider must be more than 3 units ahead of another before
+	/// they sort apart.
 	/// </summary>
 	public int CompareTo(MultiplayerPlayerTemplate other)
 	{
@@ -75,7 +75,7 @@ public class MultiplayerPlayerTemplate : IComparable<MultiplayerPlayerTemplate>
 		{
 			return 1;
 		} 
-		if (Singletone<TrackBarUI>.instance.GetPositionByPlayerId(Id) > Singletone<TrackBarUI>.instance.GetPositionByPlayerId(other.Id))
+		if (Singletone<TrackBarUI>.instance.GetPositionByPlayerId(Id) > Singletone<TrackBarUI>.instance.GetPositionByPlayerId(other.Id) + 3)
 		{
 			return -1;
 		}

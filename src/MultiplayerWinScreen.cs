@@ -31,11 +31,11 @@ public class MultiplayerWinScreen : UnityEngine.MonoBehaviour
   }
 
   /// <summary>
-  /// Polls until the opponent's icon arrives, since it may load after SetUIValues runs.
+  /// Polls until both icons arrive, since they may load after SetUIValues runs.
   /// </summary>
   private void FixedUpdate()
   {
-    if (!_avatarUpdated)
+    if (!_avatarUpdated || !_myAvatarUpdated)
     {
       UpdateAvatar();
     }

@@ -136,9 +136,8 @@ public class PlayerData : Singletone<PlayerData> {
     void LoadPlayerData()
     {
         _currentMotoName = _dataLoader.GetString(CURRENT_MOTO_NAME);
-        // If the key has never been written, a stored empty string splits into one empty id that
-        // is added to the list.
-        string[] ids = _dataLoader.GetString(TBM_PENDING_MATCHES).Split(new char[]{'|'});
+        // Empty ids are dropped, so a key never written gives an empty list.
+        string[] ids = _dataLoader.GetString(TBM_PENDING_MATCHES).Split(new char[]{'|'}, StringSplitOptions.RemoveEmptyEntries);
         foreach(string id in ids)
         {
             if(id.Equals("endofdata"))continue;

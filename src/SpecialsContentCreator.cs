@@ -226,6 +226,7 @@ public class SpecialsContentCreator : MonoBehaviour {
         if (this.gameObject.activeInHierarchy) {
             IsMoving = true;
             StoreUIController.Instance.IsContentScrolling = true;
+            StopAllCoroutines();
             StartCoroutine(MovePart(targetPos));
         }
 

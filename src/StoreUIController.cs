@@ -148,8 +148,8 @@ public class StoreUIController : SingletonePrefab<StoreUIController> {
                 ScrollRectContent.content = this.ContentMoney.GetComponent<RectTransform>();
                 this.InfoText.text = SA_Singleton<LocalizationController>.instance.GetLocalizedString(StoreUIController.MoneyInfoToken);
                 break;
-            // Helmets keep whatever scroll content was set before, since only the text changes.
             case StoreSections.helmets:
+                ScrollRectContent.content = this.ContentHelmets.GetComponent<RectTransform>();
                 this.InfoText.text = SA_Singleton<LocalizationController>.instance.GetLocalizedString(StoreUIController.HelmetInfoToken);
                 break;
             default:

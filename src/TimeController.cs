@@ -18,6 +18,7 @@ public class TimeController : MonoBehaviour
 
     public void UnfreezeGame()
     {
+        isFreeze = false;
         Time.timeScale = 1;
     }
 

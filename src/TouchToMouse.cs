@@ -6,11 +6,10 @@ public class TouchToMouse : MonoBehaviour
 	void Update()
 	{
 	
-		// Only touches that have just begun send OnMouseDown to the object under the ray.
-		Ray ray = Camera.main.ScreenPointToRay (Input.mousePosition);
-		
+		// Only touches that have just begun send OnMouseDown to the object under their own point.
 		foreach( Touch touch in Input.touches)
 		{
+			Ray ray = Camera.main.ScreenPointToRay (touch.position);
 			RaycastHit hit;
 			if(Physics.Raycast(ray, out hit))
 			{

@@ -83,7 +83,7 @@ public class VerticalScrollController : UnityEngine.MonoBehaviour
   private UnityEngine.RectTransform GetNearest(UnityEngine.RectTransform pivot)
   {
     float bestDistance = GetComponent<UnityEngine.RectTransform>().rect.height;
-    UnityEngine.RectTransform nearest = new UnityEngine.RectTransform();
+    UnityEngine.RectTransform nearest = parts[0];
     foreach (UnityEngine.RectTransform part in parts)
     {
       float distance = pivot.transform.position.y - part.position.y;

@@ -32,6 +32,11 @@ public class BralefenTests : EngineTest {
 
 	[Fact]
 	public void HostOnWiFiStartsTheExampleMapWhenTheRoomIsFull() {
+		// The menu scene was shown once before.
+		Make<BRALEFEN_GameControllerExample>("Example");
+		Application.LoadLevel("GamePreview");
+		int mapLoads = 0;
+		EngineHost.RegisterScene("ExampleMap1", () => mapLoads++);
 		Make<BRALEFEN_GameControllerExample>("Example");
 		foreach (string button in new[] { "WiFi", "RedCharacter", "2", "ExampleMap1" }) { EngineHost.Click(button); EngineHost.RunFrames(1); }
 		Assert.Equal("Network Test", NetworkHost.Hosts.Single().gameName);
@@ -45,6 +50,7 @@ public class BralefenTests : EngineTest {
 		Assert.Empty(NetworkHost.Hosts);
 		Assert.Equal(BRALEFEN_NetworkManager.ROOM_INFO, LastSent().Id);
 		Assert.Equal("ExampleMap1", Application.loadedLevelName);
+		Assert.Equal(1, mapLoads);
 		Assert.Empty(EngineHost.Errors);
 	}
 
@@ -54,6 +60,10 @@ public class BralefenTests : EngineTest {
 		BRALEFEN_PackageHandlerExample.instance.Listen();
 		net.CreateRoom(BRALEFEN_ConnectionType.WiFi, 2, Info("ExampleMap1"));
 		PeerJoins();
+		// An earlier round's game scene.
+		Make<BRALEFEN_GamePlayControllerExample>("Game");
+		EngineHost.RunFrames(1);
+		Application.LoadLevel("ExampleMap1");
 		Make<BRALEFEN_GamePlayControllerExample>("Game");
 		EngineHost.RunFrames(1);
 		BRALEFEN_NetworkPackage ready = LastSent();

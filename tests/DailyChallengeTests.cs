@@ -41,6 +41,7 @@ public class DailyChallengeTests : EngineTest {
 		Assert.True(win.gameObject.activeSelf && !GameUIController.instance.WinScreen.activeSelf);
 		Assert.Equal("Day 1", win.DayProgress.text);
 		Assert.Equal("+200", win.TotalRewardLabel.text);
+		Assert.False(win.AdsButton.activeSelf);
 		Assert.Equal("Mad Daddy", win.NextBikeName.text);
 		Assert.Equal(200, Coins);
 		Assert.Equal(1, PlayerData.Instance.DailyChallengeProgress);

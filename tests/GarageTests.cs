@@ -395,5 +395,15 @@ public class GarageTests : EngineTest {
 		Console.SetOut(console);
 		Assert.Equal(60f, lottery.Wheel.transform.eulerAngles.z, 1);
 		Assert.Equal("2", log.ToString().Trim());
+
+		// A short slow drag across 0: 355 to 5 is a turn of 10, no spin.
+		lottery.Wheel.transform.eulerAngles = new Vector3(0, 0, 355);
+		EngineHost.SetMouse(new Vector3(10, 0, 0));
+		lottery.PointDown();
+		EngineHost.SetMouse(new Vector3(10, 1.763f, 0));
+		EngineHost.RunSeconds(0.5f);
+		lottery.PointUp();
+		EngineHost.RunSeconds(3.1f);
+		Assert.Equal(5f, lottery.Wheel.transform.eulerAngles.z, 1);
 	}
 }

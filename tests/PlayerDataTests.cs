@@ -77,14 +77,13 @@ public class PlayerDataTests : EngineTest {
 	[Fact]
 	public void PendingMatchIdsRoundTrip() {
 		PlayerData pd = Launch(false);
-		// An empty store reads the list as one empty string, which loads as one empty id.
-		Assert.Equal(new[] { "" }, pd.PendingMatchesIDs);
+		Assert.Empty(pd.PendingMatchesIDs);
 		pd.AddPendingMatchID("m1");
 		pd.AddPendingMatchID("m2");
 		pd.RemovePendingMatchID("m1");
 
 		pd = Launch(true);
-		Assert.Equal(new[] { "", "m2" }, pd.PendingMatchesIDs);
+		Assert.Equal(new[] { "m2" }, pd.PendingMatchesIDs);
 	}
 
 	[Fact]

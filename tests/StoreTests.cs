@@ -18,6 +18,7 @@ public class StoreTests : EngineTest {
 		Assert.Equal(StoreSections.helmets, helmets.Section);
 		Assert.True(helmets.IsChecked);
 		Assert.True(store.transform.Find("Scroll/Helmets").gameObject.activeSelf);
+		Assert.Same(store.ContentHelmets, store.ScrollRectContent.content.gameObject);
 		Assert.Equal(SA_Singleton<LocalizationController>.instance.GetLocalizedString("helmet_info"), store.InfoText.text);
 
 		store.transform.Find("Tabs/Coins").GetComponent<StoreCheckButton>().OnClickButton();

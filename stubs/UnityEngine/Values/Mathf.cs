@@ -23,10 +23,9 @@ public static class Mathf {
 
 	public static float Repeat(float t, float length) { return Clamp(t - (float)Math.Floor(t / length) * length, 0f, length); }
 
-	public static float LerpAngle(float a, float b, float t) {
-		float delta = Repeat(b - a, 360f);
-		if (delta > 180f) delta -= 360f;
-		return a + delta * Clamp01(t);
+	public static float DeltaAngle(float current, float target) {
+		float delta = Repeat(target - current, 360f);
+		return delta > 180f ? delta - 360f : delta;
 	}
 }
 }
