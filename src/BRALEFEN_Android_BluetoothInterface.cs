@@ -21,7 +21,7 @@ public class BRALEFEN_Android_BluetoothInterface : BRALEFEN_Singleton<BRALEFEN_A
     private Action<byte[]> _OnDataReceived = new Action<byte[]>((a) => { });
 
 
-    private const char PACKAGE_SPLITTER = (char)'|';
+    private const char PACKAGE_SPLITTER = '|';
     private const string PACKAGE_EOF = "endofline";
 
     private void OnGUI()

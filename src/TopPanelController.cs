@@ -99,7 +99,7 @@ public class TopPanelController : MonoBehaviour
         // Float division, so 3 of 10 energy gives 0.3 instead of the 0 that integer division would
         // give; a MaxEnergy of 0 would give NaN or infinity.
         EnergySlider.value = (float)PlayerData.instance.Energy / 
-                                        (float)PlayerData.instance.MaxEnergy;
+                                        PlayerData.instance.MaxEnergy;
     }
 
     private void UpdateTime(int time)
