@@ -8,7 +8,7 @@ public class JointBreakController : MonoBehaviour
         if (joint != null)
         {
             // A break force of zero makes the joint break on the next physics step.
-            GetComponent<Joint>().breakForce = 0;
+            joint.breakForce = 0;
         }
     }
 }

@@ -93,7 +93,7 @@ public class MultiplayerController : MonoBehaviour
 
     private void UpdateMatchesUI()
     {
-        Debug.Log("[UpdateMatches UI] " + GameTBMManager.instance.Matches.Count); ;
+        Debug.Log("[UpdateMatches UI] " + GameTBMManager.instance.Matches.Count);
 
         // Matches continue after the last invitation, so every row gets its own slot.
         int listIndex = GameTBMManager.instance.Invites.Count;

@@ -45,9 +45,9 @@ public class NewWinScreen : MonoBehaviour
     {
         string level = Application.loadedLevelName;
         // Track number is taken from the last two characters of the scene name, e.g. "Track07"
-        // gives 7. A failed parse sets it to 0, not 1.
+        // gives 7. A failed parse sets it to 0.
         string lastTwoSymbols = level.Substring(level.Length - 2);
-        int trackNumber = 1;
+        int trackNumber;
         int.TryParse(lastTwoSymbols, out trackNumber);
 
         // On track 30, the next-track button's image is hidden; the button object stays active.
@@ -230,10 +230,8 @@ public class NewWinScreen : MonoBehaviour
     /// </summary>
     private string GetTimeFormatedForWinScreen(int time)
     {
-        int timeInTicks = time;
-        int milliseconds = time * 100 % 100;
-        string ResString = string.Format("{0:d2}:{1:d2}", timeInTicks, milliseconds);
-        return ResString;
+        int hundredths = time * 100 % 100;
+        return string.Format("{0:d2}:{1:d2}", time, hundredths);
     }
 
     /// <summary>

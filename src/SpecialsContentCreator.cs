@@ -91,7 +91,6 @@ public class SpecialsContentCreator : MonoBehaviour {
         if(objNum > 0){
             RectTransform contentRect = base.gameObject.GetComponent<RectTransform>();
             UIHightDependence depend = base.gameObject.GetComponent<UIHightDependence>();
-            RectTransform parent = base.gameObject.transform.parent.gameObject.GetComponent<RectTransform>();
 
             float width = ContentList[0].GetComponent<RectTransform>().sizeDelta.x;
             // The extra width is for the empty slot 0; three 200-wide cards give 800. The 10 gap
@@ -217,9 +216,7 @@ public class SpecialsContentCreator : MonoBehaviour {
     private void MoveTo(RectTransform target){
         //ТОЧКУ передавать нельзя она на разных экранах разная...
         float diff =  CenterRect.position.x - target.position.x;
-        Vector3 targetPos = Vector3.zero;
-
-        targetPos = new Vector3(this.transform.position.x + diff, this.transform.position.y, this.transform.position.z);
+        Vector3 targetPos = new Vector3(this.transform.position.x + diff, this.transform.position.y, this.transform.position.z);
 
         // Coroutines cannot start on an inactive object, so when hidden the move is skipped and
         // the scroll flag is left clear.

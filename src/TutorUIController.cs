@@ -107,7 +107,7 @@ public class TutorUIController : MonoBehaviour
 	{
 		Debug.Log("lock");
 		ClickDelayPanel.SetActive(true);
-		enabled = true;;
+		enabled = true;
 		LockCounter = 0;
 	}
 	private void UnlockUI()
