@@ -51,8 +51,8 @@ public class BRALEFEN_WiFi : BRALEFEN_Singleton<BRALEFEN_WiFi>, BRALEFEN_Network
     {
         IsOnRoomSearch = false;
         // Network.player is this machine's own player.
-        BRALEFEN_PlayerTemplate serverPlayer = new BRALEFEN_PlayerTemplate(Network.player);
-        _NI_OnConnectedToServer(serverPlayer);
+        BRALEFEN_PlayerTemplate ownPlayer = new BRALEFEN_PlayerTemplate(Network.player);
+        _NI_OnConnectedToServer(ownPlayer);
     }
 
     void OnDisconnectedFromServer(NetworkDisconnection info)
@@ -112,10 +112,10 @@ public class BRALEFEN_WiFi : BRALEFEN_Singleton<BRALEFEN_WiFi>, BRALEFEN_Network
     private IEnumerator FindHosts(bool ConnectToFirstAvailable)
     {
         Debug.Log("FindHosts");
-        int PlayersQuantity = 0;
+        int hostsQuantity = 0;
         // Polls every 0.5 s until at least one host is listed, and never ends on its own if none
         // appears. A poll right after a request may return an older list; the next pass retries.
-        while (PlayersQuantity < 1)
+        while (hostsQuantity < 1)
         {
             Debug.Log("Refresh");
             //Request Host list from master server
@@ -123,7 +123,7 @@ public class BRALEFEN_WiFi : BRALEFEN_Singleton<BRALEFEN_WiFi>, BRALEFEN_Network
             // Get the new HostData[] into the list variable
             Hosts = MasterServer.PollHostList();
 
-            PlayersQuantity = Hosts.Length;
+            hostsQuantity = Hosts.Length;
             yield return new WaitForSeconds(0.5f);
         }
 

@@ -58,7 +58,7 @@ public class DailyWinScreen : MonoBehaviour {
 	{
 		// Index of the last day, since progress counts from zero. With 7 days, progress 6 shows
 		// "coming soon".
-		int DailyDaysCount = DailyChallengeConfig.Instance.GetDaylyDays()-1;
+		int lastDayIndex = DailyChallengeConfig.Instance.GetDaylyDays()-1;
 		int PlayerProgress = DailyChallengeController.Instance.GetProgress();
 		
 		CompleteText.text = SA_Singleton<LocalizationController>.instance.GetLocalizedString("daily_challenge_complete"); 
@@ -68,7 +68,7 @@ public class DailyWinScreen : MonoBehaviour {
 		MaxSpeedLabel.text = GamePlayController.Instance.Stats.MaxSpeedString;
 		TricksAmountLabel.text = "x"+TrickController.instance.GetTricksAmount;
 
-        if(PlayerProgress == DailyDaysCount)
+        if(PlayerProgress == lastDayIndex)
         {
             NextBikeName.text = SA_Singleton<LocalizationController>.instance.GetLocalizedString("coming_soon");
             NextRewardAmount.text = SA_Singleton<LocalizationController>.instance.GetLocalizedString("coming_soon");

@@ -174,14 +174,14 @@ public class GhostController : MonoBehaviour
         }
     }
 
-    void UpdateGhostMovement(GhostDataBundle prevPoint, GhostDataBundle nextPoint, float dt)
+    void UpdateGhostMovement(GhostDataBundle prevPoint, GhostDataBundle nextPoint, float lerp)
     {
-        _ghostPlayer.bike.transform.position = Vector3.Lerp(prevPoint.Position, nextPoint.Position, dt);
-        _ghostPlayer.bike.transform.rotation = Quaternion.Lerp(Quaternion.Euler(prevPoint.Rotation), Quaternion.Euler(nextPoint.Rotation), dt);
+        _ghostPlayer.bike.transform.position = Vector3.Lerp(prevPoint.Position, nextPoint.Position, lerp);
+        _ghostPlayer.bike.transform.rotation = Quaternion.Lerp(Quaternion.Euler(prevPoint.Rotation), Quaternion.Euler(nextPoint.Rotation), lerp);
 
         for (int i = 0; i < nextPoint.WheelsPositions.Count; i++)
         {
-            _ghostPlayer.suspensions[i].transform.localPosition = Vector3.Lerp(prevPoint.WheelsPositions[i], nextPoint.WheelsPositions[i], dt);
+            _ghostPlayer.suspensions[i].transform.localPosition = Vector3.Lerp(prevPoint.WheelsPositions[i], nextPoint.WheelsPositions[i], lerp);
             // Wheels spin by the recorded angular value on each step rather than being
             // interpolated.
             _ghostPlayer.wheels[i].transform.Rotate( - nextPoint.WheelsAngularSpeeds[i], 0, 0);

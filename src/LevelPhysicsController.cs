@@ -32,16 +32,16 @@ public class LevelPhysicsController : Singletone<LevelPhysicsController>
         
         Rigidbody[] objects = FindObjectsOfType<Rigidbody>();
 
-        foreach (Rigidbody t in objects)
+        foreach (Rigidbody body in objects)
         {
             // Rigidbodies tagged "Roller" are neither recorded nor given CollisionForVibro, so a
             // restart leaves them where they are.
-            if (t.gameObject.tag != "Roller")
+            if (body.gameObject.tag != "Roller")
             {
-                t.gameObject.AddComponent<CollisionForVibro>();
+                body.gameObject.AddComponent<CollisionForVibro>();
                 // Dictionary.Add throws on a duplicate GameObject, so each object may be
                 // registered once.
-                _objectsStates.Add(t.gameObject, new PhysicsStateBundle(t.transform.position, t.transform.rotation));
+                _objectsStates.Add(body.gameObject, new PhysicsStateBundle(body.transform.position, body.transform.rotation));
             }
         }
 

@@ -57,14 +57,14 @@ public class LotteryController : SingletonePrefab<LotteryController> {
         }
 
         IsPointerDown = false;
-        float num = Time.time - PointerDownTime;
+        float holdTime = Time.time - PointerDownTime;
         // Release speed is the turn between start and end z angles, the short way round, divided by
         // hold time; a 180 degree drag held for 0.3 s gives 600, which spins.
-        float num2 = Mathf.Abs(Mathf.DeltaAngle(this.StartRotation.z, this.WheelTransform.eulerAngles.z));
-        float num3 = num2 / num;
+        float turnAngle = Mathf.Abs(Mathf.DeltaAngle(this.StartRotation.z, this.WheelTransform.eulerAngles.z));
+        float releaseSpeed = turnAngle / holdTime;
         // Slow drags below 500 per second leave the wheel where it was dropped without a spin.
-        if (num3 > 500f) {
-            StartCoroutine(DoSpin(3f, num3));
+        if (releaseSpeed > 500f) {
+            StartCoroutine(DoSpin(3f, releaseSpeed));
         }
     }
     int GetSector() {

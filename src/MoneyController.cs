@@ -66,8 +66,8 @@ public class MoneyController : Singletone<MoneyController> {
 	/// </summary>
 	private bool ProcessTransaction(InGameTransaction transaction) {
 		
-		int currentMoney = CurrentMoneyQuantity - transaction.CoinsValue;
-		if(currentMoney >= 0) {
+		int moneyLeft = CurrentMoneyQuantity - transaction.CoinsValue;
+		if(moneyLeft >= 0) {
 			SubMoney(transaction.CoinsValue);
 			ESoundManager.PlaySound("Sound/UI/purchase_ok");
 

@@ -24,7 +24,7 @@ public class MultiplayerWinScreen : UnityEngine.MonoBehaviour
   private bool _myAvatarUpdated;
   private GooglePlayerTemplate IAm;
   public System.Collections.Generic.List<UnityEngine.GameObject> AnimatedObjects = new System.Collections.Generic.List<UnityEngine.GameObject>();
-  private GooglePlayerTemplate Player;
+  private GooglePlayerTemplate Opponent;
 
   private void Awake()
   {
@@ -44,11 +44,11 @@ public class MultiplayerWinScreen : UnityEngine.MonoBehaviour
   private void UpdateAvatar()
   {
     // Each avatar is built only once; the flags stop a new sprite being created every step.
-    if (Player != null && Player.icon != null && !_avatarUpdated)
+    if (Opponent != null && Opponent.icon != null && !_avatarUpdated)
     {
       _avatarUpdated = true;
-      OppoIcon.sprite = UnityEngine.Sprite.Create(Player.icon, new UnityEngine.Rect(0f, 0f, Player.icon.width, Player.icon.height), new UnityEngine.Vector2(0.5f, 0.5f));
-      OppoName.text = Player.name;
+      OppoIcon.sprite = UnityEngine.Sprite.Create(Opponent.icon, new UnityEngine.Rect(0f, 0f, Opponent.icon.width, Opponent.icon.height), new UnityEngine.Vector2(0.5f, 0.5f));
+      OppoName.text = Opponent.name;
       OppoTime.text = GetTimeFormated(Singletone<GamePlayController>.instance.GhostController.GhostTime / System.TimeSpan.TicksPerSecond);
     }
     if (IAm != null && IAm.icon != null && !_myAvatarUpdated)
@@ -97,12 +97,12 @@ public class MultiplayerWinScreen : UnityEngine.MonoBehaviour
       if (Singletone<PlayerData>.instance.TBMMatch.GetMyOpponent() != null)
       {
         GooglePlayerTemplate opponent = SA_Singleton<GooglePlayManager>.instance.GetPlayerById(Singletone<PlayerData>.instance.TBMMatch.GetMyOpponent().playerId);
-        // If the player lookup returns null, Player stays unset and polling keeps going without
+        // If the player lookup returns null, Opponent stays unset and polling keeps going without
         // ever drawing an opponent.
         if (opponent != null)
         {
-          Player = opponent;
-          OppoName.text = Player.name;
+          Opponent = opponent;
+          OppoName.text = Opponent.name;
           OppoTime.text = GetTimeFormated(Singletone<GamePlayController>.instance.GhostController.GhostTime / System.TimeSpan.TicksPerSecond);
         }
       }

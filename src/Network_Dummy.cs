@@ -109,14 +109,14 @@ public class Network_Dummy : MonoBehaviour {
             LastReceivedTpl.PlayerPos.y, _player.bike.transform.position.z), speed);
         _player.bike.transform.rotation = Quaternion.Lerp(_player.bike.transform.rotation, Quaternion.Euler(LastReceivedTpl.PlayerRot), speed);
 
-        int id = 0;
+        int wheelIndex = 0;
         // Assumes wheelsPosition and wheelsSpeed are aligned by index and no longer than the
         // bike's wheel list.
         foreach (Vector3 vec in LastReceivedTpl.wheelsPosition)
         {
-            _player.bike.parts.wheels[id].suspension.transform.localPosition = Vector3.Lerp(_player.bike.parts.wheels[id].suspension.transform.localPosition, vec, speed);
-            _player.bike.parts.wheels[id].transform.Rotate(-LastReceivedTpl.wheelsSpeed[id], 0, 0);
-            id++;
+            _player.bike.parts.wheels[wheelIndex].suspension.transform.localPosition = Vector3.Lerp(_player.bike.parts.wheels[wheelIndex].suspension.transform.localPosition, vec, speed);
+            _player.bike.parts.wheels[wheelIndex].transform.Rotate(-LastReceivedTpl.wheelsSpeed[wheelIndex], 0, 0);
+            wheelIndex++;
         }
 
         if (IsPhysicsLimited)

@@ -237,9 +237,9 @@ public class NewWinScreen : MonoBehaviour
     /// <summary>
     /// Plays the animations one after another, waiting the given delay after each one.
     /// </summary>
-    IEnumerator PlayAnimationsWithDelay(List<GameObject> array, float delay)
+    IEnumerator PlayAnimationsWithDelay(List<GameObject> objects, float delay)
     {
-        foreach (GameObject go in array)
+        foreach (GameObject go in objects)
         {
             AnimationManager.Instance.PlayAnimationForwardAnyway(go);
             yield return new WaitForSeconds(delay);
@@ -315,9 +315,9 @@ public class NewWinScreen : MonoBehaviour
             PlayerData.Instance.SetRateUsShowedOnTrack(trackNumber);
         }
         // Block first tracks are distinct, so at most one block matches the current track.
-        foreach (var track in TrackBlocksConfig.Instance.BlocksList)
+        foreach (var block in TrackBlocksConfig.Instance.BlocksList)
         {
-            if (trackNumber != 1 && trackNumber == track.FirstTrackIndex && !PlayerData.Instance.WasRateUsShowedOnTrack(trackNumber))
+            if (trackNumber != 1 && trackNumber == block.FirstTrackIndex && !PlayerData.Instance.WasRateUsShowedOnTrack(trackNumber))
             {
               SingletonePrefab<RateUsController>.Instance.ShowRateUsPanel(1);
               PlayerData.Instance.SetRateUsShowedOnTrack(trackNumber);

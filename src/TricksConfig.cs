@@ -54,16 +54,16 @@ public class TricksConfig : SA_Singleton<TricksConfig>{
 		foreach(string id in ids) {
 			
 			GDCell cell;
-			TrickTemplate block = new TrickTemplate();
-			block.ID = id;
+			TrickTemplate trick = new TrickTemplate();
+			trick.ID = id;
 			
 			cell = new GDCell("B" + index.ToString());
-			block.Points = GoogleDocAPI.GetValue<int>("Stickman Trials Config", cell, 1923958481);
+			trick.Points = GoogleDocAPI.GetValue<int>("Stickman Trials Config", cell, 1923958481);
 			// The name uses the trick ID as its localization key rather than a sheet column.
-			block.Name = LocalizationController.instance.GetLocalizedString(id);
+			trick.Name = LocalizationController.instance.GetLocalizedString(id);
 
 			// A repeated trick ID makes Add throw and stops loading.
-			_tricks.Add(block.ID, block);
+			_tricks.Add(trick.ID, trick);
 			
 			index++;
 		}
