@@ -4,8 +4,6 @@ using System;
 public class LoaderScreen : MonoBehaviour
 {
 
-    private static System.Action afs;
-    private static System.Action aft;
     public System.Action OnFadeIdCompleteAction = delegate {};
     public System.Action OnFadeOutCompleteAction = delegate {};
 

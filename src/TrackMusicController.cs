@@ -4,7 +4,6 @@ using System.Collections.Generic;
 
 public class TrackMusicController : MonoBehaviour 
 {
-    private static Dictionary<string, int> adt;
 
 
 	// Use this for initialization
