@@ -28,9 +28,9 @@ public class LotteryController : SingletonePrefab<LotteryController> {
             Vector2 vector = (Vector2)Input.mousePosition - this.WheelPosition;
             float angle = Mathf.Atan2(vector.y, vector.x);
             Vector3 eulerAngles = this.StartRotation;
-            // Atan2 returns radians while eulerAngles are in degrees; 57.29578 is 180/PI, so a
+            // Atan2 returns radians while eulerAngles are in degrees; Rad2Deg is 180/PI, so a
             // drag of PI/2 radians turns the wheel 90 degrees from where it was grabbed.
-            eulerAngles.z = eulerAngles.z + (angle - this.StartAngle) * 57.29578f;
+            eulerAngles.z = eulerAngles.z + (angle - this.StartAngle) * Mathf.Rad2Deg;
             this.WheelTransform.eulerAngles = eulerAngles;
 
         }

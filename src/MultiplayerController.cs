@@ -214,7 +214,7 @@ public class MultiplayerController : MonoBehaviour
         else
         {
             if (StoreOnScreen) HideStore();
-            else SA_Singleton<LevelLoader>.instance.LoadLevel("GarageScene");
+            else SA_Singleton<LevelLoader>.instance.LoadLevel(MenuScene.Garage);
         }
     }
 

@@ -200,7 +200,7 @@ public class TutorController : MonoBehaviour{
 		if (point is FinishPointTriger) {
 			Singletone<PlayerData>.instance.TutorialEnded = true;
             Singletone<PlayerData>.instance.UserReturnedFromMap = true;
-            SA_Singleton<LevelLoader>.instance.LoadLevel("GarageScene");
+            SA_Singleton<LevelLoader>.instance.LoadLevel(MenuScene.Garage);
 		}
 	}
 
