@@ -3,10 +3,10 @@
 /// </summary>
 public class TrickTemplate
 {
+    public string ID;
+    public string Name;
     /// <summary>
     /// Points awarded for performing this trick.
     /// </summary>
-    public string ID;
-    public string Name;
     public int Points;
 }
