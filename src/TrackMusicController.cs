@@ -1,10 +1,8 @@
 using UnityEngine;
-using System.Collections.Generic;
 
 
 public class TrackMusicController : MonoBehaviour 
 {
-
 
 	// Use this for initialization
 	void Start () 
